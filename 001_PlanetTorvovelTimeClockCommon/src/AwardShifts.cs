@@ -43,7 +43,6 @@ namespace Planet.Torvovel.TimeClock.Common
     /// <summary>
     /// Represents a record of details for a AwardShift of the record.
     /// </summary>
-    [DataContract]
     public partial class AwardShift
     {
         #region Column constants

@@ -116,7 +116,6 @@ namespace Planet.Torvovel.TimeClock.Common
     /// <summary>
     /// Represents a record of details for a customer of the record.
     /// </summary>
-    [DataContract]
     public partial class Customer
     {
         public Customer()

@@ -361,6 +361,8 @@ namespace Planet.Torvovel.TimeClock.Common
                 input.RosterCentreName = Utilities.ToString(reader["RosterCentreName"]);
                 input.CentreName = Utilities.ToString(reader["CentreName"]);
                 input.SubCentreName = Utilities.ToString(reader["SubCentreName"]);
+                if (reader.ColumnExists("CentreDisplayIndex")) input.CentreDisplayIndex = Utilities.ToInt(reader["CentreDisplayIndex"]);
+                if (reader.ColumnExists("SubCentreDisplayIndex")) input.SubCentreDisplayIndex = Utilities.ToInt(reader["SubCentreDisplayIndex"]);
             }
         }
         #endregion

@@ -51,6 +51,8 @@ namespace Planet.Torvovel.TimeClock.Common
         string _rosterCentreName;
         string _centreName;
         string _subCentreName;
+        int _centreDisplayIndex;
+        int _subCentreDisplayIndex;
         #endregion
 
         #region Constructors
@@ -289,6 +291,34 @@ namespace Planet.Torvovel.TimeClock.Common
                 }
             }
 
+        }
+
+        [DataMember]
+        public int CentreDisplayIndex
+        {
+            get { return _centreDisplayIndex; }
+            set
+            {
+                if (!CentreDisplayIndex.Equals(value))
+                {
+                    _centreDisplayIndex = value;
+                    RaisePropertyChanged("CentreDisplayIndex");
+                }
+            }
+        }
+
+        [DataMember]
+        public int SubCentreDisplayIndex
+        {
+            get { return _subCentreDisplayIndex; }
+            set
+            {
+                if (!SubCentreDisplayIndex.Equals(value))
+                {
+                    _subCentreDisplayIndex = value;
+                    RaisePropertyChanged("SubCentreDisplayIndex");
+                }
+            }
         }
         #endregion
 

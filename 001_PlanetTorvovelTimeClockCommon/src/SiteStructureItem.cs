@@ -149,6 +149,10 @@ namespace Planet.Torvovel.TimeClock.Common
             }
         }
 
+        public SiteStructureItem() : this(null)
+        {
+        }
+
         public SiteStructureItem(SiteStructureItem parent)
         {
             this.Parent = parent;
