@@ -21,7 +21,8 @@ namespace Planet.Torvovel.TimeClock.Common.Enums
         CompanyAgent,
         CompanyAgentBalance,
         Division,
-        DivisionBalance
+        DivisionBalance,
+        Others
     }
 
     /// <summary>

@@ -73,7 +73,8 @@ namespace Planet.Torvovel.TimeClock.Common
             EmployeeSatifaction = 7,
             Energy = 8,
             Competitor = 9,
-            Holdings = 10
+            Holdings = 10,
+            Estimates = 11
         }
 
         public static class ColumnNames

@@ -11,6 +11,12 @@ namespace Planet.Torvovel.TimeClock.Common
     [DataContract]
     public class MailTemplateType : Record
     {
+        /// <summary>
+        /// The template types that the mailers ask for by id (payroll is 1).
+        /// </summary>
+        public const int OvertimeNotification = 2;
+        public const int EmployeeFeedback = 3;
+
         public static class ColumnNames
         {
             public const string MailTemplateTypeId = "MailTemplateTypeID";

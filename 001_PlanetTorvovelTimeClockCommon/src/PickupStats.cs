@@ -51,6 +51,14 @@ namespace Planet.Torvovel.TimeClock.Common
         public DateTime? EndDateLast { get; set; }
         public int? NbrDaysLast { get; set; }
         public int? DayNumber { get; set; }
+
+        /// <summary>
+        /// The historical search reads last year's event under these names: its date, the start
+        /// of its season, and whether it fell on the same weekday as this year's.
+        /// </summary>
+        public DateTime? HistoricalDate { get { return EventDateLast; } }
+        public DateTime? PreviousDate { get { return StartDateLast; } }
+        public bool IsSameDayOfWeek { get { return EventDateLast.HasValue && EventDateLast.Value.DayOfWeek == EventDate.DayOfWeek; } }
     }
 
 

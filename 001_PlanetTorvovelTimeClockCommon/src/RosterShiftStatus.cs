@@ -10,6 +10,11 @@ namespace Planet.Torvovel.TimeClock.Common
     [DataContract]
     public class RosterShiftStatus : Record
     {
+        /// <summary>
+        /// The status of a shift that was called off; a zero-length shift with it is kept.
+        /// </summary>
+        public const int Cancelled = 2;
+
         public static class ColumnNames
         {
             public const string RosterShiftStatusId = "RosterShiftStatusID";

@@ -76,5 +76,13 @@ namespace Planet.Torvovel.TimeClock.Common
 				}
 			}
 		}
+
+		/// <summary>
+		/// The full name of the record's type, whose last part names its table.
+		/// </summary>
+		public string TypeName
+		{
+			get { return GetType().FullName; }
+		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 
 namespace Planet.Torvovel.TimeClock.Common
 {
@@ -122,6 +123,93 @@ namespace Planet.Torvovel.TimeClock.Common
         public static byte[] ToByteArray(this object value)
         {
             return IsNull(value) ? null : (byte[])value;
+        }
+
+        #endregion
+
+        #region Dates
+
+        /// <summary>The Monday that starts the week (Monday to Sunday) of the date.</summary>
+        public static DateTime GetWeekStartingDate(this DateTime date)
+        {
+            return date.Date.AddDays(-(((int)date.DayOfWeek + 6) % 7));
+        }
+
+        /// <summary>The Sunday that ends the week (Monday to Sunday) of the date.</summary>
+        public static DateTime GetWeekEndingDate(this DateTime date)
+        {
+            return GetWeekStartingDate(date).AddDays(6);
+        }
+
+        /// <summary>The ISO week of the year, whose weeks start on Monday.</summary>
+        public static int GetWeekNumber(DateTime date)
+        {
+            return CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(date, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
+        }
+
+        /// <summary>The whole weeks from one date to another.</summary>
+        public static int GetWeeksDiff(DateTime dateFrom, DateTime dateTo)
+        {
+            return (dateTo.Date - dateFrom.Date).Days / 7;
+        }
+
+        /// <summary>
+        /// The date of a weekday (1 Sunday to 7 Saturday) in the week that ends on weekEnding.
+        /// </summary>
+        public static DateTime GetDate(DateTime weekEnding, int weekdayId)
+        {
+            int dayOfWeek = (weekdayId - 1) % 7;
+            return weekEnding.Date.AddDays(dayOfWeek == 0 ? 0 : dayOfWeek - 7);
+        }
+
+        /// <summary>True when the range runs from the first day of a month to the last of one.</summary>
+        public static bool IsFullMonths(DateTime dateStart, DateTime dateEnd)
+        {
+            return dateStart.Day == 1 && dateEnd.AddDays(1).Day == 1 && dateStart <= dateEnd;
+        }
+
+        /// <summary>
+        /// True when the two ranges share time; the shared part is handed back in overlapStart and
+        /// overlapEnd.
+        /// </summary>
+        public static bool IsDateRangeOverlap(DateTime start1, DateTime end1, DateTime start2, DateTime end2, ref DateTime? overlapStart, ref DateTime? overlapEnd)
+        {
+            if (start1 >= end2 || start2 >= end1)
+            {
+                return false;
+            }
+            overlapStart = start1 > start2 ? start1 : start2;
+            overlapEnd = end1 < end2 ? end1 : end2;
+            return true;
+        }
+
+        /// <summary>
+        /// The hours of a shift that fall inside a rule's daily time window and outside its daily
+        /// exception window; times are minutes from midnight, and a window whose end comes before
+        /// its start runs past midnight. A window that starts where it ends covers the whole day,
+        /// an exception window that does so covers nothing.
+        /// </summary>
+        public static double GetOTHours(DateTime shiftStart, DateTime shiftEnd, int timeStartInMins, int timeEndInMins, int exceptTimeStartInMins, int exceptTimeEndInMins)
+        {
+            double minutes = 0;
+            for (DateTime time = shiftStart; time < shiftEnd; time = time.AddMinutes(1))
+            {
+                int minute = (int)time.TimeOfDay.TotalMinutes;
+                if (IsInDailyWindow(minute, timeStartInMins, timeEndInMins, true) && !IsInDailyWindow(minute, exceptTimeStartInMins, exceptTimeEndInMins, false))
+                {
+                    minutes += Math.Min(1, (shiftEnd - time).TotalMinutes);
+                }
+            }
+            return minutes / 60;
+        }
+
+        static bool IsInDailyWindow(int minute, int start, int end, bool wholeDayWhenEmpty)
+        {
+            if (start == end)
+            {
+                return wholeDayWhenEmpty;
+            }
+            return start < end ? minute >= start && minute < end : minute >= start || minute < end;
         }
 
         #endregion

@@ -199,5 +199,17 @@ namespace Planet.Torvovel.TimeClock.Common
                 Utilities.MakeInputParameter<bool>(WageOptimisation.ColumnNames.IsOriginal, _isOriginal)
             };
         }
+
+        /// <summary>
+        /// Tells the user which record was last saved, by whom and when.
+        /// </summary>
+        public string RecordInformationText
+        {
+            get
+            {
+                return string.Format("Wage optimisation {0} saved by {1} on {2:dd/MM/yyyy HH:mm}",
+                    RecordId, DateUpdated.HasValue ? UpdatedBy : CreatedBy, DateUpdated ?? DateCreated);
+            }
+        }
     }
 }

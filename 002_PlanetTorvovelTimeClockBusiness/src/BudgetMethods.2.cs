@@ -15,7 +15,6 @@ namespace Planet.Torvovel.TimeClock.Business
 	/// <summary>
 	/// The methods of BudgetMethods (SalesPlanner) class.
 	/// </summary>
-	[DataObject]
 	public partial class BudgetMethods
 	{	
         #region PMSDistributionChannel

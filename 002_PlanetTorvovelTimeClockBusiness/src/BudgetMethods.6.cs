@@ -5,7 +5,6 @@ using Planet.Torvovel.TimeClock.Data;
 using Planet.Torvovel.TimeClock.Common;
 namespace Planet.Torvovel.TimeClock.Business
 {
-    [System.ComponentModel.DataObject]
     public partial class BudgetMethods
     {
         static void ResetExtraInfoBalanceRow(List<DCExtraInfo> resultList, DCExtraInfo balanceRow, DCExtraInfo parentRow)

@@ -3,7 +3,6 @@ using System.Linq;
 using Planet.Torvovel.TimeClock.Data;
 using Planet.Torvovel.TimeClock.Common;
 using System.Data.SqlClient;
-using Planet.Torvovel.TimeClock.Business.Utilities;
 using Planet.Torvovel.TimeClock.Common.Enums;
 
 

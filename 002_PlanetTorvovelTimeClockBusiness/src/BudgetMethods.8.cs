@@ -264,7 +264,7 @@ namespace Planet.Torvovel.TimeClock.Business
             MicroCentre microCentreRecord = SaveMicroCentre(microCentre, currentUser);
             newItem.Id = microCentreRecord.MicroCentreId;
             newItem.ParentId = microCentreRecord.SubCentreId;
-            newItem.NodeType = Common.DataItemType.DCMicroCentre;
+            newItem.NodeType = Common.DataItemType.MicroCentre;
             newItem.DisplayName = microCentreRecord.Name;
             MicroCentrePmsProfile microCentrePmsProfile = new MicroCentrePmsProfile()
             {
@@ -353,7 +353,7 @@ namespace Planet.Torvovel.TimeClock.Business
             DistributionChannelDataItem newItem = new DistributionChannelDataItem();
             SubCentre subCentreRecord = SaveSubCentre(subCentre, currentUser);
             newItem.Id = subCentreRecord.SubCentreId;
-            newItem.NodeType = DataItemType.DCSubCentre;
+            newItem.NodeType = DataItemType.SubCentre;
             newItem.DisplayName = subCentreRecord.Name;
             newItem.ParentId = subCentreRecord.CentreId;
             // Every new sub centre is given one micro centre, named after the source item. The

@@ -4,7 +4,6 @@ using Planet.Torvovel.TimeClock.Data;
 
 namespace Planet.Torvovel.TimeClock.Business
 {
-	[System.ComponentModel.DataObject]
 	public partial class BudgetMethods
 	{
 	}

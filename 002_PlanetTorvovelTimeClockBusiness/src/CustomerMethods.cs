@@ -275,7 +275,7 @@ namespace Planet.Torvovel.TimeClock.Business
 		public static CustomerNextActivityStatusType CalculateCustomerNextActivityType(DateTime? appNow, DateTime? clearDate, DateTime? lastActivityDate, DateTime? nextActivityDate)
 		{
 			if (!nextActivityDate.HasValue || nextActivityDate.Value == DateTime.MinValue)
-				return CustomerNextActivityStatusType.Normal;
+				return CustomerNextActivityStatusType.NoStatus;
 
 			// A null appNow falls back to the local machine clock.
 			var now = appNow.HasValue ? appNow.Value : DateTime.Now;
@@ -294,25 +294,25 @@ namespace Planet.Torvovel.TimeClock.Business
 			// 20 days ago (-20) with the next one 3 days ahead (3) gives Recent. Last contact 5
 			// days ago (-5) with the next one 10 days overdue (-10) also gives Recent.
 			if (lastDays < -14 && nextDays < 0)
-				return CustomerNextActivityStatusType.PastDue;
+				return CustomerNextActivityStatusType.OverdueActivity;
 
 			if (lastDays < -14 && nextDays >= 0 && nextDays <= 14)
-				return CustomerNextActivityStatusType.Recent;
+				return CustomerNextActivityStatusType.PassedActivity;
 
 			if (lastDays < -14 && nextDays > 14)
-				return CustomerNextActivityStatusType.Normal;
+				return CustomerNextActivityStatusType.NoStatus;
 
 			if (lastDays >= -14 && nextDays >= -14 && nextDays <= 0)
-				return CustomerNextActivityStatusType.Recent;
+				return CustomerNextActivityStatusType.PassedActivity;
 
 			if (lastDays >= -14 && nextDays > 0 && nextDays <= 14)
-				return CustomerNextActivityStatusType.Recent;
+				return CustomerNextActivityStatusType.PassedActivity;
 
 			if (lastDays >= -14 && nextDays > 14)
-				return CustomerNextActivityStatusType.Upcoming;
+				return CustomerNextActivityStatusType.NextActivity;
 
 			// Fall through
-			return CustomerNextActivityStatusType.Normal;
+			return CustomerNextActivityStatusType.NoStatus;
 		}
 
 	}

@@ -275,7 +275,7 @@ namespace Planet.Torvovel.TimeClock.Business
             {
                 // Records a Daymarker decision carrying the marker's new rate. The unused decision
                 // fields are passed as null.
-                dl.SaveDecision(pmsDayMarker.SiteId, propcode, pmsDayMarker.Date, (int?)Decision.DecisionStatuses.Daymarker, null, null, null, null, null, null, null, null, pmsDayMarker.Rate, null, null, currentUser);
+                dl.SaveDecision(pmsDayMarker.SiteId, propcode, pmsDayMarker.Date, (int?)DecisionTypes.Daymarker, null, null, null, null, null, null, null, null, pmsDayMarker.Rate, null, null, currentUser);
             }
 
             // A new marker has no id until saved, so the id is re-read by site and date. This

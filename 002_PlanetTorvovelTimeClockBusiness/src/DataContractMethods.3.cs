@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Data;
 using Planet.Torvovel.TimeClock.Common;
-using Planet.Torvovel.MessageMedia;
 using System.Security.Cryptography;
 using Microsoft.Exchange.WebServices.Data;
 

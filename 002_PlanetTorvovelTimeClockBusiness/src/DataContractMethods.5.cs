@@ -24,16 +24,16 @@ namespace Planet.Torvovel.TimeClock.Business
 
                 //now for the Projected Averages
                 var siteMetaDataWeightProjectedRevPAR = siteMetaDataList
-                                                   .FirstOrDefault(i => i.MetaDataTypeId == (int)MetaDataEnum.WeightProjectedRevPAR4Weeks);
+                                                   .FirstOrDefault(i => i.MetaDataTypeId == (int)MetaDataType.Values.SeasonWeightingCachedProjectionRevPAR);
 
                 var siteMetaDataWeightProjectedOccupancy = siteMetaDataList
-                                                    .FirstOrDefault(i => i.MetaDataTypeId == (int)MetaDataEnum.WeightProjectedOccupancy4Weeks);
+                                                    .FirstOrDefault(i => i.MetaDataTypeId == (int)MetaDataType.Values.SeasonWeightingRecentRevPAR);
 
                 var siteMetaDataWeightActualRevPARLastYear = siteMetaDataList
-                                                    .FirstOrDefault(i => i.MetaDataTypeId == (int)MetaDataEnum.WeightActualRevPARLastYear4Weeks);
+                                                    .FirstOrDefault(i => i.MetaDataTypeId == (int)MetaDataType.Values.SeasonWeightingLastYearRevPAR);
 
                 var siteMetaDataWeightActualRevPAR4Weeks = siteMetaDataList
-                                                    .FirstOrDefault(i => i.MetaDataTypeId == (int)MetaDataEnum.WeightActualRevPAR4Weeks);
+                                                    .FirstOrDefault(i => i.MetaDataTypeId == (int)MetaDataType.Values.SeasonWeightingAllSeasonsRevPAR);
 
 
                 #region Projected RevPAR

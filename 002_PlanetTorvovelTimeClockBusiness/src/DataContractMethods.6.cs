@@ -18,7 +18,7 @@ namespace Planet.Torvovel.TimeClock.Business
             // With getRecent only last-year all-season sets count; otherwise only non-all-season
             // dates count, so the two modes never overlap.
             List<KeyValuePair<int, int>> count = smoothedPickupDates.Where(i => ((getRecent && i.IsAllSeasonSet && i.IsLastYear == 1) || (!getRecent && !i.IsAllSeasonSet)))
-                .GroupBy(i => new { i.RevPARDemandLevelId }, (demandGroup) => new KeyValuePair<int, int>(demandGroup.Key.RevPARDemandLevelId, demandGroup.Count())).ToList();
+                .GroupBy(i => new { i.RevPARDemandLevelId }, (demandKey, demandGroup) => new KeyValuePair<int, int>(demandKey.RevPARDemandLevelId, demandGroup.Count())).ToList();
 
             // Output order follows the season list, not the groups; a level without a season is
             // left out, and two seasons sharing a level both show its count.

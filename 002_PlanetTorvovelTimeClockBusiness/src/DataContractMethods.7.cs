@@ -4,11 +4,9 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 
-using MessageMediaAPI;
 
 using Planet.Torvovel.TimeClock.Common;
 using Planet.Torvovel.TimeClock.Data;
-using MessageMedia;
 using System.Web;
 
 namespace Planet.Torvovel.TimeClock.Business

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Mail;
-using MessageMedia;
 using Planet.Torvovel.TimeClock.Common;
 using Planet.Torvovel.TimeClock.Data;
 
@@ -19,7 +18,7 @@ namespace Planet.Torvovel.TimeClock.Business
         {
             PeriodType periodType = (PeriodType)periodTypeInt;
             // Back up dateStart so that it is whole period
-            if (periodType == PeriodType.Weeks)
+            if (periodType == PeriodType.Weekly)
             {
                 // This moves back to the Monday on or before dateStart. Only Weeks and Months move
                 // dateStart, and Days and Years keep it as passed.
@@ -28,7 +27,7 @@ namespace Planet.Torvovel.TimeClock.Business
                     dateStart = dateStart.AddDays(-1);
                 }
             }
-            else if (periodType == PeriodType.Months)
+            else if (periodType == PeriodType.Monthly)
             {
                 dateStart = new DateTime(dateStart.Year, dateStart.Month, 1);
             }
@@ -37,19 +36,19 @@ namespace Planet.Torvovel.TimeClock.Business
             {
                 // A non-zero override always replaces any supplied dateEnd. A zero override keeps
                 // a caller's dateEnd untouched.
-                if (periodType == PeriodType.Days)
+                if (periodType == PeriodType.Daily)
                 {
                     dateEnd = dateStart.AddDays(periodCountOverride);
                 }
-                else if (periodType == PeriodType.Weeks)
+                else if (periodType == PeriodType.Weekly)
                 {
                     dateEnd = dateStart.AddDays(7 * periodCountOverride);
                 }
-                else if (periodType == PeriodType.Months)
+                else if (periodType == PeriodType.Monthly)
                 {
                     dateEnd = dateStart.AddMonths(periodCountOverride);
                 }
-                else if (periodType == PeriodType.Years)
+                else if (periodType == PeriodType.Annually)
                 {
                     dateEnd = dateStart.AddYears(periodCountOverride);
                 }
@@ -66,22 +65,22 @@ namespace Planet.Torvovel.TimeClock.Business
             {
                 // These defaults apply only when no dateEnd was supplied, which is signalled by
                 // DateTime.MinValue.
-                if (periodType == PeriodType.Days)
+                if (periodType == PeriodType.Daily)
                 {
                     // 3 months by default
                     dateEnd = dateStart.AddMonths(3);
                 }
-                else if (periodType == PeriodType.Weeks)
+                else if (periodType == PeriodType.Weekly)
                 {
                     // 52 weeks by default
                     dateEnd = dateStart.AddDays(364);
                 }
-                else if (periodType == PeriodType.Months)
+                else if (periodType == PeriodType.Monthly)
                 {
                     // 12 months
                     dateEnd = dateStart.AddMonths(12);
                 }
-                else if (periodType == PeriodType.Years)
+                else if (periodType == PeriodType.Annually)
                 {
                     // 1 year
                     dateEnd = dateStart.AddYears(1);
@@ -149,7 +148,7 @@ namespace Planet.Torvovel.TimeClock.Business
                     periodType, useDefinedPeriods);
             }
 
-            // Load the yield level holdings if requested when the period type is days (PeriodType.Days = 1)
+            // Load the yield level holdings if requested when the period type is days (PeriodType.Daily = 1)
             if (loadHoldingsYieldLevel && periodType == 1 && result != null && result.Count > 0)
             {
                 // The holdings range ends at the latest grouped period end rather than at dateEnd.

@@ -177,7 +177,7 @@ namespace Planet.Torvovel.TimeClock.Business
                     // week three months ahead. It is based on today's date, not on the requested
                     // range.
                     DateTime weekEndingDate = Utilities.GetWeekEndingDate(DateTime.Today.AddMonths(3));
-                    dmInfo.Pickups = DataContractMethods.ListPickupDefault(organisationId, siteId, (int)PickupType.GMPickup, false, weekStartingDate, weekEndingDate, false);
+                    dmInfo.Pickups = DataContractMethods.ListPickupDefault(organisationId, siteId, (int)PeriodType.Weekly, false, weekStartingDate, weekEndingDate, false);
                 }
             }
 
@@ -1167,17 +1167,17 @@ namespace Planet.Torvovel.TimeClock.Business
 
                 // Only the three known outcomes get a label. Any other outcome value leaves
                 // OutcomeLabel at its default.
-                if (row.Outcome == (int)TrainingOutcome.NeedsImprovement)
+                if (row.Outcome == (int)TrainingOutcome.Unsusccessful)
                 {
-                    address.OutcomeLabel = TrainingOutcome.NeedsImprovement.ToString();
+                    address.OutcomeLabel = TrainingOutcome.Unsusccessful.ToString();
                 }
-                if (row.Outcome == (int)TrainingOutcome.Satisfactory)
+                if (row.Outcome == (int)TrainingOutcome.ReviewAgain)
                 {
-                    address.OutcomeLabel = TrainingOutcome.Satisfactory.ToString();
+                    address.OutcomeLabel = TrainingOutcome.ReviewAgain.ToString();
                 }
-                if (row.Outcome == (int)TrainingOutcome.Good)
+                if (row.Outcome == (int)TrainingOutcome.Successful)
                 {
-                    address.OutcomeLabel = TrainingOutcome.Good.ToString();
+                    address.OutcomeLabel = TrainingOutcome.Successful.ToString();
                 }
                 performanceReviewList.Add(address);
             }

@@ -40,7 +40,7 @@ namespace Planet.Torvovel.TimeClock.Business
       var departments = DepartmentMethods.ListDepartment( siteId, employeeId, false, null, null );
 
       //Get the list of rostercentres
-      var rosterCentres = OrganisationMethods.ListRosterCentre( siteId: siteId );
+      var rosterCentres = OrganisationMethods.ListRosterCentre( siteId: siteId, showLegacy: false );
 
       // Get the list of centre types
       var centreTypes = OrganisationMethods.ListCentreType();

@@ -33,7 +33,7 @@ namespace Planet.Torvovel.TimeClock.Business
                                         // At sub-centre level, SubCentreId must be set; a null
                                         // SubCentreId throws during enumeration. Total and
                                         // Quantity must also be non-null at both levels.
-                                        Id = (isCentreLevel ? (int?)dataSourceItem.CentreId : dataSourceItem.SubCentreId.Value),
+                                        Id = (isCentreLevel ? dataSourceItem.CentreId : dataSourceItem.SubCentreId.Value),
                                         Name = dataSourceItem.Name,
                                         TypeId = dataSourceItem.TransactionTypeId,
                                         Date = dataSourceItem.DateOfSaleStart,

@@ -5,6 +5,7 @@ using System.Text;
 using System.ComponentModel;
 using Planet.Torvovel.TimeClock.Common;
 using Planet.Torvovel.TimeClock.Data;
+using License = Planet.Torvovel.TimeClock.Common.License;
  
 namespace Planet.Torvovel.TimeClock.Business
 {

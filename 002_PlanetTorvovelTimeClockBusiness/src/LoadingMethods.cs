@@ -371,7 +371,7 @@ namespace Planet.Torvovel.TimeClock.Business
                         item.LoadingCategory = category.Name;
                         item.LoadingCategoryId = (int)category.RecordId.Value;
                         item.ParentId = parentId;
-                        item.LoadingMode = Common.Loading.Mode.Award;
+                        item.LoadingMode = Common.Loading.Mode.Shift;
                         Common.ShiftLoading sl = sloadings.Find(s => s.LoadingCategoryId == category.RecordId);
 
                         if (sl != null)
@@ -1019,7 +1019,7 @@ namespace Planet.Torvovel.TimeClock.Business
                 }
                 else
                 {
-                    employeeType = EmployeeType.Value.Other;
+                    employeeType = EmployeeType.Value.Casual;
                     hourlyRate = 0;
                 }
 
@@ -1254,17 +1254,17 @@ namespace Planet.Torvovel.TimeClock.Business
                 {
                     // The Other type is paid the casual percentage. Any type not listed here,
                     // including Unknown, gets no holiday loading.
-                    case EmployeeType.Value.Other: // casual                        
+                    case EmployeeType.Value.Casual: // casual                        
                         // Stored values are percentages, so 50 becomes 0.5 here.
                         loading = phLoading.LoadingPercentageForCasual / 100;
                         break;
-                    case EmployeeType.Value.FullTime:
+                    case EmployeeType.Value.Fulltime:
                         loading = phLoading.LoadingPercentageForFulltime / 100;
                         break;
                     case EmployeeType.Value.PartTime:
                         loading = phLoading.LoadingPercentageForPartTime / 100;
                         break;
-                    case EmployeeType.Value.Salaried:
+                    case EmployeeType.Value.Salary:
                         loading = phLoading.LoadingPercentageForSalaried / 100;
                         break;
                 }

@@ -9,7 +9,6 @@ using System.Web;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using Microsoft.Exchange.WebServices.Data;
-using MessageMedia;
 using System.Security.Cryptography;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security;

@@ -271,7 +271,7 @@ namespace Planet.Torvovel.TimeClock.Business
         {
             List<NamedSale> saleList = new List<NamedSale>();
 
-            var centreList = ListCentre(rosterCentreId, showCentreWithKPI, siteId, (int)KPIDataType.Values.Data);
+            var centreList = ListCentre(rosterCentreId, showCentreWithKPI, siteId, (int)KPIDataType.Values.Sale);
             List<Sale> SaleList = ListSale(siteId, rosterCentreId, dateOfSaleStart, dateOfSaleEnd, getRange, getFinancials);
 
             foreach (Centre centre in centreList)
@@ -309,7 +309,7 @@ namespace Planet.Torvovel.TimeClock.Business
                 saleList.Add(sale);
 
                 //Subcentre totals
-                List<SubCentre> subCentreList = ListSubCentre(centre.RecordId.ToInt(), showSubCentreWithKPI, siteId, (int)KPIDataType.Values.Data);
+                List<SubCentre> subCentreList = ListSubCentre(centre.RecordId.ToInt(), showSubCentreWithKPI, siteId, (int)KPIDataType.Values.Sale);
                 List<NamedSale> subCentreSaleList = new List<NamedSale>();
 
                 var subCentreidList = "";
@@ -809,7 +809,7 @@ namespace Planet.Torvovel.TimeClock.Business
             List<NamedSale> saleList = new List<NamedSale>();
 
             var centreIDsalesList = ListSalesTotal2(siteId, rosterCentreId, null, null, dateOfSaleStart, dateOfSaleEnd, getFinancials);
-            var centreList = OrganisationMethods.FilterCentresByCentreTypeGroup(ListCentre(rosterCentreId, showCentreWithKPI, siteId, (int)KPIDataType.Values.Data), includedCentreTypeGroups);
+            var centreList = OrganisationMethods.FilterCentresByCentreTypeGroup(ListCentre(rosterCentreId, showCentreWithKPI, siteId, (int)KPIDataType.Values.Sale), includedCentreTypeGroups);
 
             foreach (Centre centre in centreList)
             {
@@ -847,7 +847,7 @@ namespace Planet.Torvovel.TimeClock.Business
                 List<NamedSale> subCentreSaleList = new List<NamedSale>();
                 // Accommodation-coded sub-centres are requested only when onlyAccommodation is
                 // false (note the negation).
-                var subCentreList = ListSubCentre(centreId, showSubCentreWithKPI, siteId, (int)KPIDataType.Values.Data, !onlyAccommodation);
+                var subCentreList = ListSubCentre(centreId, showSubCentreWithKPI, siteId, (int)KPIDataType.Values.Sale, !onlyAccommodation);
 
                 foreach (SubCentre subCentre in subCentreList)
                 {
@@ -1277,7 +1277,7 @@ namespace Planet.Torvovel.TimeClock.Business
             List<NamedSale> forecastList = ListBudgetForecastsTotal(budgetId, rosterCentreId, null, dateStart, dateEnd);
             // Centres are listed by the wages budget forecast KPI type, while sub-centres below
             // use the Forecast KPI type.
-            var centreList = ListCentre(rosterCentreId, true, siteId, (int)KPIDataType.Values.WagesBudgetForecast);
+            var centreList = ListCentre(rosterCentreId, true, siteId, (int)KPIDataType.Values.WageOptimisation);
 
             foreach (Centre centre in centreList)
             {

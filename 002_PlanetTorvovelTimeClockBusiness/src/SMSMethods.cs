@@ -239,10 +239,10 @@ namespace Planet.Torvovel.TimeClock.Business
             foreach (SiteBuch site in sites)
             {
                 SMSRuleServiceEntity entity = GetSMSRuleServiceEntity(site.SiteId,
-                (int)SMSRuleTypeEnum.RoomSoldLimit);
+                (int)SMSRuleTypes.RoomLimit);
                 // NotificationMethod is a bit mask. The SMS flag must be set, and other flags such
                 // as e-mail may be set alongside it.
-                if (entity != null && entity.Activated && (entity.SMSRules[0].NotificationMethod & (int)NotificationMethodEnum.SMS) == (int)NotificationMethodEnum.SMS)
+                if (entity != null && entity.Activated && (entity.SMSRules[0].NotificationMethod & (int)NotificationTypes.SMS) == (int)NotificationTypes.SMS)
                 {
                     // Get Limit
                     lastPMSRateUpdateDate = SiteMethods.GetSiteLastPMSRateUpdateDate(site.SiteId);
@@ -279,7 +279,7 @@ namespace Planet.Torvovel.TimeClock.Business
                             content = content + "Arrival Date: " + roomSold.ArrDate.ToString("dd/MM/yyyy") +
                                             ". Room sold: " + roomSold.RoomSold;
                             sms.SMSRuleId = entity.SMSRules[0].SMSRuleId;
-                            sms.SMSRuleTypeId = (int)SMSRuleTypeEnum.RoomSoldLimit;
+                            sms.SMSRuleTypeId = (int)SMSRuleTypes.RoomLimit;
                             sms.SiteId = site.SiteId;
                             sms.SMSUsername = site.SMSUsername;
                             sms.SMSPassword = site.SMSPassword;

@@ -108,7 +108,7 @@ namespace Planet.Torvovel.TimeClock.Business
                 if (lastShift != null)
                 {
                     status.DateShiftStarted = lastShift.DateShiftStarted;
-                    status.Status = TimeCardStatusTypes.DayShiftStarted;
+                    status.Status = TimeCardStatusTypes.HasYesterdayShift;
                     return status;
                 }
             }
@@ -126,14 +126,14 @@ namespace Planet.Torvovel.TimeClock.Business
                 if (lastShift != null)
                 {
                     status.DateShiftStarted = lastShift.DateShiftStarted;
-                    status.Status = TimeCardStatusTypes.CurrentShiftStarted;
+                    status.Status = TimeCardStatusTypes.TodayShiftStarted;
                     return status;
                 }
             }
 
             // This is reached when neither yesterday's card nor today's card has an unended shift,
             // including when no card exists for either day.
-            status.Status = TimeCardStatusTypes.CanStartShift;
+            status.Status = TimeCardStatusTypes.NoShift;
             return status;
         }
 
