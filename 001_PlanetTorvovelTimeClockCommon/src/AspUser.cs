@@ -45,5 +45,17 @@ namespace Planet.Torvovel.TimeClock.Common
         [DataMember] public int? RosterCentreId { get; set; }
         [DataMember] public int? CentreId { get; set; }
         [DataMember] public int? MinRoleLevel { get; set; }
+
+        // What the client and the membership service exchange beside the stored columns.
+        [DataMember] public string InputPassword { get; set; }
+        [DataMember] public bool IsOnline { get; set; }
+        [DataMember] public string ProviderName { get; set; }
+        [DataMember] public object ProviderUserKey { get; set; }
+        [DataMember] public int? OldEmployeeId { get; set; }
+        [DataMember] public UserPhoto UserPhoto { get; set; }
+        [DataMember] public string ErrorMessage { get; set; }
+        [DataMember] public bool IsResetPassword { get; set; }
+        [DataMember] public string NewGenPassword { get; set; }
+        [DataMember] public bool IsSavedQAError { get; set; }
     }
 }

@@ -36,4 +36,13 @@ namespace Planet.Torvovel.TimeClock.Common.Enums
         CENTRE = Centre,
         SUBCENTRE = SubCentre
     }
+
+    /// <summary>
+    /// Whether the mail server took the appointments it was given.
+    /// </summary>
+    public enum ExchangeServiceResult
+    {
+        AppointmentAccepted,
+        AppointmentRejected
+    }
 }

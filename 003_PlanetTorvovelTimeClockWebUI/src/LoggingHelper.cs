@@ -6,7 +6,6 @@ using System.Web;
 using Planet.Torvovel.TimeClock.Common;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 using Microsoft.Practices.EnterpriseLibrary.Logging.Configuration;
-using Microsoft.Practices.EnterpriseLibrary.Common.Configuration;
 using System.IO;
 
 namespace Planet.Torvovel.TimeClock.Web.UI

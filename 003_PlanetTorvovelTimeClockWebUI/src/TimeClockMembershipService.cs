@@ -490,7 +490,7 @@ namespace Planet.Torvovel.TimeClock.Web.UI
 
             if (result.Licenses != null && result.Licenses.Count > 0)
             {
-                List<Site> sites = SiteMethods.ListSites(clientId: null, orgId: null, globalAccess:true, active: false);
+                List<Site> sites = SiteMethods.ListSites(organisationId: null, siteGroupId: null, showLegacy: true, listParameterSetValues: false);
 
                 //Check if number of sites has reach the limit
                 foreach (License lic in result.Licenses)

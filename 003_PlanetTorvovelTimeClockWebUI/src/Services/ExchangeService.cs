@@ -5,6 +5,7 @@ using Planet.Torvovel.TimeClock.Common;
 using Planet.Torvovel.TimeClock.Business;
 using System.ServiceModel.Activation;
 using Planet.Torvovel.TimeClock.Common.Enums;
+using Enums = Planet.Torvovel.TimeClock.Common.Enums;
 
 namespace Planet.Torvovel.TimeClock.Web.UI.Services
 {

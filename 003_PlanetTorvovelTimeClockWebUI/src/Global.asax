@@ -1,0 +1,1 @@
+<%@ Application Language="C#" Inherits="Planet.Torvovel.TimeClock.Web.UI.Global" %>

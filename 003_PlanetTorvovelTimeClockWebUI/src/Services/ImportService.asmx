@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="Planet.Torvovel.TimeClock.Web.UI.Services.ImportService" %>
