@@ -76,8 +76,9 @@ namespace Planet.Torvovel.TimeClock.Tests
         public void SaveThatBreaksAUniqueKeyReportsADuplicate()
         {
             DataLayer dataLayer = new DataLayer();
-            CentreKPI first = new CentreKPI { CentreId = 91, KPIDataTypeId = 2, BudgetId = 5, Name = "Covers" };
-            CentreKPI second = new CentreKPI { CentreId = 91, KPIDataTypeId = 2, BudgetId = 5, Name = "Covers again" };
+            int centreId = new Random().Next(1000, int.MaxValue);
+            CentreKPI first = new CentreKPI { CentreId = centreId, KPIDataTypeId = 2, BudgetId = 5, Name = "Covers" };
+            CentreKPI second = new CentreKPI { CentreId = centreId, KPIDataTypeId = 2, BudgetId = 5, Name = "Covers again" };
             dataLayer.SaveRecord(first, "ann");
 
             DataException error = Assert.Throws<DataException>(() => dataLayer.SaveRecord(second, "ann"));

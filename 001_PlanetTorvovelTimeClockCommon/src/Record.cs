@@ -113,9 +113,10 @@ namespace Planet.Torvovel.TimeClock.Common
         }
 
         /// <summary>
-        /// Set by the client on a record it edited, so that a list save writes only those.
+        /// Set on a record that was edited, so that a list save writes only those. Not a data
+        /// member here: the entities that the client edits carry their own, and two members of one
+        /// name in a contract's hierarchy would make its schema ambiguous.
         /// </summary>
-        [DataMember]
         public bool IsChanged
         {
             get { return _isChanged; }
@@ -123,9 +124,8 @@ namespace Planet.Torvovel.TimeClock.Common
         }
 
         /// <summary>
-        /// Set by the client on a record it removed, so that a list save deletes it.
+        /// Set on a record that was removed, so that a list save deletes it.
         /// </summary>
-        [DataMember]
         public bool IsDeleted
         {
             get { return _isDeleted; }

@@ -38,5 +38,7 @@ namespace Planet.Torvovel.TimeClock.Common
         [DataMember] public int SiteId { get; set; }
         [DataMember] public int DemandLevelId { get; set; }
         [DataMember] public decimal HoldbackPercent { get; set; }
+        [DataMember] public new bool IsChanged { get; set; }
+        [DataMember] public new bool IsDeleted { get; set; }
     }
 }

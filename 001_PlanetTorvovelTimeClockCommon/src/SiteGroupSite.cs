@@ -39,5 +39,7 @@ namespace Planet.Torvovel.TimeClock.Common
         [DataMember] public int SiteId { get; set; }
         [DataMember] public string SiteName { get; set; }
         [DataMember] public string GroupName { get; set; }
+        [DataMember] public new bool IsChanged { get; set; }
+        [DataMember] public new bool IsDeleted { get; set; }
     }
 }

@@ -57,16 +57,6 @@ namespace Planet.Torvovel.TimeClock.Data
             throw new NotImplementedException("DataLayer.GetMicroCentre is not written yet");
         }
 
-        public Organisation GetOrganisation(int organisationId)
-        {
-            throw new NotImplementedException("DataLayer.GetOrganisation is not written yet");
-        }
-
-        public Organisation GetOrganisation(string authorisationCode)
-        {
-            throw new NotImplementedException("DataLayer.GetOrganisation is not written yet");
-        }
-
         public RosterCentre GetRosterCentre(int rosterCentreId)
         {
             throw new NotImplementedException("DataLayer.GetRosterCentre is not written yet");
@@ -75,11 +65,6 @@ namespace Planet.Torvovel.TimeClock.Data
         public RosterCentre GetRosterCentreByCentreId(int centreId)
         {
             throw new NotImplementedException("DataLayer.GetRosterCentreByCentreId is not written yet");
-        }
-
-        public Site GetSite(int siteId)
-        {
-            throw new NotImplementedException("DataLayer.GetSite is not written yet");
         }
 
         public int? GetSiteGeneralManagerID(int siteId)
@@ -401,11 +386,6 @@ namespace Planet.Torvovel.TimeClock.Data
             throw new NotImplementedException("DataLayer.GetEmployeeDetails is not written yet");
         }
 
-        public int? GetEmployeeId(object userId)
-        {
-            throw new NotImplementedException("DataLayer.GetEmployeeId is not written yet");
-        }
-
         public EmployeeNote GetEmployeeNote(int employeeNoteId)
         {
             throw new NotImplementedException("DataLayer.GetEmployeeNote is not written yet");
@@ -451,24 +431,9 @@ namespace Planet.Torvovel.TimeClock.Data
             throw new NotImplementedException("DataLayer.GetPerformanceReviewServiceEntity is not written yet");
         }
 
-        public int? GetSiteIdForEmployee(Guid userId)
-        {
-            throw new NotImplementedException("DataLayer.GetSiteIdForEmployee is not written yet");
-        }
-
-        public UserPhoto GetUserPhoto(int? userPhotoId, Guid? userId, int? employeeId)
-        {
-            throw new NotImplementedException("DataLayer.GetUserPhoto is not written yet");
-        }
-
         public List<AspRole> ListAspRole(Guid? roleId, bool? isCustom)
         {
             throw new NotImplementedException("DataLayer.ListAspRole is not written yet");
-        }
-
-        public List<AspUser> ListAspUser(int? orgId, Guid? userId, bool? isLegacy, bool loadCentreId)
-        {
-            throw new NotImplementedException("DataLayer.ListAspUser is not written yet");
         }
 
         public List<Centre> ListCentreByEmployeeId(int employeeId)
@@ -616,11 +581,6 @@ namespace Planet.Torvovel.TimeClock.Data
             throw new NotImplementedException("DataLayer.ListRoleComponentPermission is not written yet");
         }
 
-        public List<RoleComponentPermission> ListRoleComponentPermissionByUser(Guid? userId)
-        {
-            throw new NotImplementedException("DataLayer.ListRoleComponentPermissionByUser is not written yet");
-        }
-
         public List<Recipient> ListSiteCentreManager(int siteId)
         {
             throw new NotImplementedException("DataLayer.ListSiteCentreManager is not written yet");
@@ -634,11 +594,6 @@ namespace Planet.Torvovel.TimeClock.Data
         public List<UserRole> ListUserRole(string appName)
         {
             throw new NotImplementedException("DataLayer.ListUserRole is not written yet");
-        }
-
-        public List<UserRoleAuth> ListUserRoleAuth(int? orgId, Guid? userId, Guid? roleId)
-        {
-            throw new NotImplementedException("DataLayer.ListUserRoleAuth is not written yet");
         }
 
         public void SaveAspRole(string applicationName, AspRole record, string currentUser)
@@ -669,11 +624,6 @@ namespace Planet.Torvovel.TimeClock.Data
         public void SaveUserPhoto(UserPhoto record, string currentUser)
         {
             throw new NotImplementedException("DataLayer.SaveUserPhoto is not written yet");
-        }
-
-        public void UpdateAspUserOrganisationId(Guid userId, int? organisationId)
-        {
-            throw new NotImplementedException("DataLayer.UpdateAspUserOrganisationId is not written yet");
         }
 
         public int? UpdateMemberhipUserName(string applicationName, string userName, string newUserName)
@@ -763,11 +713,6 @@ namespace Planet.Torvovel.TimeClock.Data
         public TimeCardShift GetTimeCardShiftNotEnded(long timeCardId)
         {
             throw new NotImplementedException("DataLayer.GetTimeCardShiftNotEnded is not written yet");
-        }
-
-        public TimeType GetTimeType(int timeTypeId)
-        {
-            throw new NotImplementedException("DataLayer.GetTimeType is not written yet");
         }
 
         public void InitEmployeeRate(int employeeId, string currentUser)
@@ -2684,19 +2629,9 @@ namespace Planet.Torvovel.TimeClock.Data
             throw new NotImplementedException("DataLayer.GetDashboardConfig is not written yet");
         }
 
-        public TagVersion GetLatestTagVersion()
-        {
-            throw new NotImplementedException("DataLayer.GetLatestTagVersion is not written yet");
-        }
-
         public Publisher GetPublisherByName(string publisherName)
         {
             throw new NotImplementedException("DataLayer.GetPublisherByName is not written yet");
-        }
-
-        public Weekday GetWeekday(int weekdayId)
-        {
-            throw new NotImplementedException("DataLayer.GetWeekday is not written yet");
         }
 
         public void ImportCachedResultsFBByPeriod(int orgId, int siteId, int centreId, DateTime dateStart, DateTime dateEnd, bool showProjection, bool adjustForConferences)
@@ -2757,16 +2692,6 @@ namespace Planet.Torvovel.TimeClock.Data
         public List<Language> ListLanguage()
         {
             throw new NotImplementedException("DataLayer.ListLanguage is not written yet");
-        }
-
-        public List<License> ListLicense(Guid? licenseKey)
-        {
-            throw new NotImplementedException("DataLayer.ListLicense is not written yet");
-        }
-
-        public List<Guid> ListLicenseKeyByUserId(Guid userId)
-        {
-            throw new NotImplementedException("DataLayer.ListLicenseKeyByUserId is not written yet");
         }
 
         public List<LookupType> ListLookupType(int? lookupTypeId)
