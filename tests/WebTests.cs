@@ -1,70 +1,19 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Security.Principal;
-using System.Web;
-using System.Web.Hosting;
 using System.Web.Security;
 using Planet.Torvovel.TimeClock.Business;
 using Planet.Torvovel.TimeClock.Common;
 using Planet.Torvovel.TimeClock.Web.UI;
 using Xunit;
 
-namespace System.Runtime.CompilerServices
-{
-    [AttributeUsage(AttributeTargets.Method)]
-    sealed class ModuleInitializerAttribute : Attribute
-    {
-    }
-}
-
 namespace Planet.Torvovel.TimeClock.Tests
 {
-    static class Hosting
-    {
-        /// <summary>
-        /// Makes the test domain look like the web application's to ASP.NET before anything reads
-        /// the configuration: its root is the tests' folder, whose Web.config is the tests'
-        /// App.config, so the configuration stays the same once a test sets HttpContext.Current.
-        /// </summary>
-        [System.Runtime.CompilerServices.ModuleInitializer]
-        internal static void Initialize()
-        {
-            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/");
-            AppDomain.CurrentDomain.SetData(".appVPath", "/");
-            AppDomain.CurrentDomain.SetData(".appId", "timeclock-tests");
-            AppDomain.CurrentDomain.SetData(".:!MonoAspNetHostedApp!:.", "yes");
-        }
-    }
-
     /// <summary>
     /// Signing in and the session context (J01), and the application log (J05), through the
     /// membership service as the web application hosts it.
     /// </summary>
     public class WebTests
     {
-        /// <summary>A request of the signed-in user, as ASP.NET hands it to the services.</summary>
-        static void SignIn(string userName)
-        {
-            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/TimeClockMembershipService.svc", ""), new HttpResponse(TextWriter.Null))
-            {
-                User = new GenericPrincipal(new GenericIdentity(userName ?? string.Empty), new string[0])
-            };
-        }
-
-        /// <summary>A request for the application's root, which maps virtual paths into the tests' folder.</summary>
-        class RootRequest : SimpleWorkerRequest
-        {
-            public RootRequest() : base("/", AppDomain.CurrentDomain.BaseDirectory, "", "", TextWriter.Null)
-            {
-            }
-
-            public override string MapPath(string path)
-            {
-                return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path.TrimStart('~', '/'));
-            }
-        }
-
         static AspUser NewUser(string userName, string password)
         {
             return new TimeClockMembershipService().SaveAspUser(new AspUser { UserName = userName, Password = password, Email = userName + "@example.test", IsApproved = true });
@@ -90,7 +39,7 @@ namespace Planet.Torvovel.TimeClock.Tests
             EmployeeMethods.SaveRecord(employee);
             SecurityMethods.UpdateAspUserOrganisationId(user.UserId, (int)organisation.RecordId);
 
-            SignIn(userName);
+            Hosting.SignIn(userName);
             UserLogin login = new TimeClockMembershipService().GetUserLogin();
 
             Assert.Equal(user.UserId, login.UserUserId);
@@ -131,7 +80,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         {
             Logger.Instance.Error("http://127.0.0.1/first", new InvalidOperationException("first failure"));
             Logger.Instance.Error("http://127.0.0.1/second", new InvalidOperationException("second failure"));
-            HttpContext.Current = new HttpContext(new RootRequest());
+            Hosting.RequestRoot();
 
             string[] entries = new TimeClockMembershipService().GetLogTrace(2).ToArray();
 
