@@ -1,11 +1,6 @@
 using System;
 using Telerik.Reporting;
-using Planet.Torvovel.TimeClock.Business.Utility;
-using Planet.Torvovel.TimeClock.Business.Report;
-using Planet.Torvovel.TimeClock.BusinessProcess;
-using Planet.Torvovel.TimeClock.Business.Domain;
 using Planet.Torvovel.TimeClock.Common;
-using Planet.Torvovel.TimeClock.Common.Utility;
 
 namespace Planet.Torvovel.TimeClock.Reporting
 {

@@ -13,6 +13,12 @@ namespace Planet.Torvovel.TimeClock.Reporting
     {
         #region Private Variables
 
+        /// <summary>
+        /// The folder of the running program where TimeClockDataService.SaveImageFile stores the
+        /// chart images; the RootUrl setting names the program.
+        /// </summary>
+        private static readonly string ImageFolderUrl = System.Configuration.ConfigurationManager.AppSettings["RootUrl"] + "Images/Temp/";
+
         private System.Collections.Generic.Dictionary<string, Telerik.Reporting.Table> _tableList
             = new System.Collections.Generic.Dictionary<string, Telerik.Reporting.Table>();
 
@@ -68,11 +74,11 @@ namespace Planet.Torvovel.TimeClock.Reporting
                 // its picture unset without any error.
                 if (repParameter.Name == "PickupChartImageName")
                 {
-                    this.picturePickupChart.Value = "http://localhost:49537/Images/Temp/" + repParameter.Value.ToString() + ".bmp";
+                    this.picturePickupChart.Value = ImageFolderUrl + repParameter.Value.ToString() + ".bmp";
                 }
                 if (repParameter.Name == "DCPieChartImageName")
                 {
-                    this.pictureDCPieChart.Value = "http://localhost:49537/Images/Temp/" + repParameter.Value.ToString() + ".bmp";
+                    this.pictureDCPieChart.Value = ImageFolderUrl + repParameter.Value.ToString() + ".bmp";
                 }
             }
             BindDistributionChannelGrid();
