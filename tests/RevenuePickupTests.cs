@@ -304,5 +304,133 @@ namespace Planet.Torvovel.TimeClock.Tests
             Assert.Empty(service.ListDisplacementAnalysisResultByName(h.SiteId, name));
             Assert.Empty(service.ListDisplacementAnalysis(h.PmsId, h.SiteId, false, Stay, Stay, name));
         }
+        [Fact]
+        public void BookingPaceComparesTheDayWithLastYearAndLastWeek()
+        {
+            Hotel h = NewHotel();
+            DateTime day = Stay.AddDays(-30);
+            Book(h, 1, Stay, day, 2, 150);
+            Book(h, 2, Stay, day.AddDays(-3), 4, 110);
+            Book(h, 3, Stay, day.AddDays(-364), 3, 100, group: 9);
+            Book(h, 4, Stay.AddDays(1), day.AddDays(-7), 1, 120);
+            Book(h, 4, Stay.AddDays(2), day.AddDays(-7), 1, 160);
+
+            Booking pace = DataContractMethods.ListBookingByBookDate(h.SiteId, day, day).Single();
+            Assert.Equal(new[] { 2, 2, 6, 6 }, new[] { pace.RmNtCurrent, pace.RmNt, pace.RmNtCurrentWeeklyTotal, pace.RmNtCurrentWeeklyTotalExGroups });
+            Assert.Equal(new[] { 3, 0, 3 }, new[] { pace.RmNtLastYear, pace.RmNtLastYearDailyTotalExGroups, pace.RmNtLastYearWeeklyTotal });
+            Assert.Equal(new[] { 2, 2 }, new[] { pace.RmNtRecent, pace.RmNtRecentWeeklyTotal });
+
+            Booking stay = DataContractMethods.ListLatestBookingsWithAvgRateOfDate(h.OrganisationId, h.SiteId, ";", Stay.AddDays(1).ToString("yyyy-MM-dd") + "; " + Stay.AddDays(2).ToString("yyyy-MM-dd"), day.AddDays(-10), day).Single();
+            Assert.Equal(4, stay.BuchNr);
+            Assert.Equal(140m, stay.Price);
+            Assert.Equal(2, stay.RmNtCurrent);
+            Assert.Equal(2, stay.Nights);
+
+            List<BookingRoomSold> sold = DataContractMethods.ListBookingRoomSoldByDate(h.PropCode, day.AddDays(-5), day, day.AddDays(-5), 2, true);
+            Assert.Equal(new[] { 1, 2 }, sold.Select(b => b.BuchNr).OrderBy(n => n));
+            Assert.Equal(new[] { 1, 2, 4 }, DataContractMethods.ListBookingRoomSoldByDate(h.PropCode, day, day, day.AddDays(-10), 2, false).Select(b => b.BuchNr).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void DistributionChannelsAndPmsMappingsFollowTheSiteStructure()
+        {
+            Hotel h = NewHotel();
+            General.SaveRecord(new RosterCentre { DepartmentId = h.DepartmentId, Name = "Old channel", IsLegacy = true, CreatedBy = "setup" });
+            Centre agent = new Centre { RosterCentreId = h.ChannelId, Name = "Agent " + h.PropCode, CreatedBy = "setup" };
+            General.SaveRecord(agent);
+            SubCentre division = new SubCentre { CentreId = (int)agent.RecordId, Name = "Online", CreatedBy = "setup" };
+            General.SaveRecord(division);
+            MicroCentre micro = new MicroCentre { SubCentreId = (int)division.RecordId, Name = "Web", CreatedBy = "setup" };
+            General.SaveRecord(micro);
+            Book(h, 1, Stay, Stay.AddDays(-1), 1, 100);
+            TimeClockDataService service = new TimeClockDataService();
+
+            Assert.Equal(new[] { "Direct" }, service.SelectDistributionChannelsBySite(null, h.SiteId, false, false).Select(c => c.Name));
+            Assert.Equal(2, service.SelectDistributionChannelsBySite(h.OrganisationId, null, true, false).Count);
+            Assert.Contains(service.SelectDistributionChannels(), c => c.DistributionChannelId == h.ChannelId && c.DisplayName == "Direct");
+            Assert.DoesNotContain(service.SelectDistributionChannels(), c => c.DisplayName == "Old channel");
+            Assert.Contains(service.SelectDistributionChannelsByRateCode(), c => c.DisplayName == "WEB");
+            Assert.Contains(service.SelectDistributionChannelCompanyOrAgent(), i => i.Id == (int)agent.RecordId && i.Description == agent.Name);
+
+            General.SaveRecord(new PMSDistributionChannel { SubCentreId = (int)division.RecordId, PmsId = h.PmsId, PmsProfileType = "Source", PmsProfileKey = "WEB", CreatedBy = "setup" });
+            Assert.Equal("WEB", BudgetMethods.ListPMSDistributionChannel(null, h.SiteId, null, null, null).Single().PmsProfileKey);
+            Assert.Null(BudgetMethods.GetPMSDistributionChannelByMapObject(h.SiteId, (int)agent.RecordId, null));
+
+            Hosting.SignIn("rm");
+            service.SaveDCMicroCentrePmsProfile(new MicroCentrePmsProfile { MicroCentreId = (int)micro.RecordId, PmsId = h.PmsId, PmsProfileType = "Company", PmsProfileKey = "ACME" });
+            MicroCentrePmsProfile profile = service.SaveDCMicroCentrePmsProfile(new MicroCentrePmsProfile { MicroCentreId = (int)micro.RecordId, PmsId = h.PmsId, PmsProfileType = "Company", PmsProfileKey = "ACME2" });
+            Assert.Equal("ACME2", service.ListMicroCentrePmsProfile(null, (int)micro.RecordId, h.PmsId).Single().PmsProfileKey);
+            Assert.Equal((int)micro.RecordId, BudgetMethods.GetMicroCentrePmsProfile(profile.MicroCentrePmsProfileId, null, null).MicroCentreId);
+            BudgetMethods.DeleteMicroCentrePmsProfiles(null, h.PmsId, (int)micro.RecordId);
+            Assert.Empty(service.ListMicroCentrePmsProfile(null, (int)micro.RecordId, null));
+
+            Assert.Contains(new SiteService().ListPMS(), p => p.PMSId == h.PmsId);
+            Assert.Equal("PMS " + h.PropCode, new SiteService().ListSitePMSBySiteId(h.SiteId).Single().PMS);
+            Assert.Equal(new[] { h.SiteId }, SiteMethods.ListSitePMS(h.OrganisationId, h.PmsId, false).Select(s => s.SiteId));
+        }
+
+        [Fact]
+        public void DayMarkersAndDemandCurvesComeFromTheSitesProfileAndHistory()
+        {
+            Hotel h = NewHotel();
+            DemandLevel high = new DemandLevel { DisplayName = "High " + h.PropCode, CreatedBy = "setup" };
+            General.SaveRecord(high);
+            YieldProfile profile = new YieldProfile { DisplayName = "Summer " + h.PropCode, CreatedBy = "setup" };
+            General.SaveRecord(profile);
+            int link = Convert.ToInt32(Database.Scalar("insert into YieldProfileDemandLevel (SiteId, YieldProfileId, DemandLevelId) values (@p0, @p1, @p2) returning YieldProfileDemandLevelId",
+                h.SiteId, (int)profile.RecordId, (int)high.RecordId));
+            General.SaveRecord(new YieldProfileRate { YieldProfileDemandLevelId = link, DateStart = Stay.AddDays(-10), Rate = 210, CreatedBy = "setup" });
+            General.SaveRecord(new SiteDemandLevel { SiteId = h.SiteId, Date = Stay, DemandLevelId = (int)high.RecordId, CreatedBy = "setup" });
+
+            List<SiteDayMarker> markers = new TimeClockDataService().ListSiteDayMarker(h.SiteId, Stay, Stay.AddDays(1));
+            Assert.Equal(210m, markers[0].Rate);
+            Assert.Equal(profile.DisplayName, markers[0].YieldProfileName);
+            Assert.Equal(high.DisplayName, markers[0].DemandLevelName);
+            Assert.Null(markers[1].DemandLevelId);
+
+            DateTime past = new DateTime(2020, 6, 10);
+            General.SaveRecord(new SiteDemandLevel { SiteId = h.SiteId, Date = past, DemandLevelId = (int)high.RecordId, CreatedBy = "setup" });
+            Book(h, 1, past, past.AddDays(-20), 2, 100);
+            Book(h, 2, past, past.AddDays(-3), 2, 100);
+            General.SaveRecord(new SiteDemandCurve { SiteId = h.SiteId, DemandLevelId = (int)high.RecordId, DaysOut = 7, DemandPercent = 40, CreatedBy = "setup" });
+            SiteDemandCurve point = new SiteService().ListHistoricalAverageCurve(h.SiteId, (int)high.RecordId).Single();
+            Assert.Equal(40m, point.DemandPercent);
+            Assert.Equal(50m, point.DemandPercentage);
+
+            General.SaveRecord(new HistoricalPickup { SiteId = h.SiteId, Date = past, Quantity = 4, Availability = 10, RevPAR = 40, CreatedBy = "setup" });
+            Assert.Equal(40m, new DataLayer().ListHistoricalPickup(h.SiteId, past, past).Single().RevPAR);
+        }
+
+        [Fact]
+        public void BookingRulesAndCentreRevenueAreReadForThePeriod()
+        {
+            Hotel h = NewHotel();
+            RateAvailType closed = new RateAvailType { Name = "Closed " + h.PropCode, Description = "Closed to arrival", CreatedBy = "setup" };
+            General.SaveRecord(closed);
+            General.SaveRecord(new BookingRule { SiteId = h.SiteId, RateAvailTypeId = (int)closed.RecordId, DateStart = Stay, DateEnd = Stay.AddDays(2), Param1 = 2, CreatedBy = "setup" });
+            General.SaveRecord(new BookingRule { SiteId = h.SiteId, RateAvailTypeId = (int)closed.RecordId, DateStart = Stay.AddDays(10), DateEnd = Stay.AddDays(12), CreatedBy = "setup" });
+            BookingRule rule = new YieldService().ListBookingRule(h.SiteId, null, Stay.AddDays(1), Stay.AddDays(5)).Single();
+            Assert.Equal(closed.Name, rule.Status);
+            Assert.Equal(2, rule.Param1);
+
+            Centre bar = new Centre { RosterCentreId = h.ChannelId, Name = "Bar", CreatedBy = "setup" };
+            General.SaveRecord(bar);
+            int centreId = (int)bar.RecordId;
+            General.SaveRecord(new Sale { SiteId = h.SiteId, CentreId = centreId, DateOfSaleStart = Stay, DateOfSaleEnd = Stay, Total = 300, CreatedBy = "setup" });
+            General.SaveRecord(new Sale { SiteId = h.SiteId, CentreId = centreId, DateOfSaleStart = Stay.AddDays(8), DateOfSaleEnd = Stay.AddDays(8), Total = 50, CreatedBy = "setup" });
+            General.SaveRecord(new Sale { SiteId = h.SiteId, CentreId = centreId, DateOfSaleStart = Stay.AddDays(-364), DateOfSaleEnd = Stay.AddDays(-364), Total = 120, CreatedBy = "setup" });
+            General.SaveRecord(new Forecast { SiteId = h.SiteId, CentreId = centreId, DateOfForecastStart = Stay.AddDays(1), DateOfForecastEnd = Stay.AddDays(1), Total = 280, CreatedBy = "setup" });
+            Book(h, 1, Stay, Stay.AddDays(-2), 3, 100);
+
+            Guid user = Guid.NewGuid();
+            List<CentreRevenuePayroll> weeks = new TimeClockDataService().ListCentreRevenueAndPayroll(h.OrganisationId, h.SiteId, user, new List<int> { centreId }, Stay, Stay.AddDays(13), (int)PeriodType.Weekly);
+            Assert.Equal(new[] { Stay, Stay.AddDays(7) }, weeks.Select(w => w.DateStart));
+            Assert.Equal(new[] { 300m, 50m }, weeks.Select(w => w.ActualRevenue));
+            Assert.Equal(280m, weeks[0].GMForecastRevenue);
+            Assert.Equal(120m, weeks[0].ActualLastRevenue);
+            Assert.Equal(3m, weeks[0].HoldingsActual);
+            Assert.Equal("Bar", weeks[0].Name);
+            Assert.Equal(user, weeks[0].UserId);
+        }
     }
 }
