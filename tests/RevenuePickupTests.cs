@@ -114,6 +114,7 @@ namespace Planet.Torvovel.TimeClock.Tests
             Assert.Equal(4m, fourOut.HoldingsLast);
             Assert.Equal(160m, Math.Round(fourOut.AverageRate, 2));
             Assert.Equal(2, fourOut.Bookings.Single().RmNt);
+            Assert.Null(fourOut.Bookings.Single().CancellationDate);
             Assert.Equal(2m, pace.Last().Holdings);
             Assert.Equal(1, pace.Single(p => p.Date == Stay.AddDays(-2)).CancelledBookings.Single().RmNt);
             Booking stream = pace.Single(p => p.Date == Stay.AddDays(-4)).HoldingsByRevStream.Single(b => b.RosterCentreId == groups);

@@ -669,7 +669,7 @@ namespace Planet.Torvovel.TimeClock.Common
             input.RateCode = Utilities.ToString(reader["RateCode"]);
             // CancellationDate is only present in some result sets; when it is missing the
             // property is left as constructed.
-            if (reader.ColumnExists("CancellationDate")) input.CancellationDate = reader["CancellationDate"].ToDateTime();
+            if (reader.ColumnExists("CancellationDate")) input.CancellationDate = reader["CancellationDate"].ToNDateTime();
         }
 
         public static void PopulateBookingByBookDateList(List<Booking> list, IDataReader reader)

@@ -2556,3 +2556,9 @@ alter table MailTemplateType alter column MailTemplateTypeID restart with 4;
 
 insert into RosterShiftStatus (RosterShiftStatusID, Name, IsLegacy, IsValidRosterShift) values (2, 'Cancelled', false, false);
 alter table RosterShiftStatus alter column RosterShiftStatusID restart with 3;
+
+-- revenue pickup seed
+-- The PMS that the displacement analysis names by id (2); the program lists the PMS but has no
+-- save for them.
+insert into PMS (PMSId, Name) values (2, 'PMS');
+alter table PMS alter column PMSId restart with 3;
