@@ -198,7 +198,7 @@ namespace Planet.Torvovel.TimeClock.Web.UI.Services
 		[OperationContract]
 		public void SaveEmployeeDetails(EmployeeDetails entry, string currentUser)
 		{
-            if ((entry.UserId.HasValue && entry.UserId.Value != Guid.Empty) && !entry.IsLegacy)
+            if ((entry.UserId.HasValue && entry.UserId.Value != Guid.Empty) && entry.IsLegacy)
 			{
                 Guid userId = entry.UserId.Value;
 				MembershipUser user = Membership.GetUser(userId);
