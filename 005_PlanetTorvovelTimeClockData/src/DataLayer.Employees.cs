@@ -373,19 +373,21 @@ namespace Planet.Torvovel.TimeClock.Data
                                                  where r.EmployeeId = e.EmployeeID and c.CentreId = any(@centreIds))) ";
 
         /// <summary>
-        /// The sites where the user holds a role with a permission on the component: one that an
-        /// authorisation names, one of its site group, or any of the user's organisation for a
-        /// whole-organisation authorisation.
+        /// The sites an authorisation a of user u covers: the site s it names, one of its site
+        /// group, or any of the user's organisation for a whole-organisation authorisation.
         /// </summary>
+        const string AuthorisationCoversSite =
+            @"(a.SiteId = s.SiteID
+               or a.SiteGroupId in (select SiteGroupId from SiteGroupSite where SiteId = s.SiteID)
+               or (a.WholeOrg and u.OrganisationId = s.OrganisationID))";
+
+        /// <summary>The sites where the user holds a role with a permission on the component.</summary>
         const string ComponentSites =
             @"select s.SiteID from Site s
               where exists (select 1 from UserRoleAuth a
                             join RoleComponentPermission p on p.RoleId = a.RoleId and p.ComponentId = @componentId
                             join aspnet_Users u on u.UserId = a.UserId
-                            where a.UserId = @userId
-                              and (a.SiteId = s.SiteID
-                                   or a.SiteGroupId in (select SiteGroupId from SiteGroupSite where SiteId = s.SiteID)
-                                   or (a.WholeOrg and u.OrganisationId = s.OrganisationID)))";
+                            where a.UserId = @userId and " + AuthorisationCoversSite + ")";
 
         /// <summary>An id list for a filter: the one id given, or none for null.</summary>
         static NpgsqlParameter Ids(string name, int? id)
@@ -450,10 +452,7 @@ namespace Planet.Torvovel.TimeClock.Data
                         and (@userId is null
                              or e.SiteID in (select SiteID from Employee where UserID = @userId)
                              or exists (select 1 from UserRoleAuth a join aspnet_Users u on u.UserId = a.UserId join Site s on s.SiteID = e.SiteID
-                                        where a.UserId = @userId
-                                          and (a.SiteId = e.SiteID
-                                               or a.SiteGroupId in (select SiteGroupId from SiteGroupSite where SiteId = e.SiteID)
-                                               or (a.WholeOrg and u.OrganisationId = s.OrganisationID))))
+                                        where a.UserId = @userId and " + AuthorisationCoversSite + @"))
                         and " + EmployeeInStructure + @"
                   ) x order by Sort, Name, EmployeeID",
                 Factory.PopulateEmployeeReportList,
@@ -755,18 +754,15 @@ namespace Planet.Torvovel.TimeClock.Data
 
         /// <summary>
         /// The centres each user manages as a department manager, at each site its authorisation
-        /// covers (the site it names, those of its site group, or those of the user's organisation
-        /// for a whole-organisation one): the centre it names, else those of its roster centre,
-        /// else those of its department.
+        /// covers: the centre it names, else those of its roster centre, else those of its
+        /// department.
         /// </summary>
         const string ManagedCentres =
             @"managed as (select distinct a.UserId, s.SiteID, c.CentreId, rc.DepartmentId
                           from UserRoleAuth a
                           join aspnet_Roles ro on ro.RoleId = a.RoleId and ro.LoweredRoleName = lower(@managerRole)
                           join aspnet_Users u on u.UserId = a.UserId
-                          join Site s on s.SiteID = a.SiteId
-                                      or s.SiteID in (select SiteId from SiteGroupSite where SiteGroupId = a.SiteGroupId)
-                                      or (a.WholeOrg and s.OrganisationID = u.OrganisationId)
+                          join Site s on " + AuthorisationCoversSite + @"
                           join Centre c on c.CentreId = a.CentreId
                                         or (a.CentreId is null and c.RosterCentreId = a.RosterCentreId)
                                         or (a.CentreId is null and a.RosterCentreId is null
