@@ -43,8 +43,8 @@ namespace Planet.Torvovel.TimeClock.Tests
             {
                 int employeeId = Save(new Employee { FirstName = firstName, LastName = "Lee", SiteId = SiteId });
                 Save(new EmployeeRate { EmployeeId = employeeId, DepartmentId = departmentId ?? DepartmentId, HourlyRate = 25 });
-                Database.Scalar("insert into EmployeeDetails (EmployeeID, FirstName, LastName, Mobile, EmailAddress, NextReviewDate, ContractExpiry) values (@p0, @p1, 'Lee', @p2, @p3, @p4, @p5)",
-                    employeeId, firstName, mobile, email, nextReview, contractExpiry);
+                Database.Scalar("update Employee set Mobile = @p1, EmailAddress = @p2, NextReviewDate = @p3, ContractExpiry = @p4 where EmployeeID = @p0",
+                    employeeId, mobile, email, nextReview, contractExpiry);
                 return employeeId;
             }
 

@@ -11,7 +11,7 @@ namespace Planet.Torvovel.TimeClock.Common
     public class RosterShiftStatus : Record
     {
         /// <summary>
-        /// The status of a shift that was called off; a zero-length shift with it is kept.
+        /// The status of a shift that was called off; a zero-length shift with it is not saved.
         /// </summary>
         public const int Cancelled = 2;
 

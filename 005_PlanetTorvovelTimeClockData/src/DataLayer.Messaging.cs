@@ -249,7 +249,7 @@ namespace Planet.Torvovel.TimeClock.Data
                          rate.DepartmentId as DepartmentID, p.UserId
                   from people p
                   left join Employee e on e.EmployeeID = p.EmployeeID
-                  left join EmployeeDetails d on d.EmployeeID = p.EmployeeID
+                  left join Employee d on d.EmployeeID = p.EmployeeID
                   left join aspnet_Membership m on m.UserId = p.UserId
                   left join lateral (select DepartmentId from EmployeeRate where EmployeeId = p.EmployeeID
                                      order by EmployeeRateId desc limit 1) rate on true
@@ -305,7 +305,7 @@ namespace Planet.Torvovel.TimeClock.Data
                   join SMSRuleType t on t.SMSRuleTypeID = r.SMSRuleTypeID
                   join Site s on s.SiteID = r.SiteID
                   join Employee e on e.SiteID = r.SiteID and not coalesce(e.IsLegacy, false)
-                  join EmployeeDetails d on d.EmployeeID = e.EmployeeID
+                  join Employee d on d.EmployeeID = e.EmployeeID
                   {4}
                   left join Department dep on dep.DepartmentID = {1}
                   left join lateral (select * from MailSettings ms where ms.SiteID = s.SiteID
