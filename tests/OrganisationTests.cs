@@ -205,5 +205,208 @@ namespace Planet.Torvovel.TimeClock.Tests
             Assert.Contains(data.ListRosterCentrePms(), n => n.Id == online.RosterCentreId && n.NodeType == DataItemType.RosterCentre);
             Assert.Equal(new[] { "Agents" }, data.ListDCCentreByRosterCentreId(online.RosterCentreId).Select(n => n.DisplayName));
         }
+
+        [Fact]
+        public void DepartmentsAreFilteredOrderedAndDeletedWithTheirLinks()
+        {
+            Site site = SignInToNewSite();
+            Department budget = Saved(new Department { OrganisationId = site.OrganisationId, Name = "Finance", IsBudgeting = true, BudgetTypeId = 3 });
+            Department rostering = NewDepartment(site.OrganisationId, "Kitchen");
+            Department legacy = NewDepartment(site.OrganisationId, "Laundry", legacy: true);
+            Link(site, rostering);
+            Link(site, legacy);
+            Employee cook = Saved(new Employee { FirstName = "Ann", LastName = "Cook", SiteId = site.SiteId });
+            Saved(new EmployeeRate { EmployeeId = cook.EmployeeId, DepartmentId = rostering.DepartmentId, HourlyRate = 30 });
+            OrganisationService service = new OrganisationService();
+            Func<List<Department>, string[]> names = list => list.Select(d => d.Name).ToArray();
+
+            Assert.Equal(new[] { "Finance", "Kitchen", "Laundry" }, names(service.ListDepartment(site.OrganisationId, null, null, null, null, null, null)));
+            Assert.Equal(new[] { "Finance", "Kitchen" }, names(service.ListDepartment(site.OrganisationId, null, null, false, null, null, null)));
+            Assert.Equal(new[] { "Finance" }, names(service.ListDepartment(site.OrganisationId, null, null, null, true, null, null)));
+            Assert.Equal(new[] { "Finance" }, names(service.ListDepartmentWithBudgetType(null, null, true, null, null, 3)));
+            Assert.Equal(new[] { "Kitchen" }, names(service.ListDepartment(null, site.SiteId, cook.EmployeeId, null, null, null, null)));
+            Assert.Equal(new[] { "Kitchen" }, names(service.ListDepartmentByRostering(site.SiteId, false, true)));
+            Assert.Equal(new[] { "Kitchen", "Laundry" }, names(service.SelectDepartments(site.SiteId)));
+            Assert.False(service.ListDepartment(null, site.SiteId, cook.EmployeeId, null, null, null, null).Single().CanDelete);
+
+            service.UpdateDepartmentDisplayIndex(legacy.DepartmentId, 1);
+            Assert.Equal(new[] { "Laundry", "Finance", "Kitchen" }, names(service.ListDepartment(site.OrganisationId, null, null, null, null, null, null)));
+            Assert.Equal(new[] { 1, 2, 3 }, service.ListDepartment(site.OrganisationId, null, null, null, null, null, null).Select(d => d.DisplayIndex));
+
+            Saved(new DepartmentLabel { DepartmentId = legacy.DepartmentId, Label1 = "Sheets" });
+            service.DeleteDepartment(legacy);
+            service.DeleteDepartment(null);
+            Assert.Null(DepartmentMethods.GetDepartment(legacy.DepartmentId));
+            Assert.Equal(new[] { rostering.DepartmentId }, service.ListSiteDepartment(site.SiteId).Select(d => d.DepartmentId));
+            Assert.Empty(new TimeClockDataService().ListDepartmentLabel(legacy.DepartmentId));
+        }
+
+        [Fact]
+        public void CentresAndSubCentresFollowTheirFilters()
+        {
+            Site site = SignInToNewSite();
+            Department feedback = NewDepartment(site.OrganisationId, "Guest feedback", budgetType: 6);
+            Department food = NewDepartment(site.OrganisationId, "Food");
+            Link(site, feedback);
+            RosterCentre survey = Saved(new RosterCentre { DepartmentId = feedback.DepartmentId, Name = "Survey" });
+            RosterCentre kitchen = Saved(new RosterCentre { DepartmentId = food.DepartmentId, Name = "Kitchen" });
+            Centre stay = Saved(new Centre { RosterCentreId = survey.RosterCentreId, Name = "Stay", HasWageOptimisation = true, DisplayIndex = 1 });
+            Centre old = Saved(new Centre { RosterCentreId = survey.RosterCentreId, Name = "Old survey", IsLegacy = true, DisplayIndex = 2 });
+            Saved(new Centre { RosterCentreId = kitchen.RosterCentreId, Name = "Breakfast" });
+            SubCentre rooms = Saved(new SubCentre { CentreId = stay.CentreId, Name = "Rooms", DisplayIndex = 1 });
+            Saved(new SubCentre { CentreId = stay.CentreId, Name = "Pool", DisplayIndex = 2 });
+            Saved(new CentreKPI { CentreId = stay.CentreId, SiteId = site.SiteId, KPIDataTypeId = 6, Name = "Score" });
+            Saved(new SubCentreKPI { SubCentreId = rooms.SubCentreId, SiteId = site.SiteId, KPIDataTypeId = 6, Name = "Score" });
+            Saved(new AccommodationCode { SubCentreId = rooms.SubCentreId, Code = "KING" });
+            OrganisationService service = new OrganisationService();
+            Func<IEnumerable<Centre>, string[]> names = list => list.Select(c => c.Name).ToArray();
+
+            Assert.Equal(new[] { "Stay", "Old survey" }, names(service.ListFeedbackCentre(site.OrganisationId, site.SiteId, null, null, null, true)));
+            Assert.Equal(new[] { "Stay" }, names(service.ListFeedbackCentre(site.OrganisationId, null, null, null, null, false)));
+            Assert.Equal(new[] { "Survey" }, service.ListFeedbackRosterCentre(site.OrganisationId, null, null, null, null).Select(r => r.Name));
+            Assert.Equal(new[] { "Rooms", "Pool" }, service.ListFeedbackSubCentre(null, site.SiteId, null, null, null, null, null).Select(s => s.Name));
+            Assert.Equal(new[] { "Stay" }, names(service.ListCentres(null, site.SiteId, null, null, null, true, null, 6, null, null)));
+            Assert.Empty(service.ListCentres(null, site.SiteId, null, null, null, true, null, 2, null, null));
+            Assert.Equal(new[] { "Stay" }, names(service.ListCentres(survey.RosterCentreId, null, null, null, null, null, null, null, null, true)));
+            Assert.True(OrganisationMethods.GetCentre(stay.CentreId).HasSubCentreKpis);
+            Assert.Equal(feedback.DepartmentId, OrganisationMethods.GetCentre(stay.CentreId).DepartmentId);
+            Assert.Equal(new[] { "Rooms" }, service.ListSubCentreByCentreId(stay.CentreId, null, true, site.SiteId, 6).Select(s => s.Name));
+            Assert.Equal(new[] { "Rooms" }, RevenueMethods.ListSubCentre(stay.CentreId, false, site.SiteId, null, true).Select(s => s.Name));
+            Assert.Equal(new[] { "Rooms", "Pool" }, RevenueMethods.ListSubCentre(survey.RosterCentreId, site.SiteId).Select(s => s.Name));
+            Assert.Equal(new[] { "Stay" }, service.ListCentreByRosterCentre(survey.RosterCentreId, false).Select(c => c.Name));
+            Assert.Equal(survey.RosterCentreId, TimeCardMethods.GetRosterCentre(old.CentreId).RosterCentreId);
+
+            service.UpdateSubCentreDisplayIndex(rooms.SubCentreId, 5);
+            Assert.Equal(new[] { "Pool", "Rooms" }, service.ListSubCentre(stay.CentreId, null).Select(s => s.Name));
+        }
+
+        [Fact]
+        public void DeletingACentreOrSubCentreOfTheTreeTakesWhatHangsBelow()
+        {
+            Site site = SignInToNewSite();
+            Department channels = NewDepartment(site.OrganisationId, "Channels", budgetType: 4);
+            RosterCentre direct = Saved(new RosterCentre { DepartmentId = channels.DepartmentId, Name = "Direct" });
+            Centre web = Saved(new Centre { RosterCentreId = direct.RosterCentreId, Name = "Web" });
+            Centre phone = Saved(new Centre { RosterCentreId = direct.RosterCentreId, Name = "Phone" });
+            SubCentre mobile = Saved(new SubCentre { CentreId = web.CentreId, Name = "Mobile" });
+            SubCentre desk = Saved(new SubCentre { CentreId = phone.CentreId, Name = "Desk" });
+            MicroCentre app = Saved(new MicroCentre { SubCentreId = mobile.SubCentreId, Name = "App" });
+            Saved(new MicroCentre { SubCentreId = desk.SubCentreId, Name = "Reception" });
+            Saved(new MicroCentrePmsProfile { MicroCentreId = app.MicroCentreId, PmsId = 1, PmsProfileKey = "APP" });
+
+            BudgetMethods.DeleteCentre(web.CentreId, "admin");
+            BudgetMethods.DeleteSubCentre(desk.SubCentreId, "admin");
+
+            Assert.Null(OrganisationMethods.GetCentre(web.CentreId));
+            Assert.Null(TimeCardMethods.GetSubCentre(mobile.SubCentreId));
+            Assert.Null(BudgetMethods.GetMicroCentre(app.MicroCentreId));
+            Assert.Equal(0L, Database.Scalar("select count(*) from MicroCentrePmsProfile where MicroCentreId = @p0", app.MicroCentreId));
+            Assert.Empty(BudgetMethods.ListMicroCentre(null, desk.SubCentreId, null));
+            Assert.Equal(new[] { "Phone" }, OrganisationMethods.ListCentre(direct.RosterCentreId).Select(c => c.Name));
+        }
+
+        [Fact]
+        public void AMergeKeepsOrDropsTheSourcesDataAsAskedAndSetsCollidingKpisAside()
+        {
+            Site site = SignInToNewSite();
+            Department food = NewDepartment(site.OrganisationId, "Food");
+            RosterCentre kitchen = Saved(new RosterCentre { DepartmentId = food.DepartmentId, Name = "Kitchen" });
+            RosterCentre cafe = Saved(new RosterCentre { DepartmentId = food.DepartmentId, Name = "Cafe" });
+            Centre lunch = Saved(new Centre { RosterCentreId = kitchen.RosterCentreId, Name = "Lunch" });
+            Centre snacks = Saved(new Centre { RosterCentreId = kitchen.RosterCentreId, Name = "Snacks" });
+            Centre cafeLunch = Saved(new Centre { RosterCentreId = cafe.RosterCentreId, Name = "LUNCH" });
+            DateTime week = new DateTime(2026, 3, 8);
+            Sell(site.SiteId, snacks.CentreId, null, 7, 70, week);
+            Sell(site.SiteId, lunch.CentreId, null, 5, 100, week);
+            Saved(new Forecast { SiteId = site.SiteId, CentreId = snacks.CentreId, DateOfForecastStart = week, DateOfForecastEnd = week, Quantity = 9 });
+            Saved(new CentreKPI { CentreId = snacks.CentreId, SiteId = site.SiteId, KPIDataTypeId = 1, Name = "Spend" });
+            Saved(new CentreKPI { CentreId = snacks.CentreId, SiteId = site.SiteId, KPIDataTypeId = 2, Name = "Covers" });
+            Saved(new CentreKPI { CentreId = lunch.CentreId, SiteId = site.SiteId, KPIDataTypeId = 1, Name = "Spend" });
+            Saved(new WageOptimisation { CentreId = snacks.CentreId, SiteId = site.SiteId, DateWeekEnding = week, WeekdayId = 2, Quantity = 3 });
+            Saved(new WageOptimisation { CentreId = lunch.CentreId, SiteId = site.SiteId, DateWeekEnding = week, WeekdayId = 2, Quantity = 8 });
+
+            Guid roll = new DataLayer().MergeCentres(snacks.CentreId, lunch.CentreId, 0, 1, false);
+
+            Assert.Equal(5m, SalesOf(lunch.CentreId));
+            Assert.Equal(0m, SalesOf(snacks.CentreId));
+            Assert.Equal(9m, Convert.ToDecimal(Database.Scalar("select sum(Quantity) from Forecast where CentreID = @p0 and RosterCentreID = @p1", lunch.CentreId, kitchen.RosterCentreId)));
+            Assert.Equal(3, Convert.ToInt32(Database.Scalar("select Quantity from WageOptimisation where CentreID = @p0", lunch.CentreId)));
+            Assert.Equal("Spend", Database.Scalar("select Name from KPIRedundant where ActionKey = @p0", roll));
+            Assert.Equal(new[] { "Covers", "Spend" }, Database.Query(r => { var l = new List<string>(); while (r.Read()) l.Add(r.GetString(0)); return l; },
+                "select Name from CentreKPI where CentreID = @p0 order by Name", lunch.CentreId));
+
+            new TimeClockDataService().MergeRosterCentres(kitchen.RosterCentreId, cafe.RosterCentreId, true);
+
+            Assert.Null(OrganisationMethods.GetRosterCentre(kitchen.RosterCentreId));
+            Assert.Equal(new[] { "LUNCH" }, OrganisationMethods.ListCentre(cafe.RosterCentreId).Select(c => c.Name));
+            Assert.Equal(5m, SalesOf(cafeLunch.CentreId));
+            Assert.Equal(0L, Database.Scalar("select count(*) from WageOptimisation where CentreID = @p0", cafeLunch.CentreId));
+        }
+
+        [Fact]
+        public void SiteFiguresComeFromItsMetadataStaffAndStructure()
+        {
+            Site site = SignInToNewSite();
+            Database.Scalar("insert into SiteMetaData (SiteId, MetaDataTypeId, DateStart, Value) values (@p0, 1, @p1, 10), (@p0, 1, @p2, 12.5) returning 1",
+                site.SiteId, new DateTime(2020, 1, 1), new DateTime(2026, 7, 1));
+            Employee manager = Saved(new Employee { FirstName = "Gail", LastName = "Manning", SiteId = site.SiteId });
+            Saved(new Employee { FirstName = "Cy", LastName = "Clerk", SiteId = site.SiteId });
+            Saved(new EmployeeJobRole { EmployeeId = manager.EmployeeId, JobRole = "General Manager" });
+            Department rooms = NewDepartment(site.OrganisationId, "Rooms");
+            RosterCentre house = Saved(new RosterCentre { DepartmentId = rooms.DepartmentId, Name = "House" });
+            Centre cleaning = Saved(new Centre { RosterCentreId = house.RosterCentreId, Name = "Cleaning" });
+            SubCentre floor = Saved(new SubCentre { CentreId = cleaning.CentreId, Name = "Floor 2" });
+            Saved(new CentreKPI { CentreId = cleaning.CentreId, SiteId = site.SiteId, KPIDataTypeId = 3, Name = "Wages", OnCost = 17.5m });
+
+            Assert.Equal(10m, SiteMethods.GetGstPercentBySiteId(site.SiteId, new DateTime(2026, 6, 30)));
+            Assert.Equal(12.5m, SiteMethods.GetGstPercentBySiteId(site.SiteId, new DateTime(2026, 7, 1)));
+            Assert.Null(SiteMethods.GetGstPercentBySiteId(site.SiteId, new DateTime(2019, 1, 1)));
+            Assert.Equal(manager.EmployeeId, EmployeeMethods.GetSiteGeneralManagerID(site.SiteId));
+            Assert.Equal(17.5m, RevenueMethods.GetSiteOnCostPercent(site.SiteId));
+            SiteStructure structure = SiteMethods.GetSiteStructure(site.SiteId, null, floor.SubCentreId);
+            Assert.Equal(new object[] { rooms.DepartmentId, house.RosterCentreId, cleaning.CentreId, "Rooms", "House", "Cleaning", "Floor 2" },
+                new object[] { structure.DepartmentId, structure.RosterCentreId, structure.CentreId, structure.DepartmentName, structure.RosterCentreName, structure.CentreName, structure.SubCentreName });
+            Assert.Null(SiteMethods.GetSiteStructure(site.SiteId, null, null).DepartmentId);
+        }
+
+        [Fact]
+        public void DistributionChannelForecastsAreSummedPerPeriodWithATotalAndABalance()
+        {
+            Site site = SignInToNewSite();
+            Department channels = NewDepartment(site.OrganisationId, "Channels", budgetType: 4);
+            Link(site, channels);
+            RosterCentre direct = Saved(new RosterCentre { DepartmentId = channels.DepartmentId, Name = "Direct", DisplayIndex = 1 });
+            RosterCentre agents = Saved(new RosterCentre { DepartmentId = channels.DepartmentId, Name = "Agents", DisplayIndex = 2 });
+            Centre web = Saved(new Centre { RosterCentreId = direct.RosterCentreId, Name = "Web" });
+            DateTime start = new DateTime(2026, 3, 2);
+            Func<int?, DateTime, DateTime, decimal, double, Forecast> forecast = (rc, from, to, rooms, rate) =>
+                Saved(new Forecast { SiteId = site.SiteId, RosterCentreId = rc, DateOfForecastStart = from, DateOfForecastEnd = to, Quantity = rooms, CostPerItem = rate, TotalTypeId = 8 });
+            forecast(direct.RosterCentreId, start, start.AddDays(6), 10, 150);
+            forecast(direct.RosterCentreId, start.AddDays(7), start.AddDays(7), 4, 200);
+            forecast(agents.RosterCentreId, start, start.AddDays(6), 5, 100);
+            forecast(null, start, start.AddDays(6), 2, 90);
+            Saved(new Forecast { SiteId = site.SiteId, RosterCentreId = direct.RosterCentreId, CentreId = web.CentreId, DateOfForecastStart = start, DateOfForecastEnd = start, Quantity = 99 });
+            Sell(site.SiteId, web.CentreId, null, 20, 3000, start.AddYears(-1).AddDays(1));
+            Budget budget = Saved(new Budget { SiteId = site.SiteId, Name = "2026", DateStart = new DateTime(2026, 1, 1), DateEnd = new DateTime(2026, 12, 31) });
+            Saved(new BudgetForecast { BudgetId = budget.BudgetId, SiteId = site.SiteId, RosterCentreId = agents.RosterCentreId, DateOfForecastStart = start, DateOfForecastEnd = start.AddDays(9), Quantity = 3, CostPerItem = 110 });
+
+            // BudgetMethods.ListDCForecastInfo and ListDCExtraInfo also read the centre, sub-centre
+            // and micro-centre levels, which are the budgets area's; the roster centre level is this area's.
+            List<DCForecastRC> rows = new DataLayer().ListDCForecastRosterCentre(site.OrganisationId, site.SiteId, null, start, "W");
+
+            Assert.Equal(new[] { -1, direct.RosterCentreId, agents.RosterCentreId, 0 }, rows.Select(r => r.RCId));
+            DCForecastRC total = rows[0], row = rows[1], other = rows[3];
+            Assert.Equal(new object[] { 70m, 150m, 10500m, start, start.AddDays(6) }, new object[] { row.NbrRoom1, row.Rate1, row.UserTotal1, row.StartDate1, row.EndDate1 });
+            Assert.Equal(new object[] { 4m, 200m, 0m }, new object[] { row.NbrRoom2, row.Rate2, row.NbrRoom3 });
+            Assert.Equal(new object[] { 119m, 15260m }, new object[] { total.NbrRoom1, total.UserTotal1 });
+            Assert.True(other.RCIsBalance);
+            Assert.Equal(14m, other.NbrRoom1);
+            Assert.Equal(new[] { agents.RosterCentreId, 0, -1 }, new DataLayer().ListDCForecastRosterCentre(site.OrganisationId, site.SiteId, agents.RosterCentreId, start, "W").Select(r => r.RCId).OrderByDescending(i => i));
+
+            List<DCExtraInfoRC> extra = new DataLayer().ListDCExtraInfoRosterCentre(site.OrganisationId, site.SiteId, null, start, "M");
+            Assert.Equal(start.AddMonths(12).AddDays(-1), extra[0].EndDate);
+            Assert.Equal(new object[] { 20m, 150m, 30m, 110m }, new object[] { extra[1].NbrRoomLast, extra[1].RateLast, extra[2].NbrRoomBudget, extra[2].RateBudget });
+            Assert.Equal(new object[] { 20m, 30m }, new object[] { extra[0].NbrRoomLast, extra[0].NbrRoomBudget });
+        }
     }
 }

@@ -890,7 +890,7 @@ namespace Planet.Torvovel.TimeClock.Data
                    rows as (select * from rc where @rosterCentreId is null or id = @rosterCentreId or IsBalance
                             union all select -1, 'Total', 0, false),
                    f as (select coalesce(f.RosterCentreID, 0) as id, p.n, f.DateOfForecastStart, f.DateOfForecastEnd,
-                                f.Quantity * o.days as rooms, coalesce(f.UserTotal, f.Quantity * f.CostPerItem) * o.days as revenue
+                                f.Quantity * o.days as rooms, coalesce(nullif(f.UserTotal, 0), f.Quantity * f.CostPerItem) * o.days as revenue
                          from Forecast f cross join p
                          cross join lateral (select least(f.DateOfForecastEnd::date, p.EndDate::date) - greatest(f.DateOfForecastStart::date, p.StartDate::date) + 1 as days) o
                          where f.SiteID = @siteId and f.CentreID is null and f.SubCentreID is null and o.days > 0
@@ -937,12 +937,12 @@ namespace Planet.Torvovel.TimeClock.Data
         {
             return ReadList<DCExtraInfoRC>(DCRows +
                 @", span as (select min(StartDate) as StartDate, max(EndDate) as EndDate from p),
-                   l as (select c.RosterCentreId as id, s.Quantity * o.days as rooms, coalesce(s.UserTotal, s.Total, s.Quantity * s.CostPerItem) * o.days as revenue
+                   l as (select c.RosterCentreId as id, s.Quantity * o.days as rooms, coalesce(nullif(s.UserTotal, 0), nullif(s.Total, 0), s.Quantity * s.CostPerItem) * o.days as revenue
                          from Sale s join Centre c on c.CentreId = s.CentreID cross join span
                          cross join lateral (select least(s.DateOfSaleEnd::date, (span.EndDate - interval '1 year')::date)
                                                     - greatest(s.DateOfSaleStart::date, (span.StartDate - interval '1 year')::date) + 1 as days) o
                          where s.SiteID = @siteId and o.days > 0 and c.RosterCentreId in (select id from rc)),
-                   b as (select coalesce(f.RosterCentreID, 0) as id, f.Quantity * o.days as rooms, coalesce(f.UserTotal, f.Quantity * f.CostPerItem) * o.days as revenue
+                   b as (select coalesce(f.RosterCentreID, 0) as id, f.Quantity * o.days as rooms, coalesce(nullif(f.UserTotal, 0), f.Quantity * f.CostPerItem) * o.days as revenue
                          from BudgetForecast f cross join span
                          cross join lateral (select least(f.DateOfForecastEnd::date, span.EndDate::date) - greatest(f.DateOfForecastStart::date, span.StartDate::date) + 1 as days) o
                          where f.SiteID = @siteId and f.CentreID is null and f.SubCentreID is null and o.days > 0
