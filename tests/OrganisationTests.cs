@@ -370,43 +370,55 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void DistributionChannelForecastsAreSummedPerPeriodWithATotalAndABalance()
+        public void DistributionChannelForecastsAreSummedPerPeriodBesideTheSitesRooms()
         {
             Site site = SignInToNewSite();
+            site.MiscAccountCode = "9999";
+            General.SaveRecord(site);
             Department channels = NewDepartment(site.OrganisationId, "Channels", budgetType: 4);
-            Link(site, channels);
+            Department rooms = Saved(new Department { OrganisationId = site.OrganisationId, Name = "Rooms", IsPrimary = true });
             RosterCentre direct = Saved(new RosterCentre { DepartmentId = channels.DepartmentId, Name = "Direct", DisplayIndex = 1 });
             RosterCentre agents = Saved(new RosterCentre { DepartmentId = channels.DepartmentId, Name = "Agents", DisplayIndex = 2 });
+            RosterCentre other = Saved(new RosterCentre { DepartmentId = channels.DepartmentId, Name = "Other", DisplayIndex = 3 });
+            Saved(new Centre { RosterCentreId = other.RosterCentreId, Name = "Misc", AccountCode = "9999" });
             Centre web = Saved(new Centre { RosterCentreId = direct.RosterCentreId, Name = "Web" });
+            Centre nights = Saved(new Centre { RosterCentreId = Saved(new RosterCentre { DepartmentId = rooms.DepartmentId, Name = "House" }).RosterCentreId, Name = "Room nights" });
             DateTime start = new DateTime(2026, 3, 2);
-            Func<int?, DateTime, DateTime, decimal, double, Forecast> forecast = (rc, from, to, rooms, rate) =>
-                Saved(new Forecast { SiteId = site.SiteId, RosterCentreId = rc, DateOfForecastStart = from, DateOfForecastEnd = to, Quantity = rooms, CostPerItem = rate, TotalTypeId = 8 });
-            forecast(direct.RosterCentreId, start, start.AddDays(6), 10, 150);
-            forecast(direct.RosterCentreId, start.AddDays(7), start.AddDays(7), 4, 200);
-            forecast(agents.RosterCentreId, start, start.AddDays(6), 5, 100);
-            forecast(null, start, start.AddDays(6), 2, 90);
-            Saved(new Forecast { SiteId = site.SiteId, RosterCentreId = direct.RosterCentreId, CentreId = web.CentreId, DateOfForecastStart = start, DateOfForecastEnd = start, Quantity = 99 });
+            Action<int?, int?, int, int, decimal, double> forecast = (rc, centre, from, days, rooms_, rate) =>
+            {
+                for (int d = from; d < from + days; d++)
+                {
+                    Saved(new Forecast { SiteId = site.SiteId, RosterCentreId = rc, CentreId = centre, DateOfForecastStart = start.AddDays(d), DateOfForecastEnd = start.AddDays(d), Quantity = rooms_, CostPerItem = rate, UserTotal = (double)rooms_ * rate, TotalTypeId = 8 });
+                }
+            };
+            forecast(direct.RosterCentreId, null, 0, 7, 10, 150);
+            forecast(direct.RosterCentreId, null, 7, 1, 4, 200);
+            forecast(agents.RosterCentreId, null, 0, 7, 5, 100);
+            forecast(null, nights.CentreId, 0, 7, 20, 150);
             Sell(site.SiteId, web.CentreId, null, 20, 3000, start.AddYears(-1).AddDays(1));
             Budget budget = Saved(new Budget { SiteId = site.SiteId, Name = "2026", DateStart = new DateTime(2026, 1, 1), DateEnd = new DateTime(2026, 12, 31) });
-            Saved(new BudgetForecast { BudgetId = budget.BudgetId, SiteId = site.SiteId, RosterCentreId = agents.RosterCentreId, DateOfForecastStart = start, DateOfForecastEnd = start.AddDays(9), Quantity = 3, CostPerItem = 110 });
+            for (int d = 0; d < 10; d++)
+            {
+                Saved(new BudgetForecast { BudgetId = budget.BudgetId, SiteId = site.SiteId, RosterCentreId = agents.RosterCentreId, DateOfForecastStart = start.AddDays(d), DateOfForecastEnd = start.AddDays(d), Quantity = 3, UserTotal = 330 });
+            }
 
-            // BudgetMethods.ListDCForecastInfo and ListDCExtraInfo also read the centre, sub-centre
-            // and micro-centre levels, which are the budgets area's; the roster centre level is this area's.
+            // BudgetMethods.ListDCForecastInfo and ListDCExtraInfo join this roster centre level with
+            // the centre, sub-centre and micro-centre levels, which are the budgets area's.
             List<DCForecastRC> rows = new DataLayer().ListDCForecastRosterCentre(site.OrganisationId, site.SiteId, null, start, "W");
 
-            Assert.Equal(new[] { -1, direct.RosterCentreId, agents.RosterCentreId, 0 }, rows.Select(r => r.RCId));
-            DCForecastRC total = rows[0], row = rows[1], other = rows[3];
+            Assert.Equal(new[] { -1, direct.RosterCentreId, agents.RosterCentreId, other.RosterCentreId }, rows.Select(r => r.RCId));
+            DCForecastRC total = rows[0], row = rows[1];
             Assert.Equal(new object[] { 70m, 150m, 10500m, start, start.AddDays(6) }, new object[] { row.NbrRoom1, row.Rate1, row.UserTotal1, row.StartDate1, row.EndDate1 });
             Assert.Equal(new object[] { 4m, 200m, 0m }, new object[] { row.NbrRoom2, row.Rate2, row.NbrRoom3 });
-            Assert.Equal(new object[] { 119m, 15260m }, new object[] { total.NbrRoom1, total.UserTotal1 });
-            Assert.True(other.RCIsBalance);
-            Assert.Equal(14m, other.NbrRoom1);
-            Assert.Equal(new[] { agents.RosterCentreId, 0, -1 }, new DataLayer().ListDCForecastRosterCentre(site.OrganisationId, site.SiteId, agents.RosterCentreId, start, "W").Select(r => r.RCId).OrderByDescending(i => i));
+            Assert.Equal(new object[] { 140m, 21000m }, new object[] { total.NbrRoom1, total.UserTotal1 });
+            Assert.True(rows[3].RCIsBalance);
+            Assert.Equal(new[] { -1, agents.RosterCentreId, other.RosterCentreId },
+                new DataLayer().ListDCForecastRosterCentre(site.OrganisationId, site.SiteId, agents.RosterCentreId, start, "W").Select(r => r.RCId));
 
             List<DCExtraInfoRC> extra = new DataLayer().ListDCExtraInfoRosterCentre(site.OrganisationId, site.SiteId, null, start, "M");
             Assert.Equal(start.AddMonths(12).AddDays(-1), extra[0].EndDate);
             Assert.Equal(new object[] { 20m, 150m, 30m, 110m }, new object[] { extra[1].NbrRoomLast, extra[1].RateLast, extra[2].NbrRoomBudget, extra[2].RateBudget });
-            Assert.Equal(new object[] { 20m, 30m }, new object[] { extra[0].NbrRoomLast, extra[0].NbrRoomBudget });
+            Assert.Equal(new object[] { 0m, 0m }, new object[] { extra[0].NbrRoomLast, extra[0].NbrRoomBudget });
         }
     }
 }

@@ -247,7 +247,7 @@ namespace Planet.Torvovel.TimeClock.Data
         /// The departments; one can be deleted while it has no roster centre and no pay rate names
         /// it, and it has transactions once a centre beneath it has.
         /// </summary>
-        const string DepartmentQuery =
+        const string DepartmentRows =
             @"select d.*,
                      not exists (select 1 from RosterCentre r where r.DepartmentId = d.DepartmentID)
                        and not exists (select 1 from EmployeeRate er where er.DepartmentId = d.DepartmentID) as CanDelete,
@@ -257,7 +257,7 @@ namespace Planet.Torvovel.TimeClock.Data
 
         public Department GetDepartment(int departmentId)
         {
-            return Read(DepartmentQuery + "where d.DepartmentID = @departmentId", Factory.PopulateDepartment, P("departmentId", departmentId));
+            return Read(DepartmentRows + "where d.DepartmentID = @departmentId", Factory.PopulateDepartment, P("departmentId", departmentId));
         }
 
         /// <summary>The rostering departments of the organisation at the site (arg3 employee, arg4 showLegacy, arg5 budget type, arg6 rostering).</summary>
@@ -272,7 +272,7 @@ namespace Planet.Torvovel.TimeClock.Data
         /// </summary>
         public List<Department> ListDepartment(int? organisationId, int? siteId, int? employeeId, bool? showLegacy, bool? showBudgeting, bool? showRostering, int? budgetTypeId)
         {
-            return ReadList<Department>(DepartmentQuery +
+            return ReadList<Department>(DepartmentRows +
                 @"where (@organisationId is null or d.OrganisationID = @organisationId) and" + AtSite + "and" + ForEmployee + @"
                     and (@showLegacy is null or @showLegacy or not coalesce(d.IsLegacy, false))
                     and (@showBudgeting is null or d.IsBudgeting = @showBudgeting)
@@ -337,7 +337,7 @@ namespace Planet.Torvovel.TimeClock.Data
         #region Roster centre
 
         /// <summary>The roster centres with their department; one can be deleted while no centre, forecast or budget hangs on it.</summary>
-        const string RosterCentreQuery =
+        const string RosterCentreRows =
             @"select r.*,
                      not exists (select 1 from Centre c where c.RosterCentreId = r.RosterCentreId)
                        and not exists (select 1 from Forecast f where f.RosterCentreID = r.RosterCentreId)
@@ -354,7 +354,7 @@ namespace Planet.Torvovel.TimeClock.Data
 
         List<RosterCentre> ListRosterCentre(int? organisationId, int? siteId, int? departmentId, int? rosterCentreId, int? budgetTypeId, bool? showLegacy)
         {
-            return ReadList<RosterCentre>(RosterCentreQuery + RosterCentreFilter + "order by r.DisplayIndex, r.Name",
+            return ReadList<RosterCentre>(RosterCentreRows + RosterCentreFilter + "order by r.DisplayIndex, r.Name",
                 Factory.FillRosterCentreList,
                 P("organisationId", organisationId), P("siteId", siteId), P("departmentId", departmentId), P("rosterCentreId", rosterCentreId),
                 P("budgetTypeId", budgetTypeId), P("showLegacy", showLegacy));
@@ -362,12 +362,12 @@ namespace Planet.Torvovel.TimeClock.Data
 
         public RosterCentre GetRosterCentre(int rosterCentreId)
         {
-            return Read(RosterCentreQuery + "where r.RosterCentreId = @rosterCentreId", Factory.RosterCentre, P("rosterCentreId", rosterCentreId));
+            return Read(RosterCentreRows + "where r.RosterCentreId = @rosterCentreId", Factory.RosterCentre, P("rosterCentreId", rosterCentreId));
         }
 
         public RosterCentre GetRosterCentreByCentreId(int centreId)
         {
-            return Read(RosterCentreQuery + "where r.RosterCentreId = (select RosterCentreId from Centre where CentreId = @centreId)",
+            return Read(RosterCentreRows + "where r.RosterCentreId = (select RosterCentreId from Centre where CentreId = @centreId)",
                 Factory.RosterCentre, P("centreId", centreId));
         }
 
@@ -428,7 +428,7 @@ namespace Planet.Torvovel.TimeClock.Data
         /// has no sub-centre and nothing recorded against it. HasCentreKpis and HasSubCentreKpis
         /// tell whether it or one of its sub-centres has a KPI at @kpiSiteId of @kpiDataTypeId.
         /// </summary>
-        const string CentreQuery =
+        const string CentreRows =
             @"select c.*, rc.DepartmentId, ct.CentreTypeGroupId,
                      not (" + CentreHasTransactions + @" or exists (select 1 from SubCentre x where x.CentreId = c.CentreId)) as CanDelete,
                      exists (select 1 from CentreKPI k where k.CentreID = c.CentreId and (@kpiSiteId is null or k.SiteID = @kpiSiteId)
@@ -445,7 +445,7 @@ namespace Planet.Torvovel.TimeClock.Data
         List<Centre> ListCentre(int? organisationId, int? siteId, int? departmentId, int? rosterCentreId, int? centreId, int? employeeId, bool? showLegacy,
             bool? showWithKpi, bool? showBudgeting, int? kpiDataTypeId, int? centreTypeGroupId, bool? hasWageOp, int? budgetTypeId)
         {
-            return ReadList<Centre>(CentreQuery +
+            return ReadList<Centre>(CentreRows +
                 @"where (@organisationId is null or d.OrganisationID = @organisationId) and" + AtSite + "and" + ForEmployee + @"
                     and (@departmentId is null or rc.DepartmentId = @departmentId)
                     and (@rosterCentreId is null or c.RosterCentreId = @rosterCentreId)
@@ -472,7 +472,7 @@ namespace Planet.Torvovel.TimeClock.Data
 
         public Centre GetCentre(int centreId)
         {
-            return Read(CentreQuery + "where c.CentreId = @centreId", Factory.PopulateCentre,
+            return Read(CentreRows + "where c.CentreId = @centreId", Factory.PopulateCentre,
                 P("centreId", centreId), P("kpiSiteId", (int?)null), P("kpiDataTypeId", (int?)null));
         }
 
@@ -588,7 +588,7 @@ namespace Planet.Torvovel.TimeClock.Data
         #region Sub-centre and micro-centre
 
         /// <summary>The sub-centres; one can be deleted while nothing is recorded against it.</summary>
-        const string SubCentreQuery =
+        const string SubCentreRows =
             @"select sc.*, not " + SubCentreHasTransactions + @" as CanDelete
               from SubCentre sc
               left join Centre c on c.CentreId = sc.CentreId
@@ -602,7 +602,7 @@ namespace Planet.Torvovel.TimeClock.Data
         List<SubCentre> ListSubCentre(int? organisationId, int? siteId, int? departmentId, int? rosterCentreId, int? centreId, int? subCentreId,
             bool? showLegacy, bool showWithKpi, int? kpiDataTypeId, bool hasAccommodationCode, int? budgetTypeId, string orderBy)
         {
-            return ReadList<SubCentre>(SubCentreQuery +
+            return ReadList<SubCentre>(SubCentreRows +
                 @"where (@organisationId is null or d.OrganisationID = @organisationId) and" + AtSite + @"
                     and (@departmentId is null or rc.DepartmentId = @departmentId)
                     and (@rosterCentreId is null or c.RosterCentreId = @rosterCentreId)
@@ -624,7 +624,7 @@ namespace Planet.Torvovel.TimeClock.Data
 
         public SubCentre GetSubCentre(int subCentreId)
         {
-            return Read(SubCentreQuery + "where sc.SubCentreId = @subCentreId", Factory.PopulateSubCentre, P("subCentreId", subCentreId));
+            return Read(SubCentreRows + "where sc.SubCentreId = @subCentreId", Factory.PopulateSubCentre, P("subCentreId", subCentreId));
         }
 
         /// <summary>Every sub-centre, by name.</summary>
@@ -875,89 +875,106 @@ namespace Planet.Torvovel.TimeClock.Data
         #region Distribution channels
 
         /// <summary>
-        /// The twelve periods from @dateStart, each @step long, and the rows of the grid: the
-        /// site's distribution channels (the roster centres of its PMS departments, one when
-        /// @rosterCentreId is given), the balance row "Other" (id 0) for the room forecasts kept
-        /// under no channel, and the total row (id -1) over all of them.
+        /// The grid of the distribution channels of the site @siteId over twelve periods from
+        /// @dateStart (days when @periodType starts with D, weeks with W, else months): one row a
+        /// channel (a roster centre of a PMS department of the site; the one holding the site's
+        /// misc account code is the balance), and the total row (id -1) of the site's rooms, the
+        /// figures of the centres of its primary departments. The site's departments are those
+        /// linked to it, or all the organisation's while none is.
         /// </summary>
-        const string DCRows =
-            @"with p as (select n, @dateStart + (n - 1) * @step::interval as StartDate, @dateStart + n * @step::interval - interval '1 day' as EndDate
-                         from generate_series(1, 12) n),
-                   rc as (select r.RosterCentreId as id, r.Name, r.DisplayIndex, false as IsBalance
-                          from RosterCentre r join Department d on d.DepartmentID = r.DepartmentId
-                          where d.OrganisationID = @organisationId and d.BudgetTypeID = @pmsBudgetType and not coalesce(r.IsLegacy, false) and" + AtSite + @"
-                          union all select 0, 'Other', 2147483647, true),
-                   rows as (select * from rc where @rosterCentreId is null or id = @rosterCentreId or IsBalance
-                            union all select -1, 'Total', 0, false),
-                   f as (select coalesce(f.RosterCentreID, 0) as id, p.n, f.DateOfForecastStart, f.DateOfForecastEnd,
-                                f.Quantity * o.days as rooms, coalesce(nullif(f.UserTotal, 0), f.Quantity * f.CostPerItem) * o.days as revenue
-                         from Forecast f cross join p
-                         cross join lateral (select least(f.DateOfForecastEnd::date, p.EndDate::date) - greatest(f.DateOfForecastStart::date, p.StartDate::date) + 1 as days) o
-                         where f.SiteID = @siteId and f.CentreID is null and f.SubCentreID is null and o.days > 0
-                           and coalesce(f.RosterCentreID, 0) in (select id from rc)) ";
+        const string ChannelGrid =
+            @"with periods as (
+                select n, PStart,
+                       case upper(left(@periodType, 1)) when 'D' then PStart when 'W' then PStart + interval '6 days'
+                            else PStart + interval '1 month' - interval '1 day' end as PEnd
+                from (select n, (case upper(left(@periodType, 1)) when 'D' then @dateStart::date + (n - 1)
+                                      when 'W' then @dateStart::date + 7 * (n - 1)
+                                      else (@dateStart::date + (n - 1) * interval '1 month')::date end)::timestamp as PStart
+                      from generate_series(1, 12) n) p),
+              siteDepartments as (
+                select d.* from Department d join Site s on s.OrganisationID = d.OrganisationID
+                where s.SiteID = @siteId
+                  and (not exists (select 1 from SiteDepartment x where x.SiteId = s.SiteID)
+                       or exists (select 1 from SiteDepartment x where x.SiteId = s.SiteID and x.DepartmentId = d.DepartmentID))),
+              primaryCentres as (
+                select pc.CentreId from Centre pc join RosterCentre prc on prc.RosterCentreId = pc.RosterCentreId
+                join siteDepartments pd on pd.DepartmentID = prc.DepartmentId where pd.IsPrimary),
+              channels as (
+                select rc.RosterCentreId as RCID, rc.Name as RCName, rc.DisplayIndex as RCDisplayIndex,
+                       exists (select 1 from Centre mc where mc.RosterCentreId = rc.RosterCentreId
+                               and mc.AccountCode = (select MiscAccountCode from Site where SiteID = @siteId)) as RCIsBalance
+                from RosterCentre rc join siteDepartments d on d.DepartmentID = rc.DepartmentId and d.BudgetTypeID = @pmsBudgetType
+                where not coalesce(rc.IsLegacy, false)),
+              entries as (
+                select * from channels where @rosterCentreId is null or RCID = @rosterCentreId or RCIsBalance
+                union all select -1, 'Total', -1, false) ";
 
-        /// <summary>The period type's length: D a day, W a week, anything else a month.</summary>
-        static NpgsqlParameter DCStep(string periodType)
-        {
-            string type = (periodType ?? "").Trim().ToUpperInvariant();
-            return P("step", type.StartsWith("D") ? "1 day" : type.StartsWith("W") ? "7 days" : "1 month");
-        }
+        /// <summary>Whether the row f (of a table with CentreID and SubCentreID) is one of the site's primary centres' rooms.</summary>
+        const string OfPrimaryCentres =
+            "(f.CentreID in (select CentreId from primaryCentres) or f.SubCentreID in (select SubCentreId from SubCentre where CentreId in (select CentreId from primaryCentres)))";
 
         /// <summary>
         /// The room nights, average rate and revenue of each distribution channel of the site in
-        /// twelve periods from dateStart, summed from the forecasts kept for the channels.
+        /// twelve periods from dateStart, from the forecasts kept for the channel (the day by day
+        /// rows the GM's forecast writes), beside the total row of the site's rooms forecast.
         /// </summary>
         public List<DCForecastRC> ListDCForecastRosterCentre(int organisationId, int siteId, int? rosterCentreId, DateTime dateStart, string periodType)
         {
             StringBuilder columns = new StringBuilder();
-            for (int i = 1; i <= 12; i++)
+            for (int n = 1; n <= 12; n++)
             {
                 columns.AppendFormat(
-                    @", coalesce(sum(f.rooms) filter (where f.n = {0}), 0) as NbrRoom{0},
-                      coalesce(sum(f.revenue) filter (where f.n = {0}) / nullif(sum(f.rooms) filter (where f.n = {0}), 0), 0)::numeric as Rate{0},
-                      coalesce(sum(f.revenue) filter (where f.n = {0}), 0)::numeric as UserTotal{0},
-                      (select StartDate from p where n = {0}) as StartDate{0}, (select EndDate from p where n = {0}) as EndDate{0}", i);
+                    @", coalesce(sum(v.Quantity) filter (where v.n = {0}), 0) as NbrRoom{0},
+                      coalesce(sum(v.Total) filter (where v.n = {0}) / nullif(sum(v.Quantity) filter (where v.n = {0}), 0), 0) as Rate{0},
+                      coalesce(sum(v.Total) filter (where v.n = {0}), 0) as UserTotal{0},
+                      min(v.PStart) filter (where v.n = {0}) as StartDate{0}, min(v.PEnd) filter (where v.n = {0}) as EndDate{0}", n);
             }
-            return ReadList<DCForecastRC>(DCRows +
-                "select r.id as RCID, r.Name as RCName, r.DisplayIndex as RCDisplayIndex, r.IsBalance as RCIsBalance" + columns +
-                @" from rows r left join f on r.id = -1 or f.id = r.id
-                  group by r.id, r.Name, r.DisplayIndex, r.IsBalance
-                  order by r.DisplayIndex, r.Name",
+            return ReadList<DCForecastRC>(ChannelGrid +
+                "select e.RCID, e.RCName, e.RCDisplayIndex, e.RCIsBalance" + columns + @"
+                 from entries e cross join periods p
+                 cross join lateral (select p.n, p.PStart, p.PEnd, sum(f.Quantity) as Quantity, sum(f.UserTotal) as Total from Forecast f
+                                     where f.SiteID = @siteId and coalesce(f.TotalTypeID, 0) not in (3, 4)
+                                       and f.DateOfForecastStart >= p.PStart and f.DateOfForecastStart < p.PEnd + interval '1 day'
+                                       and ((e.RCID = -1 and " + OfPrimaryCentres + @") or (e.RCID <> -1 and f.RosterCentreID = e.RCID))) v
+                 group by e.RCID, e.RCName, e.RCDisplayIndex, e.RCIsBalance
+                 order by e.RCDisplayIndex, e.RCName, e.RCID",
                 (list, reader) => Factory.PopulateDCForecastRosterCentreList(list, siteId, reader),
-                P("organisationId", organisationId), P("siteId", siteId), P("rosterCentreId", rosterCentreId), P("dateStart", dateStart),
-                DCStep(periodType), P("pmsBudgetType", PmsBudgetType));
+                P("siteId", siteId), P("rosterCentreId", rosterCentreId), P("dateStart", dateStart), P("periodType", periodType ?? ""),
+                P("pmsBudgetType", PmsBudgetType));
         }
 
         /// <summary>
-        /// For each distribution channel of the site over the twelve periods from dateStart: the
-        /// room nights, average rate and revenue sold a year before (the sales of its centres) and
-        /// budgeted (its rows of the latest budget of the site that covers the span).
+        /// For each distribution channel of the site, over the whole span of the twelve periods
+        /// from dateStart: the room nights, average rate and revenue sold a year before (the sales
+        /// of the channel's centres and sub-centres) and budgeted for it (in the site's latest
+        /// budget over the span), beside the total row of the site's rooms.
         /// </summary>
         public List<DCExtraInfoRC> ListDCExtraInfoRosterCentre(int organisationId, int siteId, int? rosterCentreId, DateTime dateStart, string periodType)
         {
-            return ReadList<DCExtraInfoRC>(DCRows +
-                @", span as (select min(StartDate) as StartDate, max(EndDate) as EndDate from p),
-                   l as (select c.RosterCentreId as id, s.Quantity * o.days as rooms, coalesce(nullif(s.UserTotal, 0), nullif(s.Total, 0), s.Quantity * s.CostPerItem) * o.days as revenue
-                         from Sale s join Centre c on c.CentreId = s.CentreID cross join span
-                         cross join lateral (select least(s.DateOfSaleEnd::date, (span.EndDate - interval '1 year')::date)
-                                                    - greatest(s.DateOfSaleStart::date, (span.StartDate - interval '1 year')::date) + 1 as days) o
-                         where s.SiteID = @siteId and o.days > 0 and c.RosterCentreId in (select id from rc)),
-                   b as (select coalesce(f.RosterCentreID, 0) as id, f.Quantity * o.days as rooms, coalesce(nullif(f.UserTotal, 0), f.Quantity * f.CostPerItem) * o.days as revenue
-                         from BudgetForecast f cross join span
-                         cross join lateral (select least(f.DateOfForecastEnd::date, span.EndDate::date) - greatest(f.DateOfForecastStart::date, span.StartDate::date) + 1 as days) o
-                         where f.SiteID = @siteId and f.CentreID is null and f.SubCentreID is null and o.days > 0
-                           and coalesce(f.RosterCentreID, 0) in (select id from rc)
-                           and f.BudgetID = (select max(BudgetID) from Budget where SiteID = @siteId and DateStart <= span.EndDate and DateEnd >= span.StartDate))
-                  select r.id as RCID, r.Name as RCName, r.DisplayIndex as RCDisplayIndex, r.IsBalance as RCIsBalance, span.StartDate, span.EndDate,
-                         coalesce(lt.rooms, 0) as NbrRoomLast, coalesce(lt.revenue / nullif(lt.rooms, 0), 0)::numeric as RateLast, coalesce(lt.revenue, 0)::numeric as UserTotalLast,
-                         coalesce(bt.rooms, 0) as NbrRoomBudget, coalesce(bt.revenue / nullif(bt.rooms, 0), 0)::numeric as RateBudget, coalesce(bt.revenue, 0)::numeric as UserTotalBudget
-                  from rows r cross join span
-                  left join lateral (select sum(rooms) as rooms, sum(revenue) as revenue from l where r.id = -1 or l.id = r.id) lt on true
-                  left join lateral (select sum(rooms) as rooms, sum(revenue) as revenue from b where r.id = -1 or b.id = r.id) bt on true
-                  order by r.DisplayIndex, r.Name",
+            return ReadList<DCExtraInfoRC>(ChannelGrid +
+                @", span as (select min(PStart) as SpanStart, max(PEnd) as SpanEnd from periods)
+                 select e.RCID, e.RCName, e.RCDisplayIndex, e.RCIsBalance, span.SpanStart as StartDate, span.SpanEnd as EndDate,
+                        l.Quantity as NbrRoomLast, coalesce(l.Total / nullif(l.Quantity, 0), 0) as RateLast, l.Total as UserTotalLast,
+                        b.Quantity as NbrRoomBudget, coalesce(b.Total / nullif(b.Quantity, 0), 0) as RateBudget, b.Total as UserTotalBudget
+                 from entries e cross join span
+                 cross join lateral (select coalesce(sum(f.Quantity), 0) as Quantity, coalesce(sum(f.UserTotal), 0) as Total from Sale f
+                                     where f.SiteID = @siteId and coalesce(f.TotalTypeID, 0) not in (3, 4)
+                                       and f.DateOfSaleStart >= span.SpanStart - interval '1 year'
+                                       and f.DateOfSaleStart < span.SpanEnd - interval '1 year' + interval '1 day'
+                                       and ((e.RCID = -1 and " + OfPrimaryCentres + @")
+                                            or f.CentreID in (select CentreId from Centre where RosterCentreId = e.RCID)
+                                            or f.SubCentreID in (select x.SubCentreId from SubCentre x join Centre y on y.CentreId = x.CentreId
+                                                                 where y.RosterCentreId = e.RCID))) l
+                 cross join lateral (select coalesce(sum(f.Quantity), 0) as Quantity, coalesce(sum(f.UserTotal), 0) as Total from BudgetForecast f
+                                     where f.BudgetID = (select BudgetID from Budget where SiteID = @siteId and DateStart <= span.SpanEnd
+                                                         and DateEnd >= span.SpanStart order by BudgetID desc limit 1)
+                                       and coalesce(f.TotalTypeID, 0) not in (3, 4)
+                                       and f.DateOfForecastStart >= span.SpanStart and f.DateOfForecastStart < span.SpanEnd + interval '1 day'
+                                       and ((e.RCID = -1 and " + OfPrimaryCentres + @") or (e.RCID <> -1 and f.RosterCentreID = e.RCID))) b
+                 order by e.RCDisplayIndex, e.RCName, e.RCID",
                 (list, reader) => Factory.PopulateDCExtraInfoRosterCentreList(list, siteId, reader),
-                P("organisationId", organisationId), P("siteId", siteId), P("rosterCentreId", rosterCentreId), P("dateStart", dateStart),
-                DCStep(periodType), P("pmsBudgetType", PmsBudgetType));
+                P("siteId", siteId), P("rosterCentreId", rosterCentreId), P("dateStart", dateStart), P("periodType", periodType ?? ""),
+                P("pmsBudgetType", PmsBudgetType));
         }
 
         #endregion
