@@ -106,7 +106,7 @@ namespace Planet.Torvovel.TimeClock.Tests
 
             DebugMethodsData debug = new DebugMethodsData();
             debug.CheckTimeout(TimeSpan.FromMilliseconds(50), 5);
-            Assert.ThrowsAny<Exception>(() => debug.CheckTimeout(TimeSpan.FromSeconds(3), 1));
+            Assert.ThrowsAny<Exception>(() => debug.CheckTimeout(TimeSpan.FromSeconds(6), 1));
         }
     }
 }
