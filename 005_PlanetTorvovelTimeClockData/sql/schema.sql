@@ -2433,3 +2433,10 @@ alter table MailTemplateType alter column MailTemplateTypeID restart with 4;
 
 insert into RosterShiftStatus (RosterShiftStatusID, Name, IsLegacy, IsValidRosterShift) values (2, 'Cancelled', false, false);
 alter table RosterShiftStatus alter column RosterShiftStatusID restart with 3;
+
+-- rosters seed
+-- The employee types that the loadings and overtime go by (EmployeeType.Value: 1 salary,
+-- 2 full time, 3 part time, 4 casual); nothing in the program creates them.
+insert into EmployeeType (EmployeeTypeID, Name, DisplayIndex, IsLegacy) values
+    (1, 'Salary', 1, false), (2, 'Full time', 2, false), (3, 'Part time', 3, false), (4, 'Casual', 4, false);
+alter table EmployeeType alter column EmployeeTypeID restart with 5;
