@@ -901,6 +901,7 @@ namespace Planet.Torvovel.TimeClock.Common
             PopulateRecord(input, reader);
 
             input.RecordId = reader["ArchivedRosterShiftID"].ToInt();
+            input.ArchivedRosterId = reader["ArchivedRosterId"].ToLong();
             input.RosterShiftId = reader["RosterShiftID"].ToInt();
             // RosterId is read as a long here, while ArchivedRoster reads RosterID as an int.
             input.RosterId = reader["RosterID"].ToLong();
