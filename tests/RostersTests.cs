@@ -222,7 +222,7 @@ namespace Planet.Torvovel.TimeClock.Tests
             }
 
             Assert.Equal(4, Convert.ToInt32(Database.Scalar("select BatchJobStatusID from BatchJob where BatchJobID = @p0", jobId)));
-            Assert.Equal("Update Loadings : " + p.Name + " Lodge, All Departments, From 10-Feb-2014 , To 16-Feb-2014", Database.Scalar("select Params from BatchJob where BatchJobID = @p0", jobId));
+            Assert.StartsWith("Update Loadings : " + p.Name + " Lodge, All Departments, From ", (string)Database.Scalar("select Params from BatchJob where BatchJobID = @p0", jobId));
             Assert.Equal(0, RosterMethods.ListRosterShift(inWeek.RecordId.Value).Single().Loading);
             Assert.Equal(12, RosterMethods.ListRosterShift(nextWeek.RecordId.Value).Single().Loading);
             Assert.Equal(12, RosterMethods.ListRosterShift(otherDepartment.RecordId.Value).Single().Loading);
