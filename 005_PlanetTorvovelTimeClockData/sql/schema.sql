@@ -2740,3 +2740,9 @@ insert into DepartmentGroup (DepartmentGroupID, Name, DisplayIndex, IsLegacy) va
     (3, 'Revenue centre', 1, false), (4, 'Cost centre', 2, false), (5, 'Brand owner expenses', 3, false), (6, 'Property expenses', 4, false),
     (7, 'Business expenses', 5, false), (9, 'Other income and expenses', 6, false), (10, 'Leave accrued', 7, false);
 alter table DepartmentGroup alter column DepartmentGroupID restart with 11;
+-- rosters seed
+-- The employee types that the loadings and overtime go by (EmployeeType.Value: 1 salary,
+-- 2 full time, 3 part time, 4 casual); nothing in the program creates them.
+insert into EmployeeType (EmployeeTypeID, Name, DisplayIndex, IsLegacy) values
+    (1, 'Salary', 1, false), (2, 'Full time', 2, false), (3, 'Part time', 3, false), (4, 'Casual', 4, false);
+alter table EmployeeType alter column EmployeeTypeID restart with 5;
