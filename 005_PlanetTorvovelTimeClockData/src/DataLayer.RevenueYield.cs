@@ -536,7 +536,7 @@ namespace Planet.Torvovel.TimeClock.Data
                 @"select * from (select distinct on (lower(trim(e.Description))) e.*, e.DateStart as EventDate from SiteEvent e
                                  where e.SiteId = @siteId and coalesce(trim(e.Description), '') <> ''
                                  order by lower(trim(e.Description)), e.DateStart desc, e.SiteEventId desc) e
-                  order by e.Description",
+                  order by lower(trim(e.Description))",
                 Factory.FillSiteEventList, P("siteId", siteId));
         }
 
@@ -853,8 +853,8 @@ namespace Planet.Torvovel.TimeClock.Data
 
         /// <summary>
         /// Makes the site's allocations of the day anew from the templates of the site's yield
-        /// profile demand level for that demand level whose rate that day is nearest the given
-        /// one. Nothing changes when the site has no profile for the level.
+        /// profile demand level for that demand level that has a rate that day, the one nearest
+        /// the given rate first. Nothing changes when the site has no profile for the level.
         /// </summary>
         static void ApplyYieldAllocationTemplate(int siteId, DateTime date, string demandLevelSql, string rateSql, string currentUser, params Npgsql.NpgsqlParameter[] parameters)
         {
@@ -865,7 +865,7 @@ namespace Planet.Torvovel.TimeClock.Data
                       left join YieldProfileRate r on r.YieldProfileDemandLevelId = y.YieldProfileDemandLevelId and r.DateStart <= @date
                                                   and (r.DateEnd is null or r.DateEnd >= @date)
                       where y.SiteId = @siteId and y.DemandLevelId = (" + demandLevelSql + @")
-                      order by abs(r.Rate - (" + rateSql + @")) nulls last, y.YieldProfileDemandLevelId limit 1),
+                      order by r.Rate is null, abs(r.Rate - (" + rateSql + @")) nulls last, y.YieldProfileDemandLevelId limit 1),
                   gone as (delete from YieldAllocation where SiteId = @siteId and Date = @date and exists (select 1 from target))
                   insert into YieldAllocation (Date, SiteId, YieldProfileDemandLevelId, YieldLevelCode, YLAllocation, RateGroupCode, RGAllocation, RateCode,
                                                RCAllocation, RoomTypeCode, RTAllocation, DateCreated, CreatedBy)
