@@ -148,26 +148,28 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void SiteDemandAveragesTheRoomsSoldOfTheDaysUpToEachDay()
+        public void SiteDemandAndSeasonRatesAverageTheRoomsSoldOfTheDaysBefore()
         {
             int siteId = NewSite();
+            int level = NewDemandLevel("Peak");
             DateTime day = new DateTime(2027, 6, 30);
             int[] sold = { 10, 20, 30, 40, 50, 60, 70 };
             for (int i = 0; i < sold.Length; i++)
             {
-                General.SaveRecord(new HistoricalPickup { SiteId = siteId, Date = day.AddDays(i - 6), Quantity = sold[i], AccomRevenue = sold[i] * 100m, RevPAR = i, CreatedBy = "setup" });
+                General.SaveRecord(new HistoricalPickup { SiteId = siteId, Date = day.AddDays(i - 6), Quantity = sold[i], AccomRevenue = sold[i] * 100m, RevPAR = i, DemandLevelId = level, CreatedBy = "setup" });
             }
-            General.SaveRecord(new HistoricalPickup { SiteId = siteId, Date = day.AddDays(-7), Quantity = 5, AccomRevenue = 500m, RevPAR = 40, CreatedBy = "setup" });
+            General.SaveRecord(new HistoricalPickup { SiteId = siteId, Date = day.AddDays(-7), Quantity = 5, AccomRevenue = 1000m, RevPAR = 40, DemandLevelId = level, CreatedBy = "setup" });
             Database.Scalar("insert into PmsDayMarker (SiteId, Date, Rate) values (@p0, @p1, 189)", siteId, day);
+            new SiteService().SaveSiteDemandLevel(new List<SiteDemandLevel> { new SiteDemandLevel { SiteId = siteId, Date = day, DemandLevelId = level, CreatedBy = "rm" } });
 
             SiteDemand demand = new SiteService().ListSiteDemand(siteId, day, day).Single();
+            AverageSeasonRate season = new DataLayer().ListAverageSeasonRate(siteId, day, day).Single();
 
-            Assert.Equal(day, demand.DateEntry);
-            Assert.Equal(40m, demand.AverageDailyDemand7);
-            Assert.Equal(60m, demand.AverageDailyDemand3);
-            Assert.Equal(100m, demand.AverageRate3);
-            Assert.Equal(189m, demand.DayMarkerRate);
+            Assert.Equal(new[] { 40m, 60m, 100m, 189m }, new[] { demand.AverageDailyDemand7, demand.AverageDailyDemand3, demand.AverageRate3, demand.DayMarkerRate });
             Assert.Equal(40m, demand.AverageRevPAR4Weeks);
+            Assert.NotEqual(0, demand.SiteDemandLevelId);
+            Assert.Equal(22000m / 215m, season.AvgSeasonRate.Value, 10);
+            Assert.Equal(new decimal?[] { 200m, 40m, 5m }, new[] { season.AvgSeasonRateAS, season.AverageRevPAR4Weeks, season.AverageRoomSold4Weeks });
         }
 
         [Fact]
@@ -405,6 +407,35 @@ namespace Planet.Torvovel.TimeClock.Tests
             Assert.Equal(new DateTime(2027, 3, 1), SiteMethods.GetSiteMaxCompetitorRateDate("Lodge " + tag));
             Assert.Equal(2, CompetitorMethods.ListSiteCompetitorAverageRate(siteId, 1, "AUD", new DateTime(2027, 1, 1), new DateTime(2027, 2, 28)).Count);
             Assert.Empty(CompetitorMethods.ListSiteCompetitorAverageRate(siteId, 2, null, new DateTime(2027, 1, 1), new DateTime(2027, 12, 31)));
+        }
+
+        [Fact]
+        public void TheCompetitorSummaryComparesTheMonthsRoomsWithForecastBudgetAndLastYear()
+        {
+            int organisationId;
+            int siteId = NewSite(out organisationId);
+            SubCentre rooms = new SubCentre { Name = "Rooms " + tag, CreatedBy = "setup" };
+            General.SaveRecord(rooms);
+            int roomsId = (int)rooms.RecordId;
+            AccommodationCode code = new AccommodationCode { SubCentreId = roomsId, Code = "STD" + tag, CreatedBy = "setup" };
+            General.SaveRecord(code);
+            new AccommodationService().SaveAccommodationAvailability(new AccommodationEntry { SiteId = siteId, AccommodationCodeId = (int)code.RecordId, StartDate = new DateTime(2025, 1, 1), Availability = 10, CurrentUser = "rm" });
+            DateTime april = new DateTime(2027, 4, 1);
+            General.SaveRecord(new Sale { SiteId = siteId, SubCentreId = roomsId, DateOfSaleStart = april.AddDays(3), DateOfSaleEnd = april.AddDays(3), Quantity = 150, Total = 30000, CreatedBy = "rm" });
+            General.SaveRecord(new Sale { SiteId = siteId, SubCentreId = roomsId, DateOfSaleStart = april.AddYears(-1), DateOfSaleEnd = april.AddYears(-1), Quantity = 120, Total = 18000, CreatedBy = "rm" });
+            General.SaveRecord(new Forecast { SiteId = siteId, SubCentreId = roomsId, DateOfForecastStart = april, DateOfForecastEnd = april, Quantity = 180, Total = 36000, CreatedBy = "rm" });
+            Budget budget = new Budget { SiteId = siteId, Name = "2027", DateStart = new DateTime(2027, 1, 1), DateEnd = new DateTime(2027, 12, 31), CreatedBy = "rm" };
+            General.SaveRecord(budget);
+            General.SaveRecord(new BudgetForecast { BudgetId = (int)budget.RecordId, SiteId = siteId, SubCentreId = roomsId, DateOfForecastStart = april, DateOfForecastEnd = april, Quantity = 210, Total = 42000, CreatedBy = "rm" });
+            General.SaveRecord(new CentreKPI { SiteId = siteId, KPIDataTypeId = (byte)KPIDataType.Values.Competitor, KPITypeId = (int)KPIType.Values.Occupancy, Name = "Occupancy", CreatedBy = "rm" });
+
+            CompetitorSummary summary = new DataLayer().ListCompetitorSummary(organisationId, siteId, april.AddMonths(1)).Single();
+
+            Assert.Equal(new object[] { "Occupancy", april, april.AddMonths(1).AddDays(-1), (int)KPIType.Values.Occupancy }, new object[] { summary.Name, summary.Date, summary.PeriodEnd, summary.KpiTypeId });
+            Assert.Equal(new[] { 50m, 200m, 100m }, new[] { summary.OccupancyActual, summary.RateActual, summary.RevPARActual });
+            Assert.Equal(new[] { 60m, 200m, 120m }, new[] { summary.OccupancyForecast, summary.RateForecast, summary.RevPARForecast });
+            Assert.Equal(new[] { 70m, 200m, 140m }, new[] { summary.OccupancyBudget, summary.RateBudget, summary.RevPARBudget });
+            Assert.Equal(new[] { 40m, 150m, 60m }, new[] { summary.OccupancyActualLast, summary.RateActualLast, summary.RevPARActualLast });
         }
 
         [Fact]
