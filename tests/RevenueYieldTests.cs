@@ -53,7 +53,7 @@ namespace Planet.Torvovel.TimeClock.Tests
 
         static void AddBooking(int siteId, DateTime night, int roomNights, decimal revenue, string yieldLevel, string rateGroup, string rateCode, string roomType)
         {
-            Database.Scalar("insert into Booking (SiteId, EventDate, RmNt, AccomRevenue, YieldLevel, RateGroup, RateCode, RoomType) values (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7)",
+            Database.Scalar("insert into Booking (SiteId, EventDate, RmNt, AccomRevenue, YieldLevelCode, RateCodeGroup, RateCodeDetail, RoomType) values (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7)",
                 siteId, night, roomNights, revenue, yieldLevel, rateGroup, rateCode, roomType);
         }
 
@@ -331,7 +331,7 @@ namespace Planet.Torvovel.TimeClock.Tests
             AddBooking(siteId, day.AddDays(5), 2, 300m, "A", "BAR", "BAR1", "DBL");
             AddBooking(siteId, day, 2, 200m, "B", "PKG", "PKG1", "DBL");
             AddBooking(siteId, day.AddMonths(1), 50, 5000m, "B", "PKG", "PKG1", "DBL");
-            Database.Scalar("insert into Booking (SiteId, EventDate, RmNt, AccomRevenue, YieldLevel, RateCode, CancellationDate) values (@p0, @p1, 9, 900, 'A', 'BAR1', @p1)", siteId, day);
+            Database.Scalar("insert into Booking (SiteId, EventDate, RmNt, AccomRevenue, YieldLevelCode, RateCodeDetail, CancellationDate) values (@p0, @p1, 9, 900, 'A', 'BAR1', @p1)", siteId, day);
             SiteYieldLevel level = new SiteYieldLevel { SiteId = siteId, Code = "A", CreatedBy = "rm" };
             General.SaveRecord(level);
             RateGroup group = new RateGroup { SiteYieldLevelId = (int)level.RecordId, Code = "BAR", CreatedBy = "rm" };

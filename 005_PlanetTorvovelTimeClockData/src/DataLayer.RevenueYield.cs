@@ -689,10 +689,10 @@ namespace Planet.Torvovel.TimeClock.Data
                                       span.DateEnd) as DateEnd
                       from span),
                   sold as (
-                      select b.YieldLevel, b.RateCode, sum(b.AccomRevenue) as AccomRevenue, sum(b.RmNt) as RoomNights
+                      select b.YieldLevelCode as YieldLevel, b.RateCodeDetail as RateCode, sum(b.AccomRevenue) as AccomRevenue, sum(b.RmNt) as RoomNights
                       from Booking b, period
-                      where b.SiteId = @siteId and b.CancellationDate is null and b.EventDate between period.DateStart and period.DateEnd
-                      group by b.YieldLevel, b.RateCode)
+                      where b.SiteId = @siteId and b.CancellationDate is null and b.EventDate::date between period.DateStart::date and period.DateEnd::date
+                      group by b.YieldLevelCode, b.RateCodeDetail)
                   select s.YieldLevel, s.RateCode, s.AccomRevenue, s.RoomNights, 100 * s.RoomNights / nullif(sum(s.RoomNights) over (), 0) as RoomNightsPercent,
                          s.AccomRevenue / nullif(s.RoomNights, 0) as AverageRate,
                          (select a.Name from BookingRule r
@@ -836,13 +836,13 @@ namespace Planet.Torvovel.TimeClock.Data
                                      and x.YieldLevelCode is not distinct from a.YieldLevelCode and x.RateGroupCode is not distinct from a.RateGroupCode
                                      and x.RateCode is not distinct from a.RateCode and x.RoomTypeCode is not distinct from a.RoomTypeCode
                                      order by x.YieldAllocationTemplateID limit 1) t on true
-                  left join lateral (select coalesce(sum(b.RmNt) filter (where b.YieldLevel = a.YieldLevelCode), 0)::int as YLAccum,
-                                            coalesce(sum(b.RmNt) filter (where b.YieldLevel = a.YieldLevelCode and b.RateGroup = a.RateGroupCode), 0)::int as RGAccum,
-                                            coalesce(sum(b.RmNt) filter (where b.YieldLevel = a.YieldLevelCode and b.RateGroup = a.RateGroupCode
-                                                                         and b.RateCode = a.RateCode), 0)::int as RCAccum,
-                                            coalesce(sum(b.RmNt) filter (where b.YieldLevel = a.YieldLevelCode and b.RateGroup = a.RateGroupCode
-                                                                         and b.RateCode = a.RateCode and b.RoomType = a.RoomTypeCode), 0)::int as RTAccum
-                                     from Booking b where b.SiteId = a.SiteId and b.EventDate = a.Date and b.CancellationDate is null) h on true
+                  left join lateral (select coalesce(sum(b.RmNt) filter (where b.YieldLevelCode = a.YieldLevelCode), 0)::int as YLAccum,
+                                            coalesce(sum(b.RmNt) filter (where b.YieldLevelCode = a.YieldLevelCode and b.RateCodeGroup = a.RateGroupCode), 0)::int as RGAccum,
+                                            coalesce(sum(b.RmNt) filter (where b.YieldLevelCode = a.YieldLevelCode and b.RateCodeGroup = a.RateGroupCode
+                                                                         and b.RateCodeDetail = a.RateCode), 0)::int as RCAccum,
+                                            coalesce(sum(b.RmNt) filter (where b.YieldLevelCode = a.YieldLevelCode and b.RateCodeGroup = a.RateGroupCode
+                                                                         and b.RateCodeDetail = a.RateCode and b.RoomType = a.RoomTypeCode), 0)::int as RTAccum
+                                     from Booking b where b.SiteId = a.SiteId and b.EventDate::date = a.Date::date and b.CancellationDate is null) h on true
                   where a.SiteId = @siteId and a.Date = @date
                     and (@yieldLevelCode is null or a.YieldLevelCode = @yieldLevelCode) and (@rateGroupCode is null or a.RateGroupCode = @rateGroupCode)
                     and (@rateCode is null or a.RateCode = @rateCode) and (@roomTypeCode is null or a.RoomTypeCode = @roomTypeCode)
