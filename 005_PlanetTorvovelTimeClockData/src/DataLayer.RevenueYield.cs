@@ -247,31 +247,28 @@ namespace Planet.Torvovel.TimeClock.Data
                 @"with period as (select date_trunc('month', @dateStart - interval '1 day') as DateStart,
                                          date_trunc('month', @dateStart - interval '1 day') + interval '1 month - 1 day' as DateEnd),
                   rooms as (select SubCentreId from AccommodationCode),
+                  budget as (select b.BudgetID from Budget b, period where b.SiteID = @siteId and b.DateStart <= period.DateEnd
+                             and b.DateEnd >= period.DateStart order by b.BudgetID desc limit 1),
                   figures as (
-                      select (select sum(Quantity) from Sale, period where SiteID = @siteId and SubCentreID in (select SubCentreId from rooms)
-                                and DateOfSaleStart between period.DateStart and period.DateEnd) as Sold,
-                             (select sum(Total) from Sale, period where SiteID = @siteId and SubCentreID in (select SubCentreId from rooms)
-                                and DateOfSaleStart between period.DateStart and period.DateEnd) as Revenue,
-                             (select sum(Quantity) from Forecast, period where SiteID = @siteId and SubCentreID in (select SubCentreId from rooms)
-                                and DateOfForecastStart between period.DateStart and period.DateEnd) as ForecastSold,
-                             (select sum(Total) from Forecast, period where SiteID = @siteId and SubCentreID in (select SubCentreId from rooms)
-                                and DateOfForecastStart between period.DateStart and period.DateEnd) as ForecastRevenue,
-                             (select sum(f.Quantity) from BudgetForecast f, period where f.SiteID = @siteId and f.SubCentreID in (select SubCentreId from rooms)
-                                and f.DateOfForecastStart between period.DateStart and period.DateEnd
-                                and f.BudgetID = (select b.BudgetID from Budget b where b.SiteID = @siteId and b.DateStart <= period.DateEnd
-                                                  and b.DateEnd >= period.DateStart order by b.BudgetID desc limit 1)) as BudgetSold,
-                             (select sum(f.Total) from BudgetForecast f, period where f.SiteID = @siteId and f.SubCentreID in (select SubCentreId from rooms)
-                                and f.DateOfForecastStart between period.DateStart and period.DateEnd
-                                and f.BudgetID = (select b.BudgetID from Budget b where b.SiteID = @siteId and b.DateStart <= period.DateEnd
-                                                  and b.DateEnd >= period.DateStart order by b.BudgetID desc limit 1)) as BudgetRevenue,
-                             (select sum(Quantity) from Sale, period where SiteID = @siteId and SubCentreID in (select SubCentreId from rooms)
-                                and DateOfSaleStart between period.DateStart - interval '1 year' and period.DateEnd - interval '1 year') as SoldLast,
-                             (select sum(Total) from Sale, period where SiteID = @siteId and SubCentreID in (select SubCentreId from rooms)
-                                and DateOfSaleStart between period.DateStart - interval '1 year' and period.DateEnd - interval '1 year') as RevenueLast,
-                             (select sum(" + string.Format(SiteAvailabilitySql, "@siteId", "d") + @") from period,
-                                generate_series(period.DateStart, period.DateEnd, interval '1 day') d) as Available,
-                             (select sum(" + string.Format(SiteAvailabilitySql, "@siteId", "d") + @") from period,
-                                generate_series(period.DateStart - interval '1 year', period.DateEnd - interval '1 year', interval '1 day') d) as AvailableLast)
+                      select sale.Sold, sale.Revenue, fc.Sold as ForecastSold, fc.Revenue as ForecastRevenue, bud.Sold as BudgetSold,
+                             bud.Revenue as BudgetRevenue, last.Sold as SoldLast, last.Revenue as RevenueLast, av.Available, avLast.Available as AvailableLast
+                      from period
+                      cross join lateral (select sum(Quantity) as Sold, sum(Total) as Revenue from Sale where SiteID = @siteId
+                                          and SubCentreID in (select SubCentreId from rooms)
+                                          and DateOfSaleStart between period.DateStart and period.DateEnd) sale
+                      cross join lateral (select sum(Quantity) as Sold, sum(Total) as Revenue from Forecast where SiteID = @siteId
+                                          and SubCentreID in (select SubCentreId from rooms)
+                                          and DateOfForecastStart between period.DateStart and period.DateEnd) fc
+                      cross join lateral (select sum(Quantity) as Sold, sum(Total) as Revenue from BudgetForecast where SiteID = @siteId
+                                          and SubCentreID in (select SubCentreId from rooms) and BudgetID in (select BudgetID from budget)
+                                          and DateOfForecastStart between period.DateStart and period.DateEnd) bud
+                      cross join lateral (select sum(Quantity) as Sold, sum(Total) as Revenue from Sale where SiteID = @siteId
+                                          and SubCentreID in (select SubCentreId from rooms)
+                                          and DateOfSaleStart between period.DateStart - interval '1 year' and period.DateEnd - interval '1 year') last
+                      cross join lateral (select sum(" + string.Format(SiteAvailabilitySql, "@siteId", "d") + @") as Available
+                                          from generate_series(period.DateStart, period.DateEnd, interval '1 day') d) av
+                      cross join lateral (select sum(" + string.Format(SiteAvailabilitySql, "@siteId", "d") + @") as Available
+                                          from generate_series(period.DateStart - interval '1 year', period.DateEnd - interval '1 year', interval '1 day') d) avLast)
                   select s.SiteID as SiteId, k.Name, period.DateStart as Date, period.DateEnd as PeriodEnd, k.KPITypeID as KpiTypeId,
                          100 * f.Sold / nullif(f.Available, 0) as OccupancyActual, f.Revenue / nullif(f.Sold, 0) as RateActual,
                          f.Revenue / nullif(f.Available, 0) as RevPARActual,
@@ -540,11 +537,11 @@ namespace Planet.Torvovel.TimeClock.Data
                 Factory.FillSiteEventList, P("siteId", siteId));
         }
 
-        /// <summary>Saves the event and marks again which events are yield events.</summary>
+        /// <summary>Saves the event and marks whether it is a yield event.</summary>
         public void SaveSiteEvent(SiteEvent item)
         {
             SaveRecord(item, item.NullableRecordId.HasValue ? item.UpdatedBy : item.CreatedBy);
-            UpdateYieldEventFlag();
+            MarkYieldEvents(item.RecordId);
         }
 
         public void DeleteSiteEvent(SiteEvent item)
@@ -561,15 +558,22 @@ namespace Planet.Torvovel.TimeClock.Data
         /// <summary>
         /// Marks a site event as a yield event when its description contains the name of one of
         /// its site's yield events (trimmed, case aside), as SiteMethods.CheckIsYieldEvent tells
-        /// them.
+        /// them: the one event given, or all.
         /// </summary>
-        public void UpdateYieldEventFlag()
+        static void MarkYieldEvents(long? siteEventId)
         {
             Execute(
                 @"update SiteEvent e set IsYieldEvent = exists (
                       select 1 from YieldEvent y
                       where y.SiteId = e.SiteId and coalesce(trim(y.Name), '') <> '' and coalesce(trim(e.Description), '') <> ''
-                        and position(lower(trim(y.Name)) in lower(trim(e.Description))) > 0)");
+                        and position(lower(trim(y.Name)) in lower(trim(e.Description))) > 0)
+                  where @siteEventId is null or e.SiteEventId = @siteEventId",
+                P("siteEventId", siteEventId));
+        }
+
+        public void UpdateYieldEventFlag()
+        {
+            MarkYieldEvents(null);
         }
 
         #endregion
