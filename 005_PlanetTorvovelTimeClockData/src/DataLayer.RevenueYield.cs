@@ -624,19 +624,24 @@ namespace Planet.Torvovel.TimeClock.Data
         }
 
         /// <summary>
+        /// From a rate code room type rt to its rate code c, rate group g, yield level l and room
+        /// type t.
+        /// </summary>
+        const string RateCodeRoomTypeJoins =
+            @"join RateCode c on c.RateCodeId = rt.RateCodeId
+              join RateGroup g on g.RateGroupId = c.RateGroupId
+              join SiteYieldLevel l on l.SiteYieldLevelId = g.SiteYieldLevelId
+              left join RoomType t on t.RoomTypeId = rt.RoomTypeId ";
+
+        /// <summary>
         /// The room types of the rate codes of the organisation's sites (siteId: of one site;
         /// arg3: of one rate code); the room type's name is its code.
         /// </summary>
         public List<RateCodeRoomType> ListRateCodeRoomType(int orgId, int? siteId, int? arg3, bool loadLegacy)
         {
             return ReadList<RateCodeRoomType>(
-                @"select rt.*, c.Code as RateCode, t.Name as RoomTypeCode, t.OrganisationId, t.SiteId
-                  from RateCodeRoomType rt
-                  join RateCode c on c.RateCodeId = rt.RateCodeId
-                  join RateGroup g on g.RateGroupId = c.RateGroupId
-                  join SiteYieldLevel l on l.SiteYieldLevelId = g.SiteYieldLevelId
-                  join Site s on s.SiteID = l.SiteId
-                  left join RoomType t on t.RoomTypeId = rt.RoomTypeId
+                "select rt.*, c.Code as RateCode, t.Name as RoomTypeCode, t.OrganisationId, t.SiteId from RateCodeRoomType rt " + RateCodeRoomTypeJoins +
+                @"join Site s on s.SiteID = l.SiteId
                   where s.OrganisationID = @orgId and (@siteId is null or l.SiteId = @siteId) and (@rateCodeId is null or rt.RateCodeId = @rateCodeId)
                     and (@loadLegacy or not coalesce(rt.IsLegacy, false))
                   order by c.Code, t.Name",
@@ -657,12 +662,8 @@ namespace Planet.Torvovel.TimeClock.Data
             return ReadList<RateAvailability>(
                 @"select l.Code as YieldLevel, g.Code as RateGroup, c.Code as RateCode, t.Name as RT, b.DateStart, b.DateEnd, a.Name as Status
                   from BookingRule b
-                  join RateCodeRoomType rt on rt.RateCodeRoomTypeId = b.RateCodeRoomTypeId
-                  join RateCode c on c.RateCodeId = rt.RateCodeId
-                  join RateGroup g on g.RateGroupId = c.RateGroupId
-                  join SiteYieldLevel l on l.SiteYieldLevelId = g.SiteYieldLevelId
-                  left join RoomType t on t.RoomTypeId = rt.RoomTypeId
-                  left join RateAvailType a on a.TypeId = b.RateAvailTypeId
+                  join RateCodeRoomType rt on rt.RateCodeRoomTypeId = b.RateCodeRoomTypeId " + RateCodeRoomTypeJoins +
+                @"left join RateAvailType a on a.TypeId = b.RateAvailTypeId
                   where b.SiteId = @siteId and b.DateStart <= @dateEnd and coalesce(b.DateEnd, b.DateStart) >= @dateStart
                   order by l.Priority, l.Code, g.Code, c.Code, t.Name, b.DateStart",
                 Factory.FillRateAvailabilityList, P("siteId", siteId), P("dateStart", dateStart), P("dateEnd", dateEnd));
