@@ -130,7 +130,7 @@ namespace Planet.Torvovel.TimeClock.Business
             var dataLayer = new DataLayer();
             var siteStructureLines = dataLayer.SelectEmsSiteStructure(siteId);
 
-            return Factory.CreateSiteStructureHierarchy(siteStructureLines, Enums.SiteStructureLevel.SUBCENTRE);
+            return Factory.CreateSiteStructureHierarchy(siteStructureLines, Enums.SiteStructureLevel.RosterCentre);
         }
 
         /// <summary>
