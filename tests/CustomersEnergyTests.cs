@@ -494,6 +494,25 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
+        public void ProfilesAreFoundByNameAndTypeAndThoseWithoutAMapPositionAreListed()
+        {
+            Place place = new Place(1);
+            int company = Profile(2), agent = Profile(1);
+            Stay(place.SiteId, company, agent, Monday, 2, 200, 250);
+            string name = (string)Database.Scalar("select ProfileName from Profile where ProfileId = @p0", company);
+
+            Assert.Equal(company, (int)Assert.Single(RevenueMethods.ListProfiles(null, 2, name.Substring(8), false)).RecordId);
+            Assert.Empty(RevenueMethods.ListProfiles(null, 1, name.Substring(8), false));
+            CompanyDivisionItem division = BudgetMethods.ListCompanyDivision().Single(d => d.Name == name);
+            Assert.Equal(new object[] { "Company", 2, "1 Reef Road, Cairns" }, new object[] { division.CompanyType, division.RoomNights, division.Address });
+
+            Assert.Contains(company, MapMethods.ListMissingGeocodeProfile().Select(p => (int)p.RecordId));
+            General.SaveRecord(new CustomerOrdinateCache { RecordId = company, Latitude = "-16.92", Longitude = "145.77" });
+            Assert.DoesNotContain(company, MapMethods.ListMissingGeocodeProfile().Select(p => (int)p.RecordId));
+            Assert.Contains(agent, MapMethods.ListMissingGeocodeProfile().Select(p => (int)p.RecordId));
+        }
+
+        [Fact]
         public void ARoomTheImportNoLongerNamesIsVacantAndDirtyRoomsCanComeFirst()
         {
             Place place = new Place(1);
