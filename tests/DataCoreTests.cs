@@ -89,6 +89,32 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
+        public void EntitiesWithoutARecordKeySaveIntoTheirRows()
+        {
+            Employee employee = new Employee { FirstName = "Ann", LastName = "Lee", CreatedBy = "setup" };
+            Business.EmployeeMethods.SaveRecord(employee);
+            EmployeeDetails details = Business.EmployeeMethods.GetEmployeeDetails((int)employee.RecordId);
+            details.Mobile = "0400 111 222";
+            details.EmailAddress = "ann@example.test";
+
+            Business.EmployeeMethods.SaveRecord(details, "bob");
+
+            Assert.Equal("0400 111 222", Business.EmployeeMethods.GetEmployeeDetails((int)employee.RecordId).Mobile);
+            Assert.Equal("bob", Database.Scalar("select updatedby from employee where employeeid = @p0", (int)employee.RecordId));
+
+            TimeCardShiftServiceEntity shift = new TimeCardShiftServiceEntity { TimeCardId = 7, SubCentreId = 3, DateShiftStarted = new DateTime(2027, 2, 1, 9, 0, 0), Loading = 1.5, CreatedBy = "ann" };
+            Business.TimeCardMethods.SaveRecord(shift);
+            long shiftId = shift.TimeCardShiftId;
+            shift.Loading = 2;
+            shift.UpdatedBy = "bob";
+            Business.TimeCardMethods.SaveRecord(shift);
+
+            Assert.True(shiftId > 0);
+            Assert.Equal(shiftId, shift.TimeCardShiftId);
+            Assert.Equal(2d, Database.Scalar("select loading from timecardshift where timecardshiftid = @p0", (int)shiftId));
+        }
+
+        [Fact]
         public void ClockLockAndTimeoutChecksAskTheDatabase()
         {
             DataLayer dataLayer = new DataLayer();

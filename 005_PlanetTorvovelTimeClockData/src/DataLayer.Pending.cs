@@ -746,33 +746,5 @@ namespace Planet.Torvovel.TimeClock.Data
 
         #endregion
 
-        #region Core
-
-        public void SaveRecord(EmployeeDetails record, string currentUser)
-        {
-            throw new NotImplementedException("DataLayer.SaveRecord is not written yet");
-        }
-
-        public void SaveRecord(EmployeePayment record, string currentUser)
-        {
-            throw new NotImplementedException("DataLayer.SaveRecord is not written yet");
-        }
-
-        public void SaveRecord(EmployeeBonusServiceEntity record, string currentUser)
-        {
-            throw new NotImplementedException("DataLayer.SaveRecord is not written yet");
-        }
-
-        public void SaveRecord(EmployeePerformanceReviewServiceEntity record, string currentUser)
-        {
-            throw new NotImplementedException("DataLayer.SaveRecord is not written yet");
-        }
-
-        public void SaveRecord(TimeCardShiftServiceEntity record, string arg2)
-        {
-            throw new NotImplementedException("DataLayer.SaveRecord is not written yet");
-        }
-
-        #endregion
     }
 }

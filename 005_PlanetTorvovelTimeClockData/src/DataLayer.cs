@@ -144,8 +144,56 @@ namespace Planet.Torvovel.TimeClock.Data
         /// </summary>
         public void SaveRecord(Record record, string currentUser)
         {
-            List<NpgsqlParameter> parameters = record.SqlParameters().Select(ToNpgsql).ToList();
-            NpgsqlParameter key = parameters.FirstOrDefault(p => p.Direction != ParameterDirection.Input);
+            object newKey = Save(record.GetType().Name, record.SqlParameters(), null, currentUser);
+            if (newKey != null)
+            {
+                record.RecordId = Convert.ToInt64(newKey);
+            }
+        }
+
+        /// <summary>An employee's details are columns of its row.</summary>
+        public void SaveRecord(EmployeeDetails record, string currentUser)
+        {
+            Save("Employee", record.SqlParameters(), EmployeeDetails.ColumnNames.EmployeeId, currentUser);
+        }
+
+        /// <summary>An employee's payment details are columns of its row.</summary>
+        public void SaveRecord(EmployeePayment record, string currentUser)
+        {
+            Save("Employee", record.SqlParameters(), EmployeePayment.ColumnNames.EmployeeId, currentUser);
+        }
+
+        /// <summary>An employee's bonus sign-off is columns of its row.</summary>
+        public void SaveRecord(EmployeeBonusServiceEntity record, string currentUser)
+        {
+            Save("Employee", record.SqlParameters(), EmployeeBonusServiceEntity.ColumnNames.EmployeeId, currentUser);
+        }
+
+        /// <summary>An employee's last performance review and training needs are columns of its row.</summary>
+        public void SaveRecord(EmployeePerformanceReviewServiceEntity record, string currentUser)
+        {
+            Save("Employee", record.SqlParameters(), EmployeePerformanceReviewServiceEntity.ColumnNames.EmployeeId, currentUser);
+        }
+
+        /// <summary>A time card shift; one with id 0 is new and gets its id back.</summary>
+        public void SaveRecord(TimeCardShiftServiceEntity record, string currentUser)
+        {
+            object newKey = Save("TimeCardShift", record.SqlParameters(), null, currentUser);
+            if (newKey != null)
+            {
+                record.TimeCardShiftId = Convert.ToInt64(newKey);
+            }
+        }
+
+        /// <summary>
+        /// Writes SqlParameters as the columns of a row of the table. The key is the parameter
+        /// named keyName, else the one that is not input only; a key that is null or not above 0
+        /// makes a new row, whose key is returned, any other updates its row and returns null.
+        /// </summary>
+        static object Save(string table, SqlParameter[] sqlParameters, string keyName, string currentUser)
+        {
+            List<NpgsqlParameter> parameters = sqlParameters.Select(ToNpgsql).ToList();
+            NpgsqlParameter key = parameters.FirstOrDefault(p => keyName == null ? p.Direction != ParameterDirection.Input : p.ParameterName == keyName);
             List<NpgsqlParameter> columns = parameters.Where(p => p != key).ToList();
             foreach (NpgsqlParameter parameter in parameters)
             {
@@ -153,12 +201,12 @@ namespace Planet.Torvovel.TimeClock.Data
             }
             parameters.Add(new NpgsqlParameter("currentuser", NpgsqlDbType.Text) { Value = (object)currentUser ?? DBNull.Value });
 
-            string table = Name(record.GetType().Name);
+            bool isNew = key == null || key.Value == DBNull.Value || Convert.ToInt64(key.Value) <= 0;
             string sql;
-            if (key == null || key.Value == DBNull.Value)
+            if (isNew)
             {
                 sql = string.Format("insert into {0} ({1}datecreated, createdby) values ({2}localtimestamp, @currentuser){3}",
-                    table,
+                    Name(table),
                     string.Concat(columns.Select(p => Name(p.ParameterName) + ", ")),
                     string.Concat(columns.Select(p => "@" + p.ParameterName + ", ")),
                     key == null ? "" : " returning " + Name(key.ParameterName));
@@ -166,17 +214,14 @@ namespace Planet.Torvovel.TimeClock.Data
             else
             {
                 sql = string.Format("update {0} set {1}dateupdated = localtimestamp, updatedby = @currentuser where {2} = @{3} returning {2}",
-                    table,
+                    Name(table),
                     string.Concat(columns.Select(p => Name(p.ParameterName) + " = @" + p.ParameterName + ", ")),
                     Name(key.ParameterName),
                     key.ParameterName);
             }
 
             object newKey = Run(() => Scalar(sql, parameters.ToArray()));
-            if (key != null && key.Value == DBNull.Value && newKey != null)
-            {
-                record.RecordId = Convert.ToInt64(newKey);
-            }
+            return isNew ? newKey : null;
         }
 
         /// <summary>
