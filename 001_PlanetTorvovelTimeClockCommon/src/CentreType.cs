@@ -98,7 +98,7 @@ namespace Planet.Torvovel.TimeClock.Common
         }
         private static void PopulateCentreTypeGroupForecast(CentreTypeGroupForecast input, IDataReader reader)
         {
-            input.CentreTypeGroupForecastId = Utilities.ToInt(reader["CentreTypeGroupForecastID"]);
+            input.RecordId = input.CentreTypeGroupForecastId = Utilities.ToInt(reader["CentreTypeGroupForecastID"]);
             input.SiteId = Utilities.ToInt(reader["SiteID"]);
             input.CentreTypeGroupId = Utilities.ToInt(reader["CentreTypeGroupID"]);
             input.DepartmentId = Utilities.ToInt(reader["DepartmentID"]);

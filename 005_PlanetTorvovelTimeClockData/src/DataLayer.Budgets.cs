@@ -93,7 +93,7 @@ namespace Planet.Torvovel.TimeClock.Data
         static string TwelvePeriodColumns()
         {
             return string.Join(",\n", Enumerable.Range(1, 12).Select(n => string.Format(
-                @"coalesce(sum(v.Quantity) filter (where v.n = {0}), 0) as NbrRoom{0},
+                @"round(coalesce(sum(v.Quantity) filter (where v.n = {0}), 0), 10) as NbrRoom{0},
                   coalesce(sum(v.Total) filter (where v.n = {0}) / nullif(sum(v.Quantity) filter (where v.n = {0}), 0), 0) as Rate{0},
                   coalesce(sum(v.Total) filter (where v.n = {0}), 0) as UserTotal{0},
                   min(v.PStart) filter (where v.n = {0}) as StartDate{0}, min(v.PEnd) filter (where v.n = {0}) as EndDate{0}", n)));
@@ -137,7 +137,7 @@ namespace Planet.Torvovel.TimeClock.Data
             Execute(string.Format(
                 @"with removed as (delete from {0} f where {5} and f.{1}::date between @start::date and @end::date)
                   insert into {0} ({3}, {1}, {2}, Quantity, CostPerItem, UserTotal, Total, TotalTypeID, DateCreated, CreatedBy)
-                  select {4}, d, d, @quantity, @costPerItem, @total, @total, @totalTypeId, localtimestamp, @currentUser
+                  select {4}, d, d, round(@quantity, 10), @costPerItem, @total, @total, @totalTypeId, localtimestamp, @currentUser
                   from generate_series(@start::date, @end::date, interval '1 day') d",
                 table, dateStartColumn, dateEndColumn, keys, values, match),
                 P("siteId", siteId), P("rosterCentreId", rosterCentreId), P("centreId", centreId), P("subCentreId", subCentreId),
@@ -336,7 +336,7 @@ namespace Planet.Torvovel.TimeClock.Data
         {
             return ReadList<NamedSale>(
                 @"select min(f.BudgetForecastID) as BudgetForecastID, min(f.SiteID) as SiteID, f.BudgetID, coalesce(f.CentreID, sc.CentreId) as CentreID,
-                         f.SubCentreID, @dateStart as DateOfForecastStart, @dateEnd as DateOfForecastEnd, sum(f.Quantity) as Quantity,
+                         f.SubCentreID, @dateStart as DateOfForecastStart, @dateEnd as DateOfForecastEnd, round(sum(f.Quantity), 10) as Quantity,
                          sum(f.UserTotal) / nullif(sum(f.Quantity), 0) as CostPerItem, sum(f.UserTotal) as UserTotal
                   from BudgetForecast f
                   left join SubCentre sc on sc.SubCentreId = f.SubCentreID
@@ -416,9 +416,13 @@ namespace Planet.Torvovel.TimeClock.Data
         public SiteStructure GetKpiTargetSiteStructure(int? centreKpiId, int? subCentreKpiId)
         {
             return Read(SiteStructureOf(
-                    @"select coalesce(KpiLevel, 4), coalesce(KpiLevelID, CentreID), coalesce(KpiSiteID, SiteID) from CentreKPI where CentreKPIID = @centreKpiId
+                    @"select case when KpiLevel in (3, 4, 5) and KpiLevelID is not null then KpiLevel else 4 end,
+                             case when KpiLevel in (3, 4, 5) and KpiLevelID is not null then KpiLevelID else CentreID end, coalesce(KpiSiteID, SiteID)
+                      from CentreKPI where CentreKPIID = @centreKpiId
                       union all
-                      select coalesce(KpiLevel, 5), coalesce(KpiLevelID, SubCentreID), coalesce(KpiSiteID, SiteID) from SubCentreKPI where SubCentreKPIID = @subCentreKpiId
+                      select case when KpiLevel in (3, 4, 5) and KpiLevelID is not null then KpiLevel else 5 end,
+                             case when KpiLevel in (3, 4, 5) and KpiLevelID is not null then KpiLevelID else SubCentreID end, coalesce(KpiSiteID, SiteID)
+                      from SubCentreKPI where SubCentreKPIID = @subCentreKpiId
                       limit 1"),
                 reader => Factory.PopulateSiteStructure(reader, true), P("centreKpiId", centreKpiId), P("subCentreKpiId", subCentreKpiId));
         }
@@ -793,7 +797,7 @@ namespace Planet.Torvovel.TimeClock.Data
         {
             return ReadList<NamedSale>(
                 @"select min(f.ForecastID) as ForecastID, @siteId as SiteID, coalesce(f.CentreID, sc.CentreId) as CentreID, f.SubCentreID,
-                         @dateStart as DateOfForecastStart, @dateEnd as DateOfForecastEnd, sum(f.Quantity) as Quantity,
+                         @dateStart as DateOfForecastStart, @dateEnd as DateOfForecastEnd, round(sum(f.Quantity), 10) as Quantity,
                          sum(f.UserTotal) / nullif(sum(f.Quantity), 0) as CostPerItem, sum(f.UserTotal) as UserTotal
                   from Forecast f
                   left join SubCentre sc on sc.SubCentreId = f.SubCentreID
@@ -840,7 +844,7 @@ namespace Planet.Torvovel.TimeClock.Data
             Execute(
                 @"with source as materialized (
                     select f.*, (f.DateOfForecastStart + interval '1 year') as NewStart, (f.DateOfForecastEnd + interval '1 year') as NewEnd,
-                           f.Quantity * (1 + @occupancy / 100) as NewQuantity, f.CostPerItem * (1 + @rate::float8 / 100) as NewCostPerItem
+                           round(f.Quantity * (1 + @occupancy / 100), 10) as NewQuantity, f.CostPerItem * (1 + @rate::float8 / 100) as NewCostPerItem
                     from Forecast f
                     where f.SiteID = @siteId and (f.DateOfForecastStart + interval '1 year')::date between @dateStart::date and @dateEnd::date),
                   removed as (
@@ -927,15 +931,18 @@ namespace Planet.Torvovel.TimeClock.Data
                       and (@budgetId is null or k.BudgetId = @budgetId) and (@budgetVersion is null or k.BudgetVersion = @budgetVersion)),
                   targets as (
                     select k.KpiKey, t.KpiLevel as Level, t.KpiLevelID as LevelId from kpis k join CentreKPITarget t on not k.IsSub and t.CentreKPIID = k.KpiId
-                    where t.KpiLevelID is not null
+                    where t.KpiLevel in (3, 4, 5) and t.KpiLevelID is not null
                     union all
                     select k.KpiKey, t.KpiLevel, t.KpiLevelID from kpis k join SubCentreKPITarget t on k.IsSub and t.SubCentreKPIID = k.KpiId
-                    where t.KpiLevelID is not null
+                    where t.KpiLevel in (3, 4, 5) and t.KpiLevelID is not null
                     union all
-                    select k.KpiKey, coalesce(k.KpiLevel, case when k.IsSub then 5 else 4 end), coalesce(k.KpiLevelID, k.SubCentreID, k.CentreID)
+                    select k.KpiKey, case when k.KpiLevel in (3, 4, 5) and k.KpiLevelID is not null then k.KpiLevel when k.IsSub then 5 else 4 end,
+                           case when k.KpiLevel in (3, 4, 5) and k.KpiLevelID is not null then k.KpiLevelID else coalesce(k.SubCentreID, k.CentreID) end
                     from kpis k
-                    where not exists (select 1 from CentreKPITarget t where not k.IsSub and t.CentreKPIID = k.KpiId and t.KpiLevelID is not null)
-                      and not exists (select 1 from SubCentreKPITarget t where k.IsSub and t.SubCentreKPIID = k.KpiId and t.KpiLevelID is not null)),
+                    where not exists (select 1 from CentreKPITarget t where not k.IsSub and t.CentreKPIID = k.KpiId and t.KpiLevel in (3, 4, 5)
+                                      and t.KpiLevelID is not null)
+                      and not exists (select 1 from SubCentreKPITarget t where k.IsSub and t.SubCentreKPIID = k.KpiId and t.KpiLevel in (3, 4, 5)
+                                      and t.KpiLevelID is not null)),
                   subjects as (
                     select t.KpiKey, c.CentreId, null::int as SubCentreId from targets t join Centre c
                       on (t.Level = 4 and c.CentreId = t.LevelId) or (t.Level = 3 and c.RosterCentreId = t.LevelId)
@@ -1787,7 +1794,7 @@ namespace Planet.Torvovel.TimeClock.Data
                     select distinct on (k.RosterCentreID, k.CentreID, k.SubCentreID) k.*
                     from (select case when t.CentreID is null and t.SubCentreID is null then t.RosterCentreID end as RosterCentreID,
                                  case when t.SubCentreID is null then t.CentreID end as CentreID, t.SubCentreID,
-                                 t.Quantity / (make_date(@year + 1, 1, 1) - make_date(@year, 1, 1)) as DailyQuantity, t.Spend, t.CentreTypeGroupForecastID
+                                 round(t.Quantity / (make_date(@year + 1, 1, 1) - make_date(@year, 1, 1)), 10) as DailyQuantity, t.Spend, t.CentreTypeGroupForecastID
                           from CentreTypeGroupForecast t
                           where t.SiteID = @siteId and t.CentreTypeGroupID = @centreTypeGroupId and t.Year = @year
                             and (@rosterCentreId is null or t.RosterCentreID = @rosterCentreId)
