@@ -451,24 +451,24 @@ namespace Planet.Torvovel.TimeClock.Data
         }
 
         /// <summary>
-        /// Deletes the site's centre and sub-centre KPIs of the data type, with their targets and
-        /// the day-of-week targets of that data type.
+        /// Deletes the site's centre and sub-centre KPIs of the data type, with their targets. The
+        /// day-of-week targets, which belong to the centre and data type rather than to a KPI or
+        /// budget version, stay until a copy replaces them.
         /// </summary>
         public void DeleteKpis(int siteId, KPIDataType.Values kpiDataType)
         {
             Execute(
                 @"with ck as (delete from CentreKPI where SiteID = @siteId and KPIDataTypeID = @kpiDataType returning CentreKPIID),
                        ct as (delete from CentreKPITarget where CentreKPIID in (select CentreKPIID from ck)),
-                       sk as (delete from SubCentreKPI where SiteID = @siteId and KPIDataTypeID = @kpiDataType returning SubCentreKPIID),
-                       st as (delete from SubCentreKPITarget where SubCentreKPIID in (select SubCentreKPIID from sk))
-                  delete from CentreKPIDoWTarget where SiteID = @siteId and KPIDataTypeID = @kpiDataType",
+                       sk as (delete from SubCentreKPI where SiteID = @siteId and KPIDataTypeID = @kpiDataType returning SubCentreKPIID)
+                  delete from SubCentreKPITarget where SubCentreKPIID in (select SubCentreKPIID from sk)",
                 P("siteId", siteId), P("kpiDataType", kpiDataType));
         }
 
         /// <summary>
-        /// Copies the site's KPIs of one data type, with their targets and day-of-week targets,
-        /// as KPIs of another data type (under the budget and version given), for the centres
-        /// listed (and their sub-centres) or for all.
+        /// Copies the site's KPIs of one data type, with their targets, as KPIs of another data
+        /// type (under the budget and version given), for the centres listed (and their
+        /// sub-centres) or for all; their day-of-week targets replace those of the other type.
         /// </summary>
         static void CopyKpiRows(int siteId, KPIDataType.Values source, KPIDataType.Values destination, int? budgetId, byte? budgetVersion,
             string centreIds, string currentUser)
@@ -506,13 +506,16 @@ namespace Planet.Torvovel.TimeClock.Data
                                                     KpiSiteID, TargetNumber, DateCreated, CreatedBy)
                     select sk.NewId, t.Percentage, t.CoverCost, t.DailyCost, t.EstimatedSpend, t.KpiLevel, t.KpiLevelID, t.KpiSiteID,
                            t.TargetNumber, localtimestamp, @currentUser
-                    from SubCentreKPITarget t join sk on sk.SubCentreKPIID = t.SubCentreKPIID)
+                    from SubCentreKPITarget t join sk on sk.SubCentreKPIID = t.SubCentreKPIID),
+                  dow as (
+                    delete from CentreKPIDoWTarget d where d.SiteID = @siteId and d.KPIDataTypeID = @destination
+                      and exists (select 1 from CentreKPIDoWTarget x where x.SiteID = d.SiteID and x.CentreID = d.CentreID
+                                  and x.KPIDataTypeID = @source and x.WeekDayId = d.WeekDayId)
+                      and (@centreIds is null or d.CentreID in " + Ids("@centreIds") + @"))
                   insert into CentreKPIDoWTarget (SiteID, CentreID, KPIDataTypeID, WeekDayId, GuestRatio, CaptureRate, ExternalWalkins, DateCreated, CreatedBy)
                   select SiteID, CentreID, @destination, WeekDayId, GuestRatio, CaptureRate, ExternalWalkins, localtimestamp, @currentUser
                   from CentreKPIDoWTarget d
-                  where d.SiteID = @siteId and d.KPIDataTypeID = @source and (@centreIds is null or d.CentreID in " + Ids("@centreIds") + @")
-                    and not exists (select 1 from CentreKPIDoWTarget x where x.SiteID = d.SiteID and x.CentreID = d.CentreID
-                                    and x.KPIDataTypeID = @destination and x.WeekDayId = d.WeekDayId)",
+                  where d.SiteID = @siteId and d.KPIDataTypeID = @source and (@centreIds is null or d.CentreID in " + Ids("@centreIds") + ")",
                 P("siteId", siteId), P("source", source), P("destination", destination), P("budgetId", budgetId),
                 P("budgetVersion", budgetVersion.HasValue ? (short?)budgetVersion.Value : null), P("centreIds", centreIds), P("currentUser", currentUser));
         }
