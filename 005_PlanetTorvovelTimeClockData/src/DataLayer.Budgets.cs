@@ -1041,9 +1041,9 @@ namespace Planet.Torvovel.TimeClock.Data
                     delete from Sale x using occupancy o
                     where x.SiteID = o.SiteID and x.CentreID = o.CentreID and x.SubCentreID is null and x.DateOfSaleStart::date = o.Day)
                   insert into Sale (SiteID, CentreID, DateOfSaleStart, DateOfSaleEnd, Quantity, CostPerItem, UserTotal, Total, TotalTypeID, DateCreated, CreatedBy)
-                  select SiteID, CentreID, Day, Day, Quantity, Revenue / nullif(Quantity, 0), Revenue, Revenue, 1, localtimestamp, 'ImportOccupancy'
+                  select SiteID, CentreID, Day, Day, Quantity, Revenue / nullif(Quantity, 0), Revenue, Revenue, 1, localtimestamp, @createdBy
                   from occupancy where CentreID is not null",
-                P("organisationId", organisationId), P("siteId", siteId), P("dateStart", dateStart), P("dateEnd", dateEnd));
+                P("createdBy", "ImportOccupancy"), P("organisationId", organisationId), P("siteId", siteId), P("dateStart", dateStart), P("dateEnd", dateEnd));
         }
 
         /// <summary>The rooms occupied over the dates at the site with that PMS property code.</summary>
@@ -1173,7 +1173,9 @@ namespace Planet.Torvovel.TimeClock.Data
 
         /// <summary>
         /// The GM's forecast of each distribution channel (and the balance channel, always) over
-        /// twelve periods, with the P&amp;L rooms forecast as the total row (roster centre -1).
+        /// twelve periods, with the P&amp;L rooms forecast as the total row (roster centre -1); a
+        /// site without a balance channel gets an empty balance row (roster centre 0), as the
+        /// grid needs one.
         /// </summary>
         public List<DCForecastGM> ListDCForecastForGM(int siteId, int? rosterCentreId, DateTime dateStart, string periodType)
         {
@@ -1182,7 +1184,9 @@ namespace Planet.Torvovel.TimeClock.Data
                     @"select 'R' || rc.RosterCentreId as EntryKey, rc.RosterCentreId as RosterCentreID, rc.Name, rc.DisplayIndex, " + RosterCentreIsBalance + @" as IsBalance
                       from " + DistributionChannels + @"
                       where not coalesce(rc.IsLegacy, false) and (@rosterCentreId is null or rc.RosterCentreId = @rosterCentreId or " + RosterCentreIsBalance + @")
-                      union all select 'T', -1, 'Total', -1, false",
+                      union all select 'T', -1, 'Total', -1, false
+                      union all select 'B', 0, 'Balance', (select coalesce(max(rc.DisplayIndex), 0) + 1 from " + DistributionChannels + @"), true
+                      where not exists (select 1 from " + DistributionChannels + " where not coalesce(rc.IsLegacy, false) and " + RosterCentreIsBalance + @")",
                     "e.RosterCentreID, e.Name, e.DisplayIndex, e.IsBalance",
                     "Forecast", "DateOfForecastStart",
                     "(e.RosterCentreID = -1 and " + RowsOfPrimaryCentres + ") or (e.RosterCentreID <> -1 and f.RosterCentreID = e.RosterCentreID)",
