@@ -102,7 +102,9 @@ namespace Planet.Torvovel.TimeClock.Tests
             Assert.Equal("0400 111 222", Business.EmployeeMethods.GetEmployeeDetails((int)employee.RecordId).Mobile);
             Assert.Equal("bob", Database.Scalar("select updatedby from employee where employeeid = @p0", (int)employee.RecordId));
 
-            TimeCardShiftServiceEntity shift = new TimeCardShiftServiceEntity { TimeCardId = 7, SubCentreId = 3, DateShiftStarted = new DateTime(2027, 2, 1, 9, 0, 0), Loading = 1.5, CreatedBy = "ann" };
+            TimeCard card = new TimeCard { EmployeeId = (int)employee.RecordId, DateOfShift = new DateTime(2027, 2, 1), CreatedBy = "ann" };
+            Business.General.SaveRecord(card);
+            TimeCardShiftServiceEntity shift = new TimeCardShiftServiceEntity { TimeCardId = card.RecordId.Value, SubCentreId = 3, DateShiftStarted = new DateTime(2027, 2, 1, 9, 0, 0), Loading = 1.5, CreatedBy = "ann" };
             Business.TimeCardMethods.SaveRecord(shift);
             long shiftId = shift.TimeCardShiftId;
             shift.Loading = 2;
