@@ -616,10 +616,14 @@ namespace Planet.Torvovel.TimeClock.Data
                 Factory.FillRateCodeList, P("siteId", siteId), P("rateGroupId", arg2), P("rateCodeId", arg3), P("loadLegacy", loadLegacy));
         }
 
-        /// <summary>The site's rate codes of that code.</summary>
+        /// <summary>
+        /// The site's rate codes of that code, or of the rate group of that code (the booking feed
+        /// asks with a booking's rate group first).
+        /// </summary>
         public List<RateCode> ListRateCodeByCode(int arg1, string rateCode)
         {
-            return ReadList<RateCode>(RateCodeQuery + "where l.SiteId = @siteId and c.Code = @rateCode order by coalesce(c.IsLegacy, false), c.RateCodeId",
+            return ReadList<RateCode>(RateCodeQuery + @"where l.SiteId = @siteId and (c.Code = @rateCode or g.Code = @rateCode)
+                                                        order by c.Code = @rateCode desc, coalesce(c.IsLegacy, false), c.RateCodeId",
                 Factory.FillRateCodeList, P("siteId", arg1), P("rateCode", rateCode));
         }
 

@@ -88,7 +88,7 @@ namespace Planet.Torvovel.TimeClock.Web.UI.Services
 
             DataContractMethods.SaveBookings(propCode, bookingNumber, eventDate, bookDate, cancellationDate, arrDate,
                 depDate, departureTime, lastName, firstname, reservationist, yieldLevelCode, distributionChannelId,
-                distributionChannelByRateCode, rateCodeDetail, rateCodeGroup, roomType, market, sourceName, rmNt,
+                distributionChannelByRateCode, rateCodeGroup, rateCodeDetail, roomType, market, sourceName, rmNt,
                 price, totalRevenue, accomRevenue, fbRevenue, otherRevenue, groupNumber,
                 groupRmNt.HasValue ? groupRmNt.Value : 0, currentUser);
         }
@@ -134,7 +134,7 @@ namespace Planet.Torvovel.TimeClock.Web.UI.Services
 
                     DataContractMethods.SaveBookings(propCode, bookingNumber, eventDate, bookDate, cancellationDate, arrDate,
                         depDate, departureTime, lastName, firstname, reservationist, yieldLevelCode, distributionChannelId,
-                        distributionChannelByRateCode, rateCodeDetail, rateCodeGroup, roomType, market, sourceName, totalRooms,
+                        distributionChannelByRateCode, rateCodeGroup, rateCodeDetail, roomType, market, sourceName, totalRooms,
                         price, totalRevenue, accomRevenue, fbRevenue, otherRevenue, groupNumber,
                         groupRmNt.HasValue ? groupRmNt.Value : 0, currentUser);
                 }
