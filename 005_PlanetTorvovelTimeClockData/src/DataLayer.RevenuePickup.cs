@@ -14,14 +14,18 @@ namespace Planet.Torvovel.TimeClock.Data
     /// A booking row is one night (EventDate) of a booking number at a site. A night is on the
     /// books as at a date when it was booked on or before that date and not cancelled by then.
     /// A booking is a group booking when it carries a group number or group room nights. The
-    /// rooms available at a site are its rooms. The distribution channels (revenue streams) are
+    /// rooms available at a site on a date are its accommodation availability then, as the yield
+    /// screens count them (SiteAvailabilitySql). The distribution channels (revenue streams) are
     /// the roster centres of the departments of business area DistributionChannel; their centres
     /// are the companies and agents.
     /// </remarks>
     public partial class DataLayer
     {
-        /// <summary>The rooms of the site @siteId.</summary>
-        const string RoomsAvailable = "(select count(*) from Room r where r.SiteId = @siteId)::int";
+        /// <summary>The rooms available at the site @siteId on the date.</summary>
+        static string RoomsAvailable(string date)
+        {
+            return string.Format(SiteAvailabilitySql, "@siteId", date);
+        }
 
         /// <summary>True for a group booking row of the alias b.</summary>
         const string IsGroup = "(b.GroupNumber is not null or coalesce(b.GroupRmNt, 0) > 0)";
@@ -358,10 +362,11 @@ namespace Planet.Torvovel.TimeClock.Data
                 @"with b as (" + moves + @"),
                   lowYield as (select trim(x) as Code from unnest(string_to_array(@lowYieldGroup, ',')) x),
                   publicRate as (select trim(x) as Code from unnest(string_to_array(@publicRateGroup, ',')) x)
-                  select x.*, exists (select 1 from SitePMS sp where sp.SiteId = @siteId and sp.StartDate::date = x.Date::date
+                  select x.*, " + RoomsAvailable("x.Date") + @" as Availability,
+                         exists (select 1 from SitePMS sp where sp.SiteId = @siteId and sp.StartDate::date = x.Date::date
                                         and exists (select 1 from SitePMS o where o.SiteId = @siteId and o.StartDate < sp.StartDate)) as IsChangeOverPeriod
                   from (
-                  select @siteId as SiteId, b.EventDate::date::timestamp as Date, b.MoveDate::date::timestamp as BookDate, " + RoomsAvailable + @" as Availability,
+                  select @siteId as SiteId, b.EventDate::date::timestamp as Date, b.MoveDate::date::timestamp as BookDate,
                          sum(b.Sign * b.RmNt) as Quantity, coalesce(sum(b.Sign * b.AccomRevenue), 0) as AccomRevenue,
                          coalesce(sum(b.Sign * b.TotalRevenue), 0) as TotalRevenue,
                          sum(b.Sign * b.RmNt) filter (where " + IsGroup + @") as GroupQuantity,
@@ -490,7 +495,7 @@ namespace Planet.Torvovel.TimeClock.Data
         {
             string stayLast = LastYear("@dateEnd::date", "@historicalYear");
             return ReadList<PickupMomentum>(
-                @"select @siteId as SiteId, @dateEnd::date - d.day as Period, d.day::timestamp as Date, " + RoomsAvailable + @" as RoomsAvailable,
+                @"select @siteId as SiteId, @dateEnd::date - d.day as Period, d.day::timestamp as Date, " + RoomsAvailable("@dateEnd::date") + @" as RoomsAvailable,
                          coalesce((select c.DemandPercent from SiteDemandCurve c
                                    join SiteDemandLevel dl on dl.SiteId = c.SiteId and dl.DemandLevelId = c.DemandLevelId
                                    where c.SiteId = @siteId and dl.Date::date = @dateEnd::date and c.DaysOut >= @dateEnd::date - d.day
@@ -498,7 +503,7 @@ namespace Planet.Torvovel.TimeClock.Data
                          cur.Holdings, last.Holdings as HoldingsLast, cur.GroupHoldings, cur.AverageRate, last.AverageRate as AverageRateLast,
                          cur.AverageRate7, last.AverageRate7 as AverageRateLast7,
                          coalesce((select h.Availability from HistoricalPickup h where h.SiteId = @siteId and h.Date::date = " + stayLast + @"
-                                   order by h.HistoricalPickupId desc limit 1), " + RoomsAvailable + @")::int as RoomsAvailableLast,
+                                   order by h.HistoricalPickupId desc limit 1), " + RoomsAvailable(stayLast) + @")::int as RoomsAvailableLast,
                          cur.AverageLeadTime, last.AverageLeadTime as AverageLeadTimeLast
                   from (select n::date as day from generate_series(@dateEnd::date - @daysOut, @dateEnd::date, interval '1 day') n) d
                   " + OnTheBooks("cur", "@dateEnd::date", "d.day") + OnTheBooks("last", stayLast, "(" + stayLast + " - (@dateEnd::date - d.day))") + @"
@@ -555,7 +560,7 @@ namespace Planet.Torvovel.TimeClock.Data
                          (select yl.Colour from SiteYieldLevel yl where yl.SiteId = @siteId and yl.Code = x.YieldLevel
                           order by coalesce(yl.IsLegacy, false), yl.SiteYieldLevelId desc limit 1) as Colour,
                          x.RosterCentreId, x.RateGroup, x.RateCode, x.RoomType, x.RmNt,
-                         coalesce(x.RmNt * 100.0 / nullif(" + RoomsAvailable + @", 0), 0) as RmNtPercent
+                         coalesce(x.RmNt * 100.0 / nullif(" + RoomsAvailable("x.EventDate") + @", 0), 0) as RmNtPercent
                   from (select b.EventDate::date::timestamp as EventDate, b.YieldLevelCode as YieldLevel, b.RateCodeGroup as RateGroup,
                                case when @showRateCode then b.RateCodeDetail end as RateCode,
                                case when @showRateCode then b.RoomType end as RoomType,
