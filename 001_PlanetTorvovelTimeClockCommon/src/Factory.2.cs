@@ -584,7 +584,7 @@ namespace Planet.Torvovel.TimeClock.Common
             input.AgentId = Utilities.ToInt(reader["AgentId"]);
             input.AgentDisplayName = Utilities.ToString(reader["AgentDisplayName"]);
             input.CompanyId = Utilities.ToInt(reader["CompanyId"]);
-            input.CompanyDisplayName = Utilities.ToString(reader["AgentDisplayName"]);
+            input.CompanyDisplayName = Utilities.ToString(reader["CompanyDisplayName"]);
             input.DistributionChannelId = Utilities.ToInt(reader["DistributionChannelId"]);
             input.DistributionChannelDisplayName = Utilities.ToString(reader["DistributionChannelDisplayName"]); 
         }

@@ -828,16 +828,17 @@ namespace Planet.Torvovel.TimeClock.Data
                 @"select " + ReportDate + @"::timestamp as Date, sum(b.RmNt) as RoomNights, coalesce(sum(b.AccomRevenue), 0) as AccomRevenue,
                          coalesce(sum(b.TotalRevenue), 0) as TotalRevenue, trim(e.FirstName || ' ' || coalesce(e.LastName, '')) as SalesPersonDisplayName,
                          b.AgentId, ag.ProfileName as AgentDisplayName, b.CompanyId, b.RosterCentreId as DistributionChannelId,
-                         rc.Name as DistributionChannelDisplayName
+                         rc.Name as DistributionChannelDisplayName, co.ProfileName as CompanyDisplayName
                   from Booking b
                   left join Employee e on e.EmployeeID = b.SalesPersonId
                   left join Profile ag on ag.ProfileId = b.AgentId
+                  left join Profile co on co.ProfileId = b.CompanyId
                   left join RosterCentre rc on rc.RosterCentreId = b.RosterCentreId
                   where b.CancellationDate is null and (@siteId is null or b.SiteId = @siteId)
                     and " + ReportDate + @" between @dateStart::date and @dateEnd::date
                     and (@distributionChannelId is null or b.RosterCentreId = @distributionChannelId)
                     and (@agentId is null or b.AgentId = @agentId) and (@companyId is null or b.CompanyId = @companyId)
-                  group by 1, 5, b.AgentId, ag.ProfileName, b.CompanyId, b.RosterCentreId, rc.Name
+                  group by 1, 5, b.AgentId, ag.ProfileName, b.CompanyId, co.ProfileName, b.RosterCentreId, rc.Name
                   order by 1, 10, 7, 5",
                 Factory.PopulateMaterialisationList, P("siteId", siteId), P("dateStart", dateStart), P("dateEnd", dateEnd),
                 P("distributionChannelId", distributionChannelId), P("agentId", agentId), P("companyId", companyId), P("reportTypeId", reportTypeId));
