@@ -18,7 +18,7 @@ namespace Planet.Torvovel.TimeClock.Tests
     /// </summary>
     public class RevenuePickupTests
     {
-        /// <summary>A site with ten rooms, a PMS property code and a distribution channel of its own.</summary>
+        /// <summary>A site with ten rooms available, a PMS property code and a distribution channel of its own.</summary>
         class Hotel
         {
             public int OrganisationId, SiteId, PmsId, ChannelId, DepartmentId;
@@ -34,10 +34,10 @@ namespace Planet.Torvovel.TimeClock.Tests
             Site site = new Site { Name = "Hotel " + h.PropCode, OrganisationId = h.OrganisationId, CreatedBy = "setup" };
             General.SaveRecord(site);
             h.SiteId = (int)site.RecordId;
-            for (int i = 1; i <= 10; i++)
-            {
-                General.SaveRecord(new Room { SiteId = h.SiteId, RoomName = "R" + i, CreatedBy = "setup" });
-            }
+            AccommodationCode code = new AccommodationCode { Code = "KNG", CreatedBy = "setup" };
+            General.SaveRecord(code);
+            new DataLayer().SaveAccommodationAvailability(new AccommodationEntry { SiteId = h.SiteId, AccommodationCodeId = (int)code.RecordId,
+                StartDate = new DateTime(2000, 1, 1), Availability = 10, CurrentUser = "setup" });
             PMS pms = new PMS { Name = "PMS " + h.PropCode, CreatedBy = "setup" };
             General.SaveRecord(pms);
             h.PmsId = (int)pms.RecordId;
