@@ -3373,8 +3373,9 @@ insert into SampleMailTemplate (MailType, MailTypeID, TemplateTitle, TemplateCon
 insert into PMS (PMSId, Name) values (2, 'PMS');
 alter table PMS alter column PMSId restart with 3;
 -- organisation seed
--- The centre type groups that the code names (CentreTypeGroup.Values; 3 is payroll) and the
--- department groups it names (DepartmentGroup.Values); neither list can be made through the code.
+-- The centre type groups that the code names (CentreTypeGroup.Values; 3 is payroll), the
+-- department groups it names (DepartmentGroup.Values) and the business areas of a department
+-- (DepartmentBusinessArea.DepartmentBusinessAreas); none of these lists can be made through the code.
 insert into CentreTypeGroup (CentreTypeGroupId, Name, DisplayIndex) values
     (1, 'Profit', 1), (2, 'Sales', 2), (3, 'Payroll', 3), (4, 'Costs', 4), (5, 'On costs', 5), (6, 'Expenses', 6), (7, 'Income', 7),
     (8, 'Payroll contract', 8), (9, 'Recharge income', 9);
@@ -3384,6 +3385,9 @@ insert into DepartmentGroup (DepartmentGroupID, Name, DisplayIndex, IsLegacy) va
     (3, 'Revenue centre', 1, false), (4, 'Cost centre', 2, false), (5, 'Brand owner expenses', 3, false), (6, 'Property expenses', 4, false),
     (7, 'Business expenses', 5, false), (9, 'Other income and expenses', 6, false), (10, 'Leave accrued', 7, false);
 alter table DepartmentGroup alter column DepartmentGroupID restart with 11;
+
+insert into DepartmentBusinessArea (DepartmentBusinessAreaID, Name) values (1, 'Food and beverage'), (2, 'Distribution channel');
+alter table DepartmentBusinessArea alter column DepartmentBusinessAreaID restart with 3;
 -- rosters seed
 -- The employee types that the loadings and overtime go by (EmployeeType.Value: 1 salary,
 -- 2 full time, 3 part time, 4 casual); nothing in the program creates them.
