@@ -271,7 +271,7 @@ namespace Planet.Torvovel.TimeClock.Tests
             Assert.True(OrganisationMethods.GetCentre(stay.CentreId).HasSubCentreKpis);
             Assert.Equal(feedback.DepartmentId, OrganisationMethods.GetCentre(stay.CentreId).DepartmentId);
             Assert.Equal(new[] { "Rooms" }, service.ListSubCentreByCentreId(stay.CentreId, null, true, site.SiteId, 6).Select(s => s.Name));
-            Assert.Equal(new[] { "Rooms" }, RevenueMethods.ListSubCentre(stay.CentreId, false, site.SiteId, null, true).Select(s => s.Name));
+            Assert.Equal(new[] { "Pool" }, RevenueMethods.ListSubCentre(stay.CentreId, false, site.SiteId, null, false).Select(s => s.Name));
             Assert.Equal(new[] { "Rooms", "Pool" }, RevenueMethods.ListSubCentre(survey.RosterCentreId, site.SiteId).Select(s => s.Name));
             Assert.Equal(new[] { "Stay" }, service.ListCentreByRosterCentre(survey.RosterCentreId, false).Select(c => c.Name));
             Assert.Equal(survey.RosterCentreId, TimeCardMethods.GetRosterCentre(old.CentreId).RosterCentreId);

@@ -594,7 +594,8 @@ namespace Planet.Torvovel.TimeClock.Data
 
         /// <summary>
         /// The sub-centres that every filter given keeps; with showWithKpi only those with a KPI at
-        /// the site of the data type, with hasAccommodationCode only those with an accommodation code.
+        /// the site of the data type; those with an accommodation code only with hasAccommodationCode
+        /// (the sales grid asks for them unless it shows the accommodation alone).
         /// </summary>
         List<SubCentre> ListSubCentre(int? organisationId, int? siteId, int? departmentId, int? rosterCentreId, int? centreId, int? subCentreId,
             bool? showLegacy, bool showWithKpi, int? kpiDataTypeId, bool hasAccommodationCode, int? budgetTypeId, string orderBy)
@@ -608,7 +609,7 @@ namespace Planet.Torvovel.TimeClock.Data
                     and (@showLegacy is null or @showLegacy or not coalesce(sc.IsLegacy, false))
                     and (not @showWithKpi or exists (select 1 from SubCentreKPI k where k.SubCentreID = sc.SubCentreId
                                                      and (@siteId is null or k.SiteID = @siteId) and (@kpiDataTypeId is null or k.KPIDataTypeID = @kpiDataTypeId)))
-                    and (not @hasAccommodationCode or exists (select 1 from AccommodationCode a where a.SubCentreId = sc.SubCentreId))
+                    and (@hasAccommodationCode or not exists (select 1 from AccommodationCode a where a.SubCentreId = sc.SubCentreId))
                     and (@budgetTypeId is null or d.BudgetTypeID = @budgetTypeId)
                   order by " + orderBy,
                 Factory.FillSubCentreList,
@@ -627,13 +628,13 @@ namespace Planet.Torvovel.TimeClock.Data
         /// <summary>Every sub-centre, by name.</summary>
         public List<SubCentre> ListSubCentre()
         {
-            return ListSubCentre(null, null, null, null, null, null, null, false, null, false, null, "sc.Name, sc.SubCentreId");
+            return ListSubCentre(null, null, null, null, null, null, null, false, null, true, null, "sc.Name, sc.SubCentreId");
         }
 
         /// <summary>The sub-centres of the roster centre's centres at the site.</summary>
         public List<SubCentre> ListSubCentre(int rosterCentreId, int siteId)
         {
-            return ListSubCentre(null, siteId, null, rosterCentreId, null, null, false, false, null, false, null, "c.DisplayIndex, c.Name, " + SubCentreOrder);
+            return ListSubCentre(null, siteId, null, rosterCentreId, null, null, false, false, null, true, null, "c.DisplayIndex, c.Name, " + SubCentreOrder);
         }
 
         public List<SubCentreServiceEntity> ListSubCentre(int? centreId, bool? showLegacy)
@@ -644,7 +645,7 @@ namespace Planet.Torvovel.TimeClock.Data
 
         public List<SubCentre> ListSubCentre(int? centreId, bool? showLegacy, bool? showSubCentreWithKPI, int? siteId, int? kpiDataTypeId)
         {
-            return ListSubCentre(null, siteId, null, null, centreId, null, showLegacy, showSubCentreWithKPI == true, kpiDataTypeId, false, null, SubCentreOrder);
+            return ListSubCentre(null, siteId, null, null, centreId, null, showLegacy, showSubCentreWithKPI == true, kpiDataTypeId, true, null, SubCentreOrder);
         }
 
         /// <summary>The sub-centres of the centre (arg2 is showLegacy).</summary>
@@ -656,7 +657,7 @@ namespace Planet.Torvovel.TimeClock.Data
         /// <summary>The sub-centres of the guest feedback departments.</summary>
         public List<SubCentre> ListFeedbackSubCentre(int? orgId, int? siteId, int? deptId, int? rosterCentreId, int? centreId, int? subCentreId, bool? showLegacy)
         {
-            return ListSubCentre(orgId, siteId, deptId, rosterCentreId, centreId, subCentreId, showLegacy, false, null, false, FeedbackBudgetType, SubCentreOrder);
+            return ListSubCentre(orgId, siteId, deptId, rosterCentreId, centreId, subCentreId, showLegacy, false, null, true, FeedbackBudgetType, SubCentreOrder);
         }
 
         public bool CanDeleteSubCentre(int subCentreId)
