@@ -427,22 +427,20 @@ namespace Planet.Torvovel.TimeClock.Data
 
         #region Sales
 
-        /// <summary>
-        /// The sale rows of a period: with @getRange the rows entered for exactly that period,
-        /// else the day rows inside it; without @getFinancials only the totals the users entered.
-        /// </summary>
-        const string SaleRows =
-            @"((@getRange and s.DateOfSaleStart::date = @dateStart::date and s.DateOfSaleEnd::date = @dateEnd::date)
-               or (not @getRange and s.DateOfSaleStart::date = s.DateOfSaleEnd::date and s.DateOfSaleStart::date between @dateStart::date and @dateEnd::date))
-              and (@getFinancials or s.TotalTypeID in (1, 2))";
-
         /// <summary>The day rows of the period @dateStart to @dateEnd.</summary>
         const string SaleDays = "s.DateOfSaleStart::date = s.DateOfSaleEnd::date and s.DateOfSaleStart::date between @dateStart::date and @dateEnd::date";
 
-        /// <summary>The rows of a sale query summed over the period into one Sale a centre or sub-centre.</summary>
+        /// <summary>The day rows of a period; without @getFinancials only the totals the users entered.</summary>
+        const string SaleRows = SaleDays + " and (@getFinancials or s.TotalTypeID in (1, 2))";
+
+        /// <summary>
+        /// The rows of a sale query summed over the period into one Sale a centre or sub-centre; with
+        /// @getRange (grouped by day as well) one a day, dated that day.
+        /// </summary>
         const string SaleTotals =
             @"select min(s.SaleID) as SaleID, s.SiteID, s.CentreID, s.SubCentreID,
-                     @dateStart::timestamp as DateOfSaleStart, @dateEnd::timestamp as DateOfSaleEnd,
+                     case when @getRange then min(s.DateOfSaleStart) else @dateStart::timestamp end as DateOfSaleStart,
+                     case when @getRange then max(s.DateOfSaleEnd) else @dateEnd::timestamp end as DateOfSaleEnd,
                      sum(s.Quantity) as Quantity,
                      case when sum(s.Quantity) <> 0 then sum(s.UserTotal) / sum(s.Quantity) else max(s.CostPerItem) end as CostPerItem,
                      sum(s.UserTotal) as UserTotal, sum(s.Total) as Total, min(s.TotalTypeID) as TotalTypeID,
@@ -505,23 +503,23 @@ namespace Planet.Torvovel.TimeClock.Data
                 P("siteId", siteId), P("dateStart", dateStart), P("dateEnd", dateEnd), P("centreLevelOnly", centreLevelOnly), P("budgetTypeId", budgetTypeId)));
         }
 
-        /// <summary>The centre-level sales of the roster centre's centres, one total a centre.</summary>
+        /// <summary>The centre-level sales of the roster centre's centres, one total a centre (with getRange one a day).</summary>
         public List<Sale> ListSale(int siteId, int rosterCentreId, DateTime dateStart, DateTime dateEnd, bool getRange, bool getFinancials)
         {
             return ReadList<Sale>(SaleTotals +
                 @"join Centre c on c.CentreId = s.CentreID
                   where s.SiteID = @siteId and c.RosterCentreId = @rosterCentreId and s.SubCentreID is null and " + SaleRows + @"
-                  group by s.SiteID, s.CentreID, s.SubCentreID order by s.CentreID",
+                  group by s.SiteID, s.CentreID, s.SubCentreID, case when @getRange then s.DateOfSaleStart::date end order by s.CentreID, 5",
                 Factory.FillSaleList, P("siteId", siteId), P("rosterCentreId", rosterCentreId), P("dateStart", dateStart), P("dateEnd", dateEnd),
                 P("getRange", getRange), P("getFinancials", getFinancials));
         }
 
-        /// <summary>The sub-centre sales of the centre, one total a sub-centre.</summary>
+        /// <summary>The sub-centre sales of the centre, one total a sub-centre (with getRange one a day).</summary>
         public List<Sale> ListSaleBySubCentre(int siteId, int centreId, DateTime dateStart, DateTime dateEnd, bool getRange, bool getFinancials)
         {
             return ReadList<Sale>(SaleTotals +
                 @"where s.SiteID = @siteId and s.CentreID = @centreId and s.SubCentreID is not null and " + SaleRows + @"
-                  group by s.SiteID, s.CentreID, s.SubCentreID order by s.SubCentreID",
+                  group by s.SiteID, s.CentreID, s.SubCentreID, case when @getRange then s.DateOfSaleStart::date end order by s.SubCentreID, 5",
                 Factory.FillSaleList, P("siteId", siteId), P("centreId", centreId), P("dateStart", dateStart), P("dateEnd", dateEnd),
                 P("getRange", getRange), P("getFinancials", getFinancials));
         }
@@ -540,7 +538,8 @@ namespace Planet.Torvovel.TimeClock.Data
                     and (@subCentreIds is null or s.SubCentreID = any(@subCentreIds))
                   group by s.SiteID, s.CentreID, s.SubCentreID order by s.CentreID, s.SubCentreID",
                 Factory.FillSalesTotalList, P("siteId", siteId), P("rosterCentreId", rosterCentreId), P("centreId", centreId),
-                IdList("subCentreIds", subCentreIDList), P("dateStart", dateOfSaleStart), P("dateEnd", dateOfSaleEnd), P("getFinancials", getFinancials));
+                IdList("subCentreIds", subCentreIDList), P("dateStart", dateOfSaleStart), P("dateEnd", dateOfSaleEnd), P("getFinancials", getFinancials),
+                P("getRange", false));
         }
 
         /// <summary>The listed centres' centre-level sales day by day, by transaction type (of the listed ones, where listed).</summary>
