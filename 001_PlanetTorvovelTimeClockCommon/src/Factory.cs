@@ -218,6 +218,7 @@ namespace Planet.Torvovel.TimeClock.Common
             input.IsKeyRatio = Utilities.ToBool(reader["IsKeyRatio"]);
             input.IsKeyImprovementRatio = Utilities.ToBool(reader["IsKeyImprovementRatio"]);
             input.TimeOfDay = Utilities.ToInt(reader["TimeOfDay"]);
+            input.KpiLevel = (Enums.SiteStructureLevel)Utilities.ToInt(reader["KpiLevel"]);
             // The action fields are nullable to cover rows with no recorded action.
             input.ActionKey = Utilities.ToNGuid(reader["ActionKey"]);
             input.ActionDescription = Utilities.ToString(reader["ActionDescription"]);
