@@ -786,14 +786,16 @@ namespace Planet.Torvovel.TimeClock.Data
         /// destination; its sales and its forecasts and budgets go along when keepSaleData and
         /// keepForecastData are not 0, else they are dropped. Its wage optimisation is dropped when
         /// useDestinationWageOptimisation, else it replaces the destination's on the same days. Its
-        /// KPIs go along, except those the destination already has (same data type, budget,
-        /// version and time of day): these are kept in KPIRedundant under the run's key and dropped.
+        /// KPIs go along, except those the destination already has (same site, data type, KPI type,
+        /// budget, version and time of day, the key of a centre's KPIs): these are kept in
+        /// KPIRedundant under the run's key and dropped.
         /// </summary>
         public Guid MergeCentres(int sourceCentreID, int destinationCentreID, int keepSaleData, int keepForecastData, bool useDestinationWageOptimisation)
         {
             Guid roll = Guid.NewGuid();
             const string Collides =
-                @"exists (select 1 from CentreKPI d where d.CentreID = @destination and d.KPIDataTypeID is not distinct from k.KPIDataTypeID
+                @"exists (select 1 from CentreKPI d where d.CentreID = @destination and d.SiteID is not distinct from k.SiteID
+                          and d.KPIDataTypeID is not distinct from k.KPIDataTypeID and d.KPITypeID is not distinct from k.KPITypeID
                           and d.BudgetId is not distinct from k.BudgetId and d.BudgetVersion is not distinct from k.BudgetVersion
                           and d.TimeOfDay is not distinct from k.TimeOfDay)";
             const string SameDay =
