@@ -918,7 +918,8 @@ namespace Planet.Torvovel.TimeClock.Data
 
         /// <summary>
         /// The distribution channels of the organisation's (or site's) departments; legacy ones
-        /// with showLegacy. showBalance is not a filter here: a balance is a figure, not a channel.
+        /// with showLegacy, and the balance channel (the one holding the site's misc centre, as the
+        /// GM's channel forecasts have it) with showBalance.
         /// </summary>
         public List<RosterCentreServiceEntity> ListDistributionChannelBySite(int? orgId, int? siteId, bool showLegacy, bool showBalance)
         {
@@ -928,9 +929,12 @@ namespace Planet.Torvovel.TimeClock.Data
                   where d.DepartmentBusinessAreaID = @area and (@orgId is null or d.OrganisationID = @orgId)
                     and (@siteId is null or exists (select 1 from SiteDepartment sd where sd.DepartmentId = d.DepartmentID and sd.SiteId = @siteId))
                     and (@showLegacy or not coalesce(rc.IsLegacy, false))
+                    and (@showBalance or not exists (select 1 from Centre mc join Site s on s.MiscAccountCode = mc.AccountCode
+                                                     where mc.RosterCentreId = rc.RosterCentreId and s.OrganisationID = d.OrganisationID
+                                                       and (@siteId is null or s.SiteID = @siteId)))
                   order by rc.DisplayIndex, rc.Name",
                 Factory.PopulateRosterCentreServiceEntityList, P("orgId", orgId), P("siteId", siteId), P("showLegacy", showLegacy),
-                P("area", DistributionChannelArea));
+                P("showBalance", showBalance), P("area", DistributionChannelArea));
         }
 
         /// <summary>The companies and agents: the centres of the distribution channels.</summary>
