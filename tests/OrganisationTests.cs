@@ -329,7 +329,7 @@ namespace Planet.Torvovel.TimeClock.Tests
 
             Assert.Equal(5m, SalesOf(lunch.CentreId));
             Assert.Equal(0m, SalesOf(snacks.CentreId));
-            Assert.Equal(9m, Convert.ToDecimal(Database.Scalar("select sum(Quantity) from Forecast where CentreID = @p0 and RosterCentreID = @p1", lunch.CentreId, kitchen.RosterCentreId)));
+            Assert.Equal(9m, Convert.ToDecimal(Database.Scalar("select sum(Quantity) from Forecast where CentreID = @p0 and RosterCentreID is null", lunch.CentreId)));
             Assert.Equal(3, Convert.ToInt32(Database.Scalar("select Quantity from WageOptimisation where CentreID = @p0", lunch.CentreId)));
             Assert.Equal("Spend", Database.Scalar("select Name from KPIRedundant where ActionKey = @p0", roll));
             Assert.Equal(new[] { "Covers", "Spend" }, Database.Query(r => { var l = new List<string>(); while (r.Read()) l.Add(r.GetString(0)); return l; },

@@ -721,8 +721,9 @@ namespace Planet.Torvovel.TimeClock.Data
         }
 
         /// <summary>
-        /// Moves the centre to the end of the roster centre, and its forecasts, budgets and
-        /// centre type group forecasts with it.
+        /// Moves the centre to the end of the roster centre, and its centre type group forecasts
+        /// with it. Its forecasts and budgets stay as they are: those of a centre carry no roster
+        /// centre, which marks the forecasts of a distribution channel.
         /// </summary>
         public void MoveCentre(int sourceCentreID, int destinationRosterCentreID)
         {
@@ -730,8 +731,6 @@ namespace Planet.Torvovel.TimeClock.Data
                 @"update Centre set RosterCentreId = @destination,
                          DisplayIndex = coalesce((select max(DisplayIndex) from Centre where RosterCentreId = @destination and CentreId <> @source), 0) + 1
                   where CentreId = @source;
-                  update Forecast set RosterCentreID = @destination where CentreID = @source;
-                  update BudgetForecast set RosterCentreID = @destination where CentreID = @source;
                   update CentreTypeGroupForecast set RosterCentreID = @destination,
                          DepartmentID = (select DepartmentId from RosterCentre where RosterCentreId = @destination)
                   where CentreID = @source",
@@ -813,10 +812,8 @@ namespace Planet.Torvovel.TimeClock.Data
                   update CentreKPI set CentreID = @destination where CentreID = @source;
                   update Sale set CentreID = @destination where CentreID = @source and @keepSaleData <> 0;
                   delete from Sale where CentreID = @source;
-                  update Forecast set CentreID = @destination, RosterCentreID = (select RosterCentreId from Centre where CentreId = @destination)
-                  where CentreID = @source and @keepForecastData <> 0;
-                  update BudgetForecast set CentreID = @destination, RosterCentreID = (select RosterCentreId from Centre where CentreId = @destination)
-                  where CentreID = @source and @keepForecastData <> 0;
+                  update Forecast set CentreID = @destination where CentreID = @source and @keepForecastData <> 0;
+                  update BudgetForecast set CentreID = @destination where CentreID = @source and @keepForecastData <> 0;
                   delete from Forecast where CentreID = @source;
                   delete from BudgetForecast where CentreID = @source;
                   delete from WageOptimisation d where not @useDestination and d.CentreID = @destination
