@@ -337,7 +337,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         [Fact]
         public void J57_EnergyOfTheEnergyDepartmentsSubCentresIsTotalledByPeriod()
         {
-            Place place = new Place((int)KPIDataType.Values.Energy);
+            Place place = new Place((int)BudgetType.Type.EMS);
             DateTime january = new DateTime(2014, 1, 1);
             EnterSales(place, place.SubCentre1, january, january.AddDays(30), 3100, 620);
             EnterSales(place, place.SubCentre2, january, january.AddDays(9), 500, 100);

@@ -1427,7 +1427,7 @@ namespace Planet.Torvovel.TimeClock.Data
 
         #region Energy
 
-        /// <summary>The centres (as c) of the site's energy departments, those whose budget type is Energy.</summary>
+        /// <summary>The centres (as c) of the site's energy departments, those whose budget type is EMS.</summary>
         const string EnergyStructure =
             @"from Site s
               join SiteDepartment sd on sd.SiteId = s.SiteID
@@ -1439,7 +1439,7 @@ namespace Planet.Torvovel.TimeClock.Data
         {
             return ReadList<Centre>(
                 "select distinct c.*, rc.DepartmentId " + EnergyStructure + "where s.SiteID = @siteId order by c.DisplayIndex, c.Name",
-                Factory.PopulateCentreList, P("siteId", siteId), P("energy", (int)KPIDataType.Values.Energy));
+                Factory.PopulateCentreList, P("siteId", siteId), P("energy", (int)BudgetType.Type.EMS));
         }
 
         public IEnumerable<SubCentre> ListEmsSubCentre(int siteId)
@@ -1447,7 +1447,7 @@ namespace Planet.Torvovel.TimeClock.Data
             return ReadList<SubCentre>(
                 "select distinct sc.* " + EnergyStructure + @"join SubCentre sc on sc.CentreId = c.CentreId and not coalesce(sc.IsLegacy, false)
                  where s.SiteID = @siteId order by sc.CentreId, sc.DisplayIndex, sc.Name",
-                Factory.FillSubCentreList, P("siteId", siteId), P("energy", (int)KPIDataType.Values.Energy));
+                Factory.FillSubCentreList, P("siteId", siteId), P("energy", (int)BudgetType.Type.EMS));
         }
 
         /// <summary>The site's energy structure: a row for each sub-centre, with its centre, roster centre, department and their names.</summary>
@@ -1463,7 +1463,7 @@ namespace Planet.Torvovel.TimeClock.Data
                   where s.SiteID = @siteId
                   order by rc.DisplayIndex, c.DisplayIndex, sc.DisplayIndex",
                 (list, reader) => Factory.PopulateSiteStructureList(list, reader, true),
-                P("siteId", siteId), P("energy", (int)KPIDataType.Values.Energy));
+                P("siteId", siteId), P("energy", (int)BudgetType.Type.EMS));
         }
 
         /// <summary>The listed sub-centres' sales totalled by day, week, month, quarter or year (dateGroupType as PeriodType).</summary>
@@ -1497,7 +1497,7 @@ namespace Planet.Torvovel.TimeClock.Data
                   group by date_trunc(@unit, s.DateOfSaleStart), s.SubCentreID, s.SiteID
                   order by 1, 2",
                 Factory.PopulateEmsDateValueItemList, P("siteId", siteId), P("dateStart", dateStartUtc), P("dateEnd", dateEndUtc),
-                P("unit", DateGroupUnit(dateGroupType)), P("energy", (int)KPIDataType.Values.Energy));
+                P("unit", DateGroupUnit(dateGroupType)), P("energy", (int)BudgetType.Type.EMS));
         }
 
         #endregion
