@@ -594,7 +594,8 @@ namespace Planet.Torvovel.TimeClock.Data
 
         /// <summary>
         /// The sub-centres that every filter given keeps; with showWithKpi only those with a KPI at
-        /// the site of the data type, with hasAccommodationCode only those with an accommodation code.
+        /// the site of the data type; those with an accommodation code only with hasAccommodationCode
+        /// (the sales grid asks for them unless it shows the accommodation alone).
         /// </summary>
         List<SubCentre> ListSubCentre(int? organisationId, int? siteId, int? departmentId, int? rosterCentreId, int? centreId, int? subCentreId,
             bool? showLegacy, bool showWithKpi, int? kpiDataTypeId, bool hasAccommodationCode, int? budgetTypeId, string orderBy)
@@ -608,7 +609,7 @@ namespace Planet.Torvovel.TimeClock.Data
                     and (@showLegacy is null or @showLegacy or not coalesce(sc.IsLegacy, false))
                     and (not @showWithKpi or exists (select 1 from SubCentreKPI k where k.SubCentreID = sc.SubCentreId
                                                      and (@siteId is null or k.SiteID = @siteId) and (@kpiDataTypeId is null or k.KPIDataTypeID = @kpiDataTypeId)))
-                    and (not @hasAccommodationCode or exists (select 1 from AccommodationCode a where a.SubCentreId = sc.SubCentreId))
+                    and (@hasAccommodationCode or not exists (select 1 from AccommodationCode a where a.SubCentreId = sc.SubCentreId))
                     and (@budgetTypeId is null or d.BudgetTypeID = @budgetTypeId)
                   order by " + orderBy,
                 Factory.FillSubCentreList,
@@ -627,13 +628,13 @@ namespace Planet.Torvovel.TimeClock.Data
         /// <summary>Every sub-centre, by name.</summary>
         public List<SubCentre> ListSubCentre()
         {
-            return ListSubCentre(null, null, null, null, null, null, null, false, null, false, null, "sc.Name, sc.SubCentreId");
+            return ListSubCentre(null, null, null, null, null, null, null, false, null, true, null, "sc.Name, sc.SubCentreId");
         }
 
         /// <summary>The sub-centres of the roster centre's centres at the site.</summary>
         public List<SubCentre> ListSubCentre(int rosterCentreId, int siteId)
         {
-            return ListSubCentre(null, siteId, null, rosterCentreId, null, null, false, false, null, false, null, "c.DisplayIndex, c.Name, " + SubCentreOrder);
+            return ListSubCentre(null, siteId, null, rosterCentreId, null, null, false, false, null, true, null, "c.DisplayIndex, c.Name, " + SubCentreOrder);
         }
 
         public List<SubCentreServiceEntity> ListSubCentre(int? centreId, bool? showLegacy)
@@ -644,7 +645,7 @@ namespace Planet.Torvovel.TimeClock.Data
 
         public List<SubCentre> ListSubCentre(int? centreId, bool? showLegacy, bool? showSubCentreWithKPI, int? siteId, int? kpiDataTypeId)
         {
-            return ListSubCentre(null, siteId, null, null, centreId, null, showLegacy, showSubCentreWithKPI == true, kpiDataTypeId, false, null, SubCentreOrder);
+            return ListSubCentre(null, siteId, null, null, centreId, null, showLegacy, showSubCentreWithKPI == true, kpiDataTypeId, true, null, SubCentreOrder);
         }
 
         /// <summary>The sub-centres of the centre (arg2 is showLegacy).</summary>
@@ -656,7 +657,7 @@ namespace Planet.Torvovel.TimeClock.Data
         /// <summary>The sub-centres of the guest feedback departments.</summary>
         public List<SubCentre> ListFeedbackSubCentre(int? orgId, int? siteId, int? deptId, int? rosterCentreId, int? centreId, int? subCentreId, bool? showLegacy)
         {
-            return ListSubCentre(orgId, siteId, deptId, rosterCentreId, centreId, subCentreId, showLegacy, false, null, false, FeedbackBudgetType, SubCentreOrder);
+            return ListSubCentre(orgId, siteId, deptId, rosterCentreId, centreId, subCentreId, showLegacy, false, null, true, FeedbackBudgetType, SubCentreOrder);
         }
 
         public bool CanDeleteSubCentre(int subCentreId)
@@ -720,8 +721,9 @@ namespace Planet.Torvovel.TimeClock.Data
         }
 
         /// <summary>
-        /// Moves the centre to the end of the roster centre, and its forecasts, budgets and
-        /// centre type group forecasts with it.
+        /// Moves the centre to the end of the roster centre, and its centre type group forecasts
+        /// with it. Its forecasts and budgets stay as they are: those of a centre carry no roster
+        /// centre, which marks the forecasts of a distribution channel.
         /// </summary>
         public void MoveCentre(int sourceCentreID, int destinationRosterCentreID)
         {
@@ -729,8 +731,6 @@ namespace Planet.Torvovel.TimeClock.Data
                 @"update Centre set RosterCentreId = @destination,
                          DisplayIndex = coalesce((select max(DisplayIndex) from Centre where RosterCentreId = @destination and CentreId <> @source), 0) + 1
                   where CentreId = @source;
-                  update Forecast set RosterCentreID = @destination where CentreID = @source;
-                  update BudgetForecast set RosterCentreID = @destination where CentreID = @source;
                   update CentreTypeGroupForecast set RosterCentreID = @destination,
                          DepartmentID = (select DepartmentId from RosterCentre where RosterCentreId = @destination)
                   where CentreID = @source",
@@ -785,14 +785,16 @@ namespace Planet.Torvovel.TimeClock.Data
         /// destination; its sales and its forecasts and budgets go along when keepSaleData and
         /// keepForecastData are not 0, else they are dropped. Its wage optimisation is dropped when
         /// useDestinationWageOptimisation, else it replaces the destination's on the same days. Its
-        /// KPIs go along, except those the destination already has (same data type, budget,
-        /// version and time of day): these are kept in KPIRedundant under the run's key and dropped.
+        /// KPIs go along, except those the destination already has (same site, data type, KPI type,
+        /// budget, version and time of day, the key of a centre's KPIs): these are kept in
+        /// KPIRedundant under the run's key and dropped.
         /// </summary>
         public Guid MergeCentres(int sourceCentreID, int destinationCentreID, int keepSaleData, int keepForecastData, bool useDestinationWageOptimisation)
         {
             Guid roll = Guid.NewGuid();
             const string Collides =
-                @"exists (select 1 from CentreKPI d where d.CentreID = @destination and d.KPIDataTypeID is not distinct from k.KPIDataTypeID
+                @"exists (select 1 from CentreKPI d where d.CentreID = @destination and d.SiteID is not distinct from k.SiteID
+                          and d.KPIDataTypeID is not distinct from k.KPIDataTypeID and d.KPITypeID is not distinct from k.KPITypeID
                           and d.BudgetId is not distinct from k.BudgetId and d.BudgetVersion is not distinct from k.BudgetVersion
                           and d.TimeOfDay is not distinct from k.TimeOfDay)";
             const string SameDay =
@@ -810,10 +812,8 @@ namespace Planet.Torvovel.TimeClock.Data
                   update CentreKPI set CentreID = @destination where CentreID = @source;
                   update Sale set CentreID = @destination where CentreID = @source and @keepSaleData <> 0;
                   delete from Sale where CentreID = @source;
-                  update Forecast set CentreID = @destination, RosterCentreID = (select RosterCentreId from Centre where CentreId = @destination)
-                  where CentreID = @source and @keepForecastData <> 0;
-                  update BudgetForecast set CentreID = @destination, RosterCentreID = (select RosterCentreId from Centre where CentreId = @destination)
-                  where CentreID = @source and @keepForecastData <> 0;
+                  update Forecast set CentreID = @destination where CentreID = @source and @keepForecastData <> 0;
+                  update BudgetForecast set CentreID = @destination where CentreID = @source and @keepForecastData <> 0;
                   delete from Forecast where CentreID = @source;
                   delete from BudgetForecast where CentreID = @source;
                   delete from WageOptimisation d where not @useDestination and d.CentreID = @destination
