@@ -5,7 +5,7 @@ namespace Planet.Torvovel.TimeClock.Common
     /// <summary>
     /// Shared base for time records; subclasses choose which of these fields they save.
     /// </summary>
-    [DataContract]
+    [DataContract, KnownType(typeof(TimeCard)), KnownType(typeof(Roster))]
     public abstract class TimeEntry : Record
     {
         #region Data members

@@ -7,7 +7,7 @@ namespace Planet.Torvovel.TimeClock.Common
     /// Base for a shift's rate, employee type, start and end times and pay loadings; derived types
     /// add the table key and save parameters.
     /// </summary>
-    [DataContract]
+    [DataContract, KnownType(typeof(TimeCardShift)), KnownType(typeof(RosterShift))]
     public abstract class TimeEntryShift : Record
     {
         #region - Private members
