@@ -239,6 +239,7 @@ namespace Planet.Torvovel.TimeClock.Common
       input.OrganisationId = Utilities.ToInt(reader["OrganisationId"]);
       input.RoleId = Utilities.ToGuid(reader["RoleId"]);
       input.RoleName = Utilities.ToString(reader["RoleName"]);
+      input.SMSRuleTypeID = Utilities.ToInt(reader["SMSRuleTypeID"]);
 
     }
     public static void FillNotificationRoleList(List<NotificationRole> list, IDataReader reader)
