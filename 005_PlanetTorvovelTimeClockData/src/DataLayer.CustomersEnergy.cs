@@ -1370,7 +1370,7 @@ namespace Planet.Torvovel.TimeClock.Data
                 Factory.PopulateRoomAttendantList, P("siteId", siteId));
         }
 
-        /// <summary>The site's employees with a shift in the centre today that is not cancelled.</summary>
+        /// <summary>The site's employees with a valid shift (as the rosters count one) in the centre today.</summary>
         public List<RoomAttendant> ListRosteredRoomAttendant(int siteId, int centreId)
         {
             return ReadList<RoomAttendant>(
@@ -1380,13 +1380,13 @@ namespace Planet.Torvovel.TimeClock.Data
                   where e.SiteID = @siteId
                     and exists (select 1 from Roster ro join RosterShift rs on rs.RosterID = ro.RosterID
                                 where ro.EmployeeID = e.EmployeeID and ro.CentreID = @centreId and rs.DateShiftStarts::date = " + Today + @"
-                                  and rs.RosterShiftStatusID is distinct from @cancelled)
+                                  and coalesce((select IsValidRosterShift from RosterShiftStatus where RosterShiftStatusID = rs.RosterShiftStatusID), true))
                   order by e.LastName, e.FirstName",
-                Factory.PopulateRoomAttendantList, P("siteId", siteId), P("centreId", centreId), P("cancelled", RosterShiftStatus.Cancelled));
+                Factory.PopulateRoomAttendantList, P("siteId", siteId), P("centreId", centreId));
         }
 
         /// <summary>
-        /// The organisation's room cleaning centres of the centre type (at the site's departments,
+        /// The organisation's room cleaning centres of the centre type group (3 payroll; at the site's departments,
         /// the department, roster centre or centre where given); legacy ones with showLegacy, only
         /// those of budgeting departments with budgetingOnly.
         /// </summary>
@@ -1402,14 +1402,14 @@ namespace Planet.Torvovel.TimeClock.Data
                     and (@departmentId is null or rc.DepartmentId = @departmentId)
                     and (@rosterCentreId is null or c.RosterCentreId = @rosterCentreId)
                     and (@centreId is null or c.CentreId = @centreId)
-                    and c.CentreTypeId = @centreTypeId
+                    and c.CentreTypeId in (select CentreTypeID from CentreType where CentreTypeGroupId = @centreTypeGroupId)
                     and (@showLegacy or not coalesce(c.IsLegacy, false))
                     and (not @budgetingOnly or coalesce(d.IsBudgeting, false))
                     and " + string.Format(RoomAttendantCentre, "c.CentreId") + @"
                   order by c.DisplayIndex, c.Name",
                 Factory.PopulateCentreServiceEntityList,
                 P("organisationId", organisationId), P("siteId", siteId), P("departmentId", departmentId), P("rosterCentreId", rosterCentreId),
-                P("centreId", centreId), P("centreTypeId", centreTypeId), P("showLegacy", showLegacy), P("budgetingOnly", budgetingOnly));
+                P("centreId", centreId), P("centreTypeGroupId", centreTypeId), P("showLegacy", showLegacy), P("budgetingOnly", budgetingOnly));
         }
 
         /// <summary>Each listed employee's productivity at the site's centre: the quantity done on an average working day.</summary>
