@@ -422,6 +422,7 @@ namespace Planet.Torvovel.TimeClock.Common
             input.JobName = reader["JobName"].ToString();
             input.Params = reader["Params"].ToString();
             input.Status = reader["Status"].ToString();
+            input.Message = reader["Message"].ToString();
 
         }
 
