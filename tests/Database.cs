@@ -43,5 +43,18 @@ namespace Planet.Torvovel.TimeClock.Tests
         {
             return Query(reader => reader.Read() ? reader.GetValue(0) : null, sql, values);
         }
+
+        /// <summary>A new user holding, over the site, a role with a permission on a new component (componentId).</summary>
+        public static Guid Viewer(int siteId, out int componentId)
+        {
+            string name = "viewer" + Guid.NewGuid().ToString("N");
+            object applicationId = Scalar("insert into aspnet_Applications (ApplicationName, LoweredApplicationName) values (@p0, @p0) returning ApplicationId", name);
+            Guid userId = (Guid)Scalar("insert into aspnet_Users (ApplicationId, UserName, LoweredUserName) values (@p0, @p1, @p1) returning UserId", applicationId, name);
+            object roleId = Scalar("insert into aspnet_Roles (ApplicationId, RoleName, LoweredRoleName) values (@p0, @p1, @p1) returning RoleId", applicationId, name);
+            componentId = (int)Scalar("insert into Component (Name) values (@p0) returning ComponentId", name);
+            Scalar("insert into RoleComponentPermission (RoleId, ComponentId, WriteRight) values (@p0, @p1, true)", roleId, componentId);
+            Scalar("insert into UserRoleAuth (UserId, RoleId, SiteId) values (@p0, @p1, @p2)", userId, roleId, siteId);
+            return userId;
+        }
     }
 }

@@ -307,6 +307,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         public void J29_VarianceReportsSetRosteredAgainstWorkedHours()
         {
             Place p = NewPlace();
+            Guid user = Database.Viewer(p.Site, out int component);
             int valid = NewStatus("Rostered", true);
             int leave = NewStatus("Sick leave", false);
             AddRoster(p, 2, valid, 36, 9, 13, 14, 18);
@@ -316,22 +317,23 @@ namespace Planet.Torvovel.TimeClock.Tests
             TimeClockDataService data = new TimeClockDataService();
             string rosterCentre = p.RosterCentre.ToString();
 
-            RosterVarianceReportItem day = data.ListReportRosterVariance(Guid.Empty, 0, p.Site, rosterCentre, Monday, WeekEnding).Single();
+            RosterVarianceReportItem day = data.ListReportRosterVariance(user, component, p.Site, rosterCentre, Monday, WeekEnding).Single();
             Assert.Equal(new object[] { Monday, p.Name + " Housekeeping", 8m, 8.5m }, new object[] { day.Date, day.RosterCentre, day.RosterHours, day.TimeCardHours });
-            Assert.Empty(data.ListReportRosterVariance(Guid.Empty, 0, p.Site, "0", Monday, WeekEnding));
+            Assert.Empty(data.ListReportRosterVariance(user, component, p.Site, "0", Monday, WeekEnding));
+            Assert.Empty(data.ListReportRosterVariance(user, component + 1, p.Site, rosterCentre, Monday, WeekEnding));
 
-            List<RosterVarianceDetailed> detail = data.ReportRosterVarianceDetailed(Guid.Empty, 0, p.Site, "", Monday, WeekEnding);
+            List<RosterVarianceDetailed> detail = data.ReportRosterVarianceDetailed(user, component, p.Site, "", Monday, WeekEnding);
             Assert.Equal(new[] { Monday.AddHours(13.5), Monday.AddHours(18) }, detail.Select(d => d.TimeCardShiftEnd));
             Assert.Equal(new[] { 4.0, 4.0 }, detail.Select(d => d.RosterHours));
             RosterVarianceDetailPageInfo page = data.ListReportRosterVarianceDetail(p.Employee, Monday);
             Assert.Equal(new[] { 4.0, 4.0 }, page.RosterShifts.Select(s => s.RosterHours));
             Assert.Equal(new[] { 4.5, 4.0 }, page.TimecardShifts.Select(s => s.TimeCardHours));
 
-            List<RosterShiftSummaryReport> summary = new EmployeeService().ListRosterShiftSummaryReport(Guid.Empty, 0, p.Org, p.Site, null, null, WeekEnding, false);
+            List<RosterShiftSummaryReport> summary = new EmployeeService().ListRosterShiftSummaryReport(user, component, p.Org, p.Site, null, null, WeekEnding, false);
             Assert.Equal(new[] { 8.0, 8 * 30 + 2 * (36 + 4.0) }, summary.Select(s => s.MondayTotal));
             Assert.Equal(new[] { 0.0, 0.0 }, summary.Select(s => s.TuesdayTotal));
 
-            WageOptimisationReport nonNormal = new DataLayer().ListNonNormalRosterDetails(Guid.Empty, 0, p.Org, p.Site, null, null, null, Monday, WeekEnding).Single();
+            WageOptimisationReport nonNormal = new DataLayer().ListNonNormalRosterDetails(user, component, p.Org, p.Site, null, null, null, Monday, WeekEnding).Single();
             Assert.Equal(new object[] { 3, "Tuesday", "Sick leave", 8m, 8 * 30 + 4m }, new object[] { nonNormal.WeekdayId, nonNormal.Weekday, nonNormal.RosterShiftStatus, nonNormal.HoursTotal, nonNormal.ShiftCostTotal });
         }
 
@@ -339,6 +341,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         public void ANewRosterIsMirroredIntoTheOriginalRosterUntilDeleted()
         {
             Place p = NewPlace();
+            Guid user = Database.Viewer(p.Site, out int component);
             int valid = NewStatus("Rostered", true);
             Roster roster = AddRoster(p, 2, valid, 36, 22, 30);
             RosterMethods.ArchiveCompleteRoster(roster, roster.RosterShifts.ToList(), false);
@@ -347,7 +350,7 @@ namespace Planet.Torvovel.TimeClock.Tests
 
             DataLayer dl = new DataLayer();
             Assert.Equal(roster.RosterShifts[0].RecordId, dl.ListExistingArchivedRosterShift(roster.RecordId.Value).Single().RosterShiftId);
-            List<RosterShiftSummaryReport> original = RosterMethods.ListRosterShiftSummaryReport(Guid.Empty, 0, p.Org, null, p.RosterCentre.ToString(), p.Centre.ToString(), WeekEnding, true);
+            List<RosterShiftSummaryReport> original = RosterMethods.ListRosterShiftSummaryReport(user, component, p.Org, null, p.RosterCentre.ToString(), p.Centre.ToString(), WeekEnding, true);
             Assert.Equal(new[] { 6.0, 6 * 30 + 36.0 }, original.Select(s => s.MondayTotal));
 
             RosterMethods.ArchiveCompleteRoster(roster, roster.RosterShifts, true);
@@ -359,6 +362,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         public void J30_PayrollReportsAddUpHoursAtTheirRatesLoadingsAndBonuses()
         {
             Place p = NewPlace();
+            Guid user = Database.Viewer(p.Site, out int component);
             AddTimeCard(p, Monday, 36, 22, 30);
             AddTimeCard(p, Monday.AddDays(1), 0, 9, double.NaN);
             Save(new EmployeeBonus { EmployeeId = p.Employee, DatePaid = Monday, BonusAmount = 100 });
@@ -367,17 +371,17 @@ namespace Planet.Torvovel.TimeClock.Tests
             TimeClockDataService data = new TimeClockDataService();
             string employee = p.Employee.ToString();
 
-            TimesheetReportItem sheet = data.ListReportTimeSheets(Guid.Empty, 0, p.Site, p.Department.ToString(), "", employee, Monday, WeekEnding).Single();
+            TimesheetReportItem sheet = data.ListReportTimeSheets(user, component, p.Site, p.Department.ToString(), "", employee, Monday, WeekEnding).Single();
             Assert.Equal(new object[] { "Casual", 8m, 30m, 36m, 5m, 2m, 2m }, new object[] { sheet.EmploymentType, sheet.ShiftDuration, sheet.HourlyRate, sheet.Loading, sheet.OvertimeLoading, sheet.AdditionalLoading, sheet.TotalAdditionalLoading });
 
-            PayrollAnalysis pay = data.ListPayrollAnalysis(null, 0, p.Site, employee, Monday, WeekEnding).Single();
+            PayrollAnalysis pay = data.ListPayrollAnalysis(user, component, p.Site, employee, Monday, WeekEnding).Single();
             Assert.Equal(new[] { 8m, 240m, 38m, 5m, 100m, 383m }, new[] { pay.Hours, pay.BaseWage, pay.Loading, pay.OvertimeLoading, pay.OthersWage, pay.Total });
-            PayrollAnalysisCostCentre cost = data.ListPayrollAnalysisByCostCentre(Guid.Empty, 0, p.Site, p.Centre.ToString(), p.SubCentre, employee, Monday, WeekEnding).Single();
+            PayrollAnalysisCostCentre cost = data.ListPayrollAnalysisByCostCentre(user, component, p.Site, p.Centre.ToString(), p.SubCentre, employee, Monday, WeekEnding).Single();
             Assert.Equal(p.Name + " Level 1", cost.SubCentre);
             Assert.Equal(new[] { 2m, 36m, 100m, 383m }, new[] { cost.AdditionalLoading, cost.Loading, cost.OthersWage, cost.Total });
-            Assert.Empty(data.ListPayrollAnalysis(null, 0, p.Site, employee, WeekEnding.AddDays(1), null));
+            Assert.Empty(data.ListPayrollAnalysis(user, component, p.Site, employee, WeekEnding.AddDays(1), null));
 
-            RosterPayrollAnalysis rostered = data.ListReportRosterPayrollAnalysis(Guid.Empty, 0, p.Site, employee, Monday, WeekEnding).Single();
+            RosterPayrollAnalysis rostered = data.ListReportRosterPayrollAnalysis(user, component, p.Site, employee, Monday, WeekEnding).Single();
             Assert.Equal(new[] { 8m, 240m, 40m, 1m }, new[] { rostered.Hours, rostered.BaseWage, rostered.Loading, rostered.AdditionalLoading });
         }
 

@@ -2005,8 +2005,8 @@ namespace Planet.Torvovel.TimeClock.Data
                 divisor, weekday, groupWeekday, isTotal ? "" : ", WeekdayDisplayIndex, WeekdayID");
         }
 
-        const string WageOptimisationCentres =
-            @"s.OrganisationID = @organisationId and (@siteId is null or s.SiteID = @siteId) and coalesce(c.HasWageOptimisation, false)
+        static readonly string WageOptimisationCentres =
+            @"s.OrganisationID = @organisationId and (@siteId is null or s.SiteID = @siteId) and " + UserSeesSite("s.SiteID") + @" and coalesce(c.HasWageOptimisation, false)
               and not coalesce(c.IsLegacy, false)
               and (coalesce(@departmentIds, '') = '' or d.DepartmentID in " + "(select trim(x)::int from unnest(string_to_array(@departmentIds, ',')) x where trim(x) <> '')" + @")
               and (coalesce(@rosterCentreIds, '') = '' or rc.RosterCentreId in " + "(select trim(x)::int from unnest(string_to_array(@rosterCentreIds, ',')) x where trim(x) <> '')" + @")
@@ -2025,7 +2025,7 @@ namespace Planet.Torvovel.TimeClock.Data
                 "with " + CentreDays(WageOptimisationCentres) + " " + WageOptimisationReport(averageTotals, isTotal),
                 Factory.PopulateWageOptimisationReportList, P("organisationId", organisationId), P("siteId", siteId), P("departmentIds", departmentIds),
                 P("rosterCentreIds", rosterCentreIds), P("centreIds", centreIds), P("dateStart", dateWeekStarting1), P("dateEnd", dateWeekEnding2),
-                P("isActuals", isActuals));
+                P("isActuals", isActuals), P("userId", userId), P("componentId", componentId));
         }
 
         /// <summary>The wage optimisation report by centre and weekday (averaged a week when weeklyAverageTotals).</summary>
@@ -2080,7 +2080,7 @@ namespace Planet.Torvovel.TimeClock.Data
         public List<BudgetVariance> ListBudgetVarianceRoster(Guid userID, int componentId, int siteId, string departmentIds, DateTime dateStart, DateTime dateEnd, decimal minValue)
         {
             return ReadList<BudgetVariance>(
-                @"with " + CentreDays(@"s.SiteID = @siteId and not coalesce(c.IsLegacy, false)
+                @"with " + CentreDays(@"s.SiteID = @siteId and " + UserSeesSite("s.SiteID") + @" and not coalesce(c.IsLegacy, false)
                       and (coalesce(@departmentIds, '') = '' or d.DepartmentID in " + Ids("@departmentIds") + ")") + @"
                   select * from (
                     select DepartmentID as DepartmentId, DepartmentName, WeekdayID, Weekday as WeekDay, WeekdayDisplayIndex as DisplayIndex,
@@ -2089,7 +2089,7 @@ namespace Planet.Torvovel.TimeClock.Data
                   where abs(Variance) >= @minValue
                   order by DepartmentDisplayIndex, DepartmentId, DisplayIndex, WeekdayID",
                 Factory.PopulateBubgetVarianceRosterList, P("siteId", siteId), P("departmentIds", departmentIds), P("dateStart", dateStart),
-                P("dateEnd", dateEnd), P("minValue", minValue), P<bool?>("isActuals", null));
+                P("dateEnd", dateEnd), P("minValue", minValue), P<bool?>("isActuals", null), P("userId", userID), P("componentId", componentId));
         }
 
         /// <summary>
@@ -2121,10 +2121,10 @@ namespace Planet.Torvovel.TimeClock.Data
                            sum(EQ) as EstimateQuantity, sum(AQ) as ActualQuantity, sum(AQ) - sum(EQ) as QuantityVariance,
                            sum(ET) as EstimateSales, sum(AT) as ActualSales, sum(AT) - sum(ET) as VarianceInSales
                     from figures group by DepartmentID, Name, DepartmentDisplayIndex, WeekdayID, WeekDay, DisplayIndex) v
-                  where abs(VarianceInSales) >= @minValue
+                  where abs(VarianceInSales) >= @minValue and " + UserSeesSite("@siteId") + @"
                   order by DepartmentDisplayIndex, DepartmentId, DisplayIndex, WeekdayID",
                 Factory.PopulateSalesVarianceRosterList, P("siteId", siteId), P("departmentIds", departmentIds), P("dateStart", dateStart),
-                P("dateEnd", dateEnd), P("minValue", minValue));
+                P("dateEnd", dateEnd), P("minValue", minValue), P("userId", userId), P("componentId", componentId));
         }
 
         #endregion

@@ -382,12 +382,7 @@ namespace Planet.Torvovel.TimeClock.Data
                or (a.WholeOrg and u.OrganisationId = s.OrganisationID))";
 
         /// <summary>The sites where the user holds a role with a permission on the component.</summary>
-        const string ComponentSites =
-            @"select s.SiteID from Site s
-              where exists (select 1 from UserRoleAuth a
-                            join RoleComponentPermission p on p.RoleId = a.RoleId and p.ComponentId = @componentId
-                            join aspnet_Users u on u.UserId = a.UserId
-                            where a.UserId = @userId and " + AuthorisationCoversSite + ")";
+        static readonly string ComponentSites = "select s.SiteID from Site s where " + UserSeesSite("s.SiteID");
 
         /// <summary>An id list for a filter: the one id given, or none for null.</summary>
         static NpgsqlParameter Ids(string name, int? id)
@@ -930,7 +925,7 @@ namespace Planet.Torvovel.TimeClock.Data
         /// counted in the department of their latest pay rate and filtered by it, its roster
         /// centres or centres, and employed in the period (hired by its end, not left before it).
         /// </summary>
-        const string HRStaff =
+        static readonly string HRStaff =
             @"with periods as (select greatest(p, @dateStart) as PeriodStart, least(p + @step::interval - interval '1 day', @dateEnd) as PeriodEnd
                                from generate_series(date_trunc(@unit, @dateStart), @dateEnd, @step::interval) p),
                    staff as (select e.EmployeeID, e.SiteID, rate.DepartmentId, e.DateHired, e.DateTerminated

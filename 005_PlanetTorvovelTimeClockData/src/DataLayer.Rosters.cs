@@ -611,12 +611,12 @@ namespace Planet.Torvovel.TimeClock.Data
                   full join workedHours w on w.Date = r.Date and w.EmployeeID = r.EmployeeID and w.RosterCentreId = r.RosterCentreId
                   join Employee e on e.EmployeeID = coalesce(r.EmployeeID, w.EmployeeID)
                   join RosterCentre rc on rc.RosterCentreId = coalesce(r.RosterCentreId, w.RosterCentreId)
-                  where (@siteId is null or e.SiteID = @siteId) and " + InIds("rc.RosterCentreId", "rosterCentreIds") + @"
+                  where (@siteId is null or e.SiteID = @siteId) and " + UserSeesSite("e.SiteID") + " and " + InIds("rc.RosterCentreId", "rosterCentreIds") + @"
                     and (@startDate is null or coalesce(r.Date, w.Date) >= @startDate::date)
                     and (@endDate is null or coalesce(r.Date, w.Date) <= @endDate::date)
                   order by 1, rc.Name, e.LastName, e.FirstName",
                 Factory.PopulateRosterVarianceReportItemList, P("siteId", siteId), P("rosterCentreIds", rosterCentreIds),
-                P("startDate", startDate), P("endDate", endDate));
+                P("startDate", startDate), P("endDate", endDate), P("userId", userId), P("componentId", componentId));
         }
 
         /// <summary>
@@ -636,11 +636,11 @@ namespace Planet.Torvovel.TimeClock.Data
                   full join worked w on w.Date = r.Date and w.EmployeeID = r.EmployeeID and w.RosterCentreId = r.RosterCentreId and w.n = r.n
                   join Employee e on e.EmployeeID = coalesce(r.EmployeeID, w.EmployeeID)
                   join RosterCentre rc on rc.RosterCentreId = coalesce(r.RosterCentreId, w.RosterCentreId)
-                  where e.SiteID = @siteId and " + InIds("rc.RosterCentreId", "rosterCentreIds") + @"
+                  where e.SiteID = @siteId and " + UserSeesSite("@siteId") + " and " + InIds("rc.RosterCentreId", "rosterCentreIds") + @"
                     and coalesce(r.Date, w.Date) between @dateStart::date and @dateEnd::date
                   order by 1, rc.Name, e.LastName, e.FirstName, coalesce(r.ShiftStart, w.ShiftStart)",
                 Factory.FillRosterVarianceDetailedList, P("siteId", siteId), P("rosterCentreIds", rosterCentreIds),
-                P("dateStart", dateStart), P("dateEnd", dateEnd));
+                P("dateStart", dateStart), P("dateEnd", dateEnd), P("userId", userId), P("componentId", componentId));
         }
 
         /// <summary>The valid roster shifts of the employee on the date, with their hours.</summary>
@@ -712,10 +712,11 @@ namespace Planet.Torvovel.TimeClock.Data
                   from Employee e
                   left join worked w on w.EmployeeID = e.EmployeeID
                   left join bonuses b on b.EmployeeID = e.EmployeeID
-                  where e.SiteID = @siteId and " + InIds("e.EmployeeID", "employeeIds") + @"
+                  where e.SiteID = @siteId and " + UserSeesSite("@siteId") + " and " + InIds("e.EmployeeID", "employeeIds") + @"
                     and (w.EmployeeID is not null or b.EmployeeID is not null)
                   order by e.LastName, e.FirstName, e.EmployeeID",
-                Factory.FillPayrollAnalysisList, P("siteId", siteId), P("employeeIds", employeeIds), P("startDate", startDate), P("endDate", endDate));
+                Factory.FillPayrollAnalysisList, P("siteId", siteId), P("employeeIds", employeeIds), P("startDate", startDate), P("endDate", endDate),
+                P("userId", userId), P("componentId", componentId));
         }
 
         /// <summary>
@@ -735,7 +736,7 @@ namespace Planet.Torvovel.TimeClock.Data
                       join Employee e on e.EmployeeID = s.EmployeeID
                       join SubCentre sc on sc.SubCentreId = s.SubCentreID
                       join Centre c on c.CentreId = sc.CentreId
-                      where e.SiteID = @siteId and " + InIds("c.CentreId", "centreIds") + " and " + InIds("e.EmployeeID", "employeeIds") + @"
+                      where e.SiteID = @siteId and " + UserSeesSite("@siteId") + " and " + InIds("c.CentreId", "centreIds") + " and " + InIds("e.EmployeeID", "employeeIds") + @"
                         and (@subcentreId is null or sc.SubCentreId = @subcentreId)
                       group by c.Name, sc.Name, s.EmployeeID, coalesce(s.HourlyRate, 0))
                   select cc.*, e.FirstName, e.LastName,
@@ -746,7 +747,7 @@ namespace Planet.Torvovel.TimeClock.Data
                   left join bonuses b on b.EmployeeID = cc.EmployeeID
                   order by cc.Centre, cc.SubCentre, e.LastName, e.FirstName, cc.HourlyRate",
                 Factory.FillPayrollAnalysisCostCentreList, P("siteId", siteId), P("centreIds", centreIds), P("subcentreId", subcentreId),
-                P("employeeIds", employeeIds), P("startDate", startDate), P("endDate", endDate));
+                P("employeeIds", employeeIds), P("startDate", startDate), P("endDate", endDate), P("userId", userId), P("componentId", componentId));
         }
 
         /// <summary>
@@ -767,11 +768,12 @@ namespace Planet.Torvovel.TimeClock.Data
                   join lateral (select " + RosterShiftHours + @" as Hours,
                                        (select count(*) from RosterShift o where o.RosterID = r.RosterID
                                         and (o.ShiftNumber, o.RosterShiftID) < (rs.ShiftNumber, rs.RosterShiftID)) + 1 as RosterShift) x on true
-                  where e.SiteID = @siteId and " + InIds("e.EmployeeID", "employeeIds") + @"
+                  where e.SiteID = @siteId and " + UserSeesSite("@siteId") + " and " + InIds("e.EmployeeID", "employeeIds") + @"
                     and (@startDate is null or " + RosterDate + @" >= @startDate::date) and (@endDate is null or " + RosterDate + @" <= @endDate::date)
                   group by st.RosterShiftStatusID, st.Name, e.EmployeeID, e.FirstName, e.LastName
                   order by e.LastName, e.FirstName, e.EmployeeID, st.RosterShiftStatusID",
-                Factory.FillRosterPayrollAnalysisList, P("siteId", siteId), P("employeeIds", employeeIds), P("startDate", startDate), P("endDate", endDate));
+                Factory.FillRosterPayrollAnalysisList, P("siteId", siteId), P("employeeIds", employeeIds), P("startDate", startDate), P("endDate", endDate),
+                P("userId", userId), P("componentId", componentId));
         }
 
         /// <summary>
@@ -796,12 +798,12 @@ namespace Planet.Torvovel.TimeClock.Data
                   join RosterCentre rc on rc.RosterCentreId = c.RosterCentreId
                   left join Department d on d.DepartmentID = rc.DepartmentId
                   left join EmployeeType et on et.EmployeeTypeID = tcs.EmployeeTypeID
-                  where e.SiteID = @siteId and tc.DateOfShift::date between @startDate::date and @endDate::date
+                  where e.SiteID = @siteId and " + UserSeesSite("@siteId") + @" and tc.DateOfShift::date between @startDate::date and @endDate::date
                     and " + InIds("rc.DepartmentId", "departmentIds") + " and " + InIds("rc.RosterCentreId", "rosterCentreIds") + @"
                     and " + InIds("e.EmployeeID", "employeeIds") + @"
                   order by d.Name, rc.Name, e.LastName, e.FirstName, e.EmployeeID, tcs.DateShiftStarted",
                 Factory.PopulateTimesheetReportItemList, P("siteId", siteId), P("departmentIds", departmentIds), P("rosterCentreIds", rosterCentreIds),
-                P("employeeIds", employeeIds), P("startDate", startDate), P("endDate", endDate));
+                P("employeeIds", employeeIds), P("startDate", startDate), P("endDate", endDate), P("userId", userId), P("componentId", componentID));
         }
 
         /// <summary>
@@ -832,7 +834,7 @@ namespace Planet.Torvovel.TimeClock.Data
                       join RosterCentre rc on rc.RosterCentreId = c.RosterCentreId
                       join Department d on d.DepartmentID = rc.DepartmentId
                       cross join (values (1), (2)) i(ItemType)
-                      where d.OrganisationID = @organisationId and (@siteId is null or e.SiteID = @siteId)
+                      where d.OrganisationID = @organisationId and (@siteId is null or e.SiteID = @siteId) and " + UserSeesSite("e.SiteID") + @"
                         and " + InIds("rc.RosterCentreId", "rosterCentreIds") + " and " + InIds("c.CentreId", "centreIds") + @")
                   select ItemType, Name as Header,
                          coalesce(sum(Value) filter (where WeekDayID = 2), 0) as Monday, coalesce(sum(Value) filter (where WeekDayID = 3), 0) as Tuesday,
@@ -863,7 +865,7 @@ namespace Planet.Torvovel.TimeClock.Data
                     return list;
                 },
                 P("organisationId", organisationId), P("siteId", siteId), P("rosterCentreIds", rosterCentreIds), P("centreIds", centreIds),
-                P("dateWeekEnding", dateWeekEnding), P("isOriginal", isOriginal));
+                P("dateWeekEnding", dateWeekEnding), P("isOriginal", isOriginal), P("userId", userId), P("componentId", componentId));
         }
 
         /// <summary>
@@ -887,14 +889,15 @@ namespace Planet.Torvovel.TimeClock.Data
                   join RosterCentre rc on rc.RosterCentreId = c.RosterCentreId
                   join Department d on d.DepartmentID = rc.DepartmentId
                   left join Weekday w on w.WeekdayID = r.WeekDayID
-                  where d.OrganisationID = @organisationId and (@siteId is null or e.SiteID = @siteId)
+                  where d.OrganisationID = @organisationId and (@siteId is null or e.SiteID = @siteId) and " + UserSeesSite("e.SiteID") + @"
                     and " + InIds("d.DepartmentID", "departmentIds") + " and " + InIds("rc.RosterCentreId", "rosterCentreIds") + @"
                     and " + InIds("c.CentreId", "centreIds") + @"
                     and " + RosterDate + @" between @dateStart::date and @dateEnd::date
                   group by e.SiteID, e.EmployeeID, e.FirstName, e.LastName, w.Name, r.WeekDayID, st.RosterShiftStatusID, st.Name
                   order by e.SiteID, r.WeekDayID, e.LastName, e.FirstName, e.EmployeeID, st.RosterShiftStatusID",
                 Factory.PopulateNonNormalRosterDetailsList, P("organisationId", organisationId), P("siteId", siteId), P("departmentIds", departmentIds),
-                P("rosterCentreIds", rosterCentreIds), P("centreIds", centreIds), P("dateStart", dateWeekStarting1), P("dateEnd", dateWeekEnding2));
+                P("rosterCentreIds", rosterCentreIds), P("centreIds", centreIds), P("dateStart", dateWeekStarting1), P("dateEnd", dateWeekEnding2),
+                P("userId", userId), P("componentId", componentId));
         }
 
         #endregion
