@@ -2008,9 +2008,7 @@ namespace Planet.Torvovel.TimeClock.Data
         static readonly string WageOptimisationCentres =
             @"s.OrganisationID = @organisationId and (@siteId is null or s.SiteID = @siteId) and " + UserSeesSite("s.SiteID") + @" and coalesce(c.HasWageOptimisation, false)
               and not coalesce(c.IsLegacy, false)
-              and (coalesce(@departmentIds, '') = '' or d.DepartmentID in " + "(select trim(x)::int from unnest(string_to_array(@departmentIds, ',')) x where trim(x) <> '')" + @")
-              and (coalesce(@rosterCentreIds, '') = '' or rc.RosterCentreId in " + "(select trim(x)::int from unnest(string_to_array(@rosterCentreIds, ',')) x where trim(x) <> '')" + @")
-              and (coalesce(@centreIds, '') = '' or c.CentreId in " + "(select trim(x)::int from unnest(string_to_array(@centreIds, ',')) x where trim(x) <> '')" + ")";
+              and " + InIds("d.DepartmentID", "departmentIds") + " and " + InIds("rc.RosterCentreId", "rosterCentreIds") + " and " + InIds("c.CentreId", "centreIds");
 
         /// <summary>
         /// The wage optimisation report over the weeks for the wage optimisation centres chosen:

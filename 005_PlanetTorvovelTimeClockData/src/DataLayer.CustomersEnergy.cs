@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Npgsql;
-using NpgsqlTypes;
 using Planet.Torvovel.TimeClock.Common;
 
 namespace Planet.Torvovel.TimeClock.Data
@@ -15,17 +14,6 @@ namespace Planet.Torvovel.TimeClock.Data
     public partial class DataLayer
     {
         #region Shared parts
-
-        /// <summary>
-        /// A comma list of ids as the callers write it ("4,7," or "4, 7") as an integer array
-        /// parameter; a blank list is null.
-        /// </summary>
-        static NpgsqlParameter IdList(string name, string ids)
-        {
-            int[] values = string.IsNullOrWhiteSpace(ids) ? null
-                : ids.Split(',').Select(id => id.Trim()).Where(id => id.Length > 0).Select(int.Parse).ToArray();
-            return new NpgsqlParameter(name, NpgsqlDbType.Array | NpgsqlDbType.Integer) { Value = (object)values ?? DBNull.Value };
-        }
 
         /// <summary>
         /// True when the user (@userId) may see the site for the component (@componentId): one of
@@ -174,7 +162,7 @@ namespace Planet.Torvovel.TimeClock.Data
             return ReadList<Service>(
                 "select s.* from Service s where " + ServiceFilter + " and (@centreIds is null or s.CentreId = any(@centreIds)) order by s.DisplayIndex, s.Name",
                 Factory.PopulateServiceList,
-                P("organisationId", organisationId), P("customerId", customerId), P("serviceId", serviceId), IdList("centreIds", centreIds),
+                P("organisationId", organisationId), P("customerId", customerId), P("serviceId", serviceId), Ids("centreIds", centreIds),
                 P("includeLegacy", includeLegacy));
         }
 
@@ -231,7 +219,7 @@ namespace Planet.Torvovel.TimeClock.Data
                   order by p.Date, p.EmployeeId, p.ProductivityID",
                 Factory.FillProductivityList,
                 P("siteId", siteId), P("startDate", startDate), P("endDate", endDate), P("userId", userId), P("componentId", componentId),
-                IdList("centreIds", centreIds));
+                Ids("centreIds", centreIds));
         }
 
         /// <summary>
@@ -329,7 +317,7 @@ namespace Planet.Torvovel.TimeClock.Data
                   where " + UserSeesSite("l.SiteId") + @"
                   order by cu.Name, c.Name, s.DisplayIndex, s.Name",
                 Factory.PopulateServiceReportItemList,
-                P("userId", userId), P("componentId", componentId), P("siteId", siteId), IdList("centreIds", centreIds), P("customerId", customerId),
+                P("userId", userId), P("componentId", componentId), P("siteId", siteId), Ids("centreIds", centreIds), P("customerId", customerId),
                 P("startDate", startDate), P("endDate", endDate), P("invoiced", invoiced), P("gstType", (int)MetaDataType.Values.GSTPercent));
         }
 
@@ -380,7 +368,7 @@ namespace Planet.Torvovel.TimeClock.Data
                   where " + UserSeesSite("si.SiteID") + @"
                   order by c.Name, e.LastName, e.FirstName, k.Day",
                 Factory.PopulateProductivityReportList,
-                P("userId", userId), P("componentId", componentId), P("siteId", siteId), IdList("centreIds", centreIds),
+                P("userId", userId), P("componentId", componentId), P("siteId", siteId), Ids("centreIds", centreIds),
                 P("startDate", startDate), P("endDate", endDate));
         }
 
@@ -478,7 +466,7 @@ namespace Planet.Torvovel.TimeClock.Data
             return Read(
                 @"select coalesce(sum(s.Quantity), 0) as Quantity, coalesce(sum(s.UserTotal), 0) as Total from Sale s
                   where s.SiteID = @siteId and s.CentreID = @centreId and s.SubCentreID = any(@subCentres) and " + SaleDays,
-                Factory.TotalSale, P("siteId", siteId), P("centreId", centreId), IdList("subCentres", subCentres),
+                Factory.TotalSale, P("siteId", siteId), P("centreId", centreId), Ids("subCentres", subCentres),
                 P("dateStart", currentDateStart), P("dateEnd", currentDateEnd));
         }
 
@@ -538,7 +526,7 @@ namespace Planet.Torvovel.TimeClock.Data
                     and (@subCentreIds is null or s.SubCentreID = any(@subCentreIds))
                   group by s.SiteID, s.CentreID, s.SubCentreID order by s.CentreID, s.SubCentreID",
                 Factory.FillSalesTotalList, P("siteId", siteId), P("rosterCentreId", rosterCentreId), P("centreId", centreId),
-                IdList("subCentreIds", subCentreIDList), P("dateStart", dateOfSaleStart), P("dateEnd", dateOfSaleEnd), P("getFinancials", getFinancials),
+                Ids("subCentreIds", subCentreIDList), P("dateStart", dateOfSaleStart), P("dateEnd", dateOfSaleEnd), P("getFinancials", getFinancials),
                 P("getRange", false));
         }
 
@@ -555,8 +543,8 @@ namespace Planet.Torvovel.TimeClock.Data
                     and (@transactionTypeIds is null or s.TransactionTypeId = any(@transactionTypeIds))
                   group by s.SiteID, s.CentreID, s.DateOfSaleStart::date, s.TransactionTypeId
                   order by s.CentreID, 5",
-                Factory.FillSalesTotalList, P("siteId", siteId), IdList("centreIds", centreIdList), P("dateStart", dateStart), P("dateEnd", dateEnd),
-                P("getRange", getRange), P("getFinancials", getFinancials), IdList("transactionTypeIds", transactionTypeIds));
+                Factory.FillSalesTotalList, P("siteId", siteId), Ids("centreIds", centreIdList), P("dateStart", dateStart), P("dateEnd", dateEnd),
+                P("getRange", getRange), P("getFinancials", getFinancials), Ids("transactionTypeIds", transactionTypeIds));
         }
 
         /// <summary>The listed sub-centres' sales day by day, by transaction type (of the listed ones, where listed).</summary>
@@ -572,8 +560,8 @@ namespace Planet.Torvovel.TimeClock.Data
                     and (@transactionTypeIds is null or s.TransactionTypeId = any(@transactionTypeIds))
                   group by s.SiteID, s.CentreID, s.SubCentreID, s.DateOfSaleStart::date, s.TransactionTypeId
                   order by s.SubCentreID, 5",
-                Factory.FillSalesTotalList, P("siteId", siteId), IdList("subCentreIds", subCentreIdList), P("dateStart", dateStart), P("dateEnd", dateEnd),
-                IdList("transactionTypeIds", transactionTypeIds));
+                Factory.FillSalesTotalList, P("siteId", siteId), Ids("subCentreIds", subCentreIdList), P("dateStart", dateStart), P("dateEnd", dateEnd),
+                Ids("transactionTypeIds", transactionTypeIds));
         }
 
         /// <summary>
@@ -1420,7 +1408,7 @@ namespace Planet.Torvovel.TimeClock.Data
                   where p.SiteId = @siteId and p.CentreId = @centreId and (@employeeIds is null or p.EmployeeId = any(@employeeIds))
                   group by p.EmployeeId
                   order by p.EmployeeId",
-                Factory.PopulateEmployeeProductivityList, P("siteId", siteId), P("centreId", centreId), IdList("employeeIds", employeeIds));
+                Factory.PopulateEmployeeProductivityList, P("siteId", siteId), P("centreId", centreId), Ids("employeeIds", employeeIds));
         }
 
         #endregion
@@ -1477,7 +1465,7 @@ namespace Planet.Torvovel.TimeClock.Data
                   where s.SiteID = @siteId and s.SubCentreID = any(@subCentreIds) and " + SaleDays + @"
                   group by s.SiteID, s.CentreID, s.SubCentreID, date_trunc(@unit, s.DateOfSaleStart)
                   order by s.SubCentreID, 5",
-                Factory.FillSalesTotalList, P("siteId", siteId), IdList("subCentreIds", subCentreIdList), P("dateStart", dateStart), P("dateEnd", dateEnd),
+                Factory.FillSalesTotalList, P("siteId", siteId), Ids("subCentreIds", subCentreIdList), P("dateStart", dateStart), P("dateEnd", dateEnd),
                 P("unit", DateGroupUnit(dateGroupType)));
         }
 
@@ -1528,8 +1516,8 @@ namespace Planet.Torvovel.TimeClock.Data
                     and " + UserSeesSite("@siteId") + @"
                   order by rc.DisplayIndex, c.DisplayIndex, sc.DisplayIndex",
                 Factory.PopulateGuestFeedbackList,
-                P("userId", userId), P("componentId", componentId), P("siteId", siteId), IdList("rosterCentreIds", rosterCentreIds),
-                IdList("centreIds", centreIds), P("subCentreId", subCentreId), P("dateStart", startDate), P("dateEnd", endDate));
+                P("userId", userId), P("componentId", componentId), P("siteId", siteId), Ids("rosterCentreIds", rosterCentreIds),
+                Ids("centreIds", centreIds), P("subCentreId", subCentreId), P("dateStart", startDate), P("dateEnd", endDate));
         }
 
         #endregion

@@ -390,11 +390,11 @@ namespace Planet.Torvovel.TimeClock.Data
             return Ids(name, id.HasValue ? new[] { id.Value } : null);
         }
 
-        /// <summary>An id list for a filter from the comma list the callers pass ("4,7,9"), or none for null or "".</summary>
+        /// <summary>An id list for a filter from the comma list the callers pass ("4,7," or "4, 7"), or none for a blank list.</summary>
         static NpgsqlParameter Ids(string name, string ids)
         {
             return Ids(name, string.IsNullOrWhiteSpace(ids) ? null
-                : ids.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(i => int.Parse(i.Trim(), CultureInfo.InvariantCulture)).ToArray());
+                : ids.Split(',').Select(i => i.Trim()).Where(i => i.Length > 0).Select(i => int.Parse(i, CultureInfo.InvariantCulture)).ToArray());
         }
 
         static NpgsqlParameter Ids(string name, int[] ids)

@@ -420,13 +420,13 @@ namespace Planet.Torvovel.TimeClock.Data
                 @"select rs.RosterShiftID, r.EmployeeID, rs.DateShiftStarts, rs.DateShiftEnds, c.Name as CentreName
                   from Roster r join RosterShift rs on rs.RosterID = r.RosterID left join Centre c on c.CentreId = r.CentreID
                   where not @isActual and r.DateWeekEnding::date = @dateWeekEnding::date
-                    and (coalesce(@employeeIds, '') = '' or r.EmployeeID = any(string_to_array(@employeeIds, ',')::int[]))
+                    and " + InIds("r.EmployeeID", "employeeIds") + @"
                   union all
                   select tcs.TimeCardShiftID, tc.EmployeeID, tcs.DateShiftStarted, tcs.DateShiftEnded, c.Name
                   from TimeCard tc join TimeCardShift tcs on tcs.TimeCardID = tc.TimeCardID
                   left join SubCentre sc on sc.SubCentreId = tcs.SubCentreID left join Centre c on c.CentreId = sc.CentreId
                   where @isActual and tc.DateOfShift::date between @dateWeekEnding::date - 6 and @dateWeekEnding::date
-                    and (coalesce(@employeeIds, '') = '' or tc.EmployeeID = any(string_to_array(@employeeIds, ',')::int[]))
+                    and " + InIds("tc.EmployeeID", "employeeIds") + @"
                   order by 2, 3",
                 Factory.FillTinyRosterShiftList, P("dateWeekEnding", dateWeekEnding), P("employeeIds", employeeIds), P("isActual", isActual));
         }
@@ -570,7 +570,7 @@ namespace Planet.Torvovel.TimeClock.Data
         /// </summary>
         static string InIds(string column, string parameter)
         {
-            return string.Format("(coalesce(@{1}, '') = '' or {0} = any(string_to_array(@{1}, ',')::int[]))", column, parameter);
+            return string.Format("(coalesce(@{1}, '') = '' or {0} in {2})", column, parameter, Ids("@" + parameter));
         }
 
         /// <summary>Hours of roster shift rs and of time card shift tcs.</summary>
