@@ -16,7 +16,8 @@ namespace Planet.Torvovel.TimeClock.Tests
         /// <summary>
         /// A site without mail settings of its own sends its feedback mail (J17) with the
         /// settings of its organisation (J13), to the template's recipients and the site's
-        /// general manager, found by job title (J14/J18), with the template filled in.
+        /// general manager, found by job title (J14/J18), with the template filled in; the site's
+        /// template is saved with the site's mail service, which holds no settings of its own.
         /// </summary>
         [Fact]
         public void AFeedbackMailGoesWithTheOrganisationsSettingsToTheGeneralManagerFilledIn()
@@ -34,9 +35,12 @@ namespace Planet.Torvovel.TimeClock.Tests
                 JobTitle = "General Manager", EmailAddress = "gail@example.test" }, "setup");
             new WebMailService().SaveMailSettings(new MailSettings { OrganisationId = (int)organisation.RecordId, MailServer = "127.0.0.1",
                 MailPort = 2606, MailSender = "org@example.test", MailUsername = "", MailPassword = "" }, "setup");
-            MailMethods.SaveMailTemplate(new MailTemplate { MailTemplateTypeId = MailTemplateType.EmployeeFeedback, SiteId = siteId, Subject = "Feedback",
+            WebMailService mailService = new WebMailService();
+            TimeClock.Common.MailService siteMail = mailService.GetMailService(siteId);
+            siteMail.MailTemplates.Add(new MailTemplate { MailTemplateTypeId = MailTemplateType.EmployeeFeedback, SiteId = siteId, Subject = "Feedback",
                 TemplateData = "Dear #GM_FIRST_NAME# #GM_LAST_NAME#,\r\n#EMPLOYEE_FIRST_NAME# #EMPLOYEE_LAST_NAME# was rated #RATING#: #COMPLAINT#",
-                To = "desk@example.test,", CC = "", BCC = "" }, "setup");
+                To = "desk@example.test,", CC = "", BCC = "" });
+            mailService.SaveMailService(siteMail, "setup");
 
             EmployeeFeedbackMailer mail = new EmployeeFeedbackMailer(siteId, ben.EmployeeId, new DateTime(2027, 3, 6), 4, "Slow <service>");
 

@@ -32,6 +32,11 @@ namespace Planet.Torvovel.TimeClock.Data
         /// </summary>
         public void SaveMailSettings(MailSettings mailSettings, string currentUser)
         {
+            // A site that uses its organisation's settings has none of its own to save (MailMethods.GetMailService).
+            if (mailSettings == null)
+            {
+                return;
+            }
             List<Npgsql.NpgsqlParameter> parameters = new List<Npgsql.NpgsqlParameter>();
             foreach (System.Data.SqlClient.SqlParameter parameter in mailSettings.SqlParameters())
             {
