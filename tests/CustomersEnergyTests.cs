@@ -76,13 +76,7 @@ namespace Planet.Torvovel.TimeClock.Tests
             /// <summary>A role with a permission on a new component, held by the user over the site.</summary>
             public int Permission()
             {
-                int componentId = Insert("insert into Component (Name) values (@p0) returning ComponentId", Unique("Reports"));
-                object roleId = Database.Scalar(
-                    @"insert into aspnet_Roles (ApplicationId, RoleName, LoweredRoleName)
-                      select ApplicationId, @p0, lower(@p0) from aspnet_Applications limit 1 returning RoleId", Unique("Manager"));
-                Database.Scalar("insert into RoleComponentPermission (RoleId, ComponentId, WriteRight) values (@p0, @p1, true)", roleId, componentId);
-                Database.Scalar("insert into UserRoleAuth (UserId, RoleId, SiteId) values (@p0, @p1, @p2)", UserId, roleId, SiteId);
-                return componentId;
+                return Database.Grant(UserId, SiteId);
             }
 
             static int Save(Common.Record record)

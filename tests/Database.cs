@@ -50,11 +50,19 @@ namespace Planet.Torvovel.TimeClock.Tests
             string name = "viewer" + Guid.NewGuid().ToString("N");
             object applicationId = Scalar("insert into aspnet_Applications (ApplicationName, LoweredApplicationName) values (@p0, @p0) returning ApplicationId", name);
             Guid userId = (Guid)Scalar("insert into aspnet_Users (ApplicationId, UserName, LoweredUserName) values (@p0, @p1, @p1) returning UserId", applicationId, name);
-            object roleId = Scalar("insert into aspnet_Roles (ApplicationId, RoleName, LoweredRoleName) values (@p0, @p1, @p1) returning RoleId", applicationId, name);
-            componentId = (int)Scalar("insert into Component (Name) values (@p0) returning ComponentId", name);
+            componentId = Grant(userId, siteId);
+            return userId;
+        }
+
+        /// <summary>Gives the user, over the site, a role with a permission on a new component, and returns the component's id.</summary>
+        public static int Grant(Guid userId, int siteId)
+        {
+            string name = "reports" + Guid.NewGuid().ToString("N");
+            int componentId = (int)Scalar("insert into Component (Name) values (@p0) returning ComponentId", name);
+            object roleId = Scalar("insert into aspnet_Roles (ApplicationId, RoleName, LoweredRoleName) select ApplicationId, @p1, @p1 from aspnet_Users where UserId = @p0 returning RoleId", userId, name);
             Scalar("insert into RoleComponentPermission (RoleId, ComponentId, WriteRight) values (@p0, @p1, true)", roleId, componentId);
             Scalar("insert into UserRoleAuth (UserId, RoleId, SiteId) values (@p0, @p1, @p2)", userId, roleId, siteId);
-            return userId;
+            return componentId;
         }
     }
 }

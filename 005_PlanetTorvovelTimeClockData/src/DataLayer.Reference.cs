@@ -50,10 +50,7 @@ namespace Planet.Torvovel.TimeClock.Data
                   where s.LicenseKey is not null
                     and (s.SiteID in (select SiteID from Employee where UserID = @userId)
                          or exists (select 1 from UserRoleAuth a join aspnet_Users u on u.UserId = a.UserId
-                                    where a.UserId = @userId
-                                      and (a.SiteId = s.SiteID
-                                           or a.SiteGroupId in (select SiteGroupId from SiteGroupSite where SiteId = s.SiteID)
-                                           or (a.WholeOrg and u.OrganisationId = s.OrganisationID))))",
+                                    where a.UserId = @userId and " + AuthorisationCoversSite + "))",
                 reader =>
                 {
                     List<Guid> keys = new List<Guid>();
