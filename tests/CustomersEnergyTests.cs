@@ -142,7 +142,7 @@ namespace Planet.Torvovel.TimeClock.Tests
             Invoice invoice = data.SaveInvoice(Monday, "mgr", null, place.OrgId, place.SiteId, customerId, new List<int> { place.CentreId }, Sunday);
             int invoiceId = (int)invoice.RecordId;
             InvoiceDetail line = Assert.Single(data.ListInvoiceDetail(invoiceId, null, null, null, null, null, null));
-            Assert.Equal(serviceId, line.ServiceId);
+            Assert.Equal(new[] { serviceId, place.CentreId }, new[] { line.ServiceId, line.CentreId });
             Assert.Equal(15, line.Quantity);
             Assert.Equal(12.5m, line.Rate);
             Assert.True(Assert.Single(new CustomerService().ListProductivityLock(null, place.SiteId, place.CentreId, customerId, Sunday)).IsLocked);
@@ -251,13 +251,19 @@ namespace Planet.Torvovel.TimeClock.Tests
             Stay(place.SiteId, company, null, Monday.AddYears(-1), 2, 300, 320);
             SaleService sales = new SaleService();
 
-            sales.SaveSalesPersonForecast(new List<SalesPersonForecast> { new SalesPersonForecast { OrganisationId = place.OrgId, SiteId = place.SiteId, EmployeeId = seller, StartDate1 = new DateTime(2014, 1, 1), EndDate1 = new DateTime(2014, 1, 31), NbrRoom1 = 62, Rate1 = 100, IsChanged1 = true } }, "sm");
+            sales.SaveSalesPersonForecast(new List<SalesPersonForecast> { new SalesPersonForecast { OrganisationId = place.OrgId, SiteId = place.SiteId, EmployeeId = seller, StartDate1 = new DateTime(2014, 1, 1), EndDate1 = new DateTime(2014, 1, 31), NbrRoom1 = 62, Rate1 = 100, IsChanged1 = true,
+                StartDate3 = new DateTime(2014, 3, 1), EndDate3 = new DateTime(2014, 3, 31), NbrRoom3 = 10, Rate3 = 90, IsChanged3 = true } }, "sm");
             Assert.Equal(2m, Convert.ToDecimal(Database.Scalar("select RoomCount from SalesPersonForecast where EmployeeId = @p0 and Date = '2014-01-15'", seller)));
             List<SalesPersonForecast> forecast = sales.ListSalesPersonForecast(place.OrgId, place.SiteId, new DateTime(2014, 1, 1), "M");
             SalesPersonForecast row = forecast.First(r => r.EmployeeId == seller && !r.ReadOnly);
             Assert.Equal(62, row.NbrRoom1);
             Assert.Equal(100, row.Rate1);
             Assert.Equal(6200, row.UserTotal1);
+            Assert.Equal(new[] { 10m, 90m }, new[] { Math.Round(row.NbrRoom3, 6), Math.Round(row.Rate3, 6) });
+            row.OrganisationId = place.OrgId;
+            row.IsChanged3 = true;
+            sales.SaveSalesPersonForecast(new List<SalesPersonForecast> { row }, "sm");
+            Assert.Equal(900m, Math.Round(sales.ListSalesPersonForecast(place.OrgId, place.SiteId, new DateTime(2014, 1, 1), "M").First(r => r.EmployeeId == seller && !r.ReadOnly).UserTotal3, 6));
             Assert.Equal(new DateTime(2014, 2, 1), row.StartDate2);
             Assert.Equal("Total", forecast.Last().Name);
 

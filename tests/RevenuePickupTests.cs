@@ -96,6 +96,8 @@ namespace Planet.Torvovel.TimeClock.Tests
         public void PickupMomentumShowsThePaceOfAStayDateBesideLastYear()
         {
             Hotel h = NewHotel();
+            new DataLayer().SaveAccommodationAvailability(new AccommodationEntry { SiteId = h.SiteId, StartDate = new DateTime(2000, 1, 1), Availability = 40, CurrentUser = "setup",
+                AccommodationCodeId = new DataLayer().ListAccommodationAvailability(h.SiteId, null, null, null).Single().AccommodationCodeId });
             int groups = NewChannel(h, "Groups");
             DateTime last = DataContractMethods.GetLastYearDate(Stay, 1);
             Book(h, 1, Stay, Stay.AddDays(-4), 2, 180, roomType: "KNG");
@@ -108,7 +110,7 @@ namespace Planet.Torvovel.TimeClock.Tests
             Assert.Equal(11, pace.Count);
             PickupMomentum fourOut = pace.Single(p => p.Date == Stay.AddDays(-4));
             Assert.Equal(4, fourOut.Period);
-            Assert.Equal(10, fourOut.RoomsAvailable);
+            Assert.Equal(40, fourOut.RoomsAvailable);
             Assert.Equal(3m, fourOut.Holdings);
             Assert.Equal(1m, fourOut.GroupHoldings);
             Assert.Equal(4m, fourOut.HoldingsLast);
@@ -119,7 +121,7 @@ namespace Planet.Torvovel.TimeClock.Tests
             Assert.Equal(1, pace.Single(p => p.Date == Stay.AddDays(-2)).CancelledBookings.Single().RmNt);
             Booking stream = pace.Single(p => p.Date == Stay.AddDays(-4)).HoldingsByRevStream.Single(b => b.RosterCentreId == groups);
             Assert.Equal("Groups", stream.Name);
-            Assert.Equal(10m, stream.RmNtPercent);
+            Assert.Equal(2.5m, stream.RmNtPercent);
             Assert.Equal(new[] { "KNG" }, pace.Last().HoldingsByRoomType.Select(b => b.RoomType));
         }
 
@@ -362,6 +364,10 @@ namespace Planet.Torvovel.TimeClock.Tests
             MicroCentrePmsProfile profile = service.SaveDCMicroCentrePmsProfile(new MicroCentrePmsProfile { MicroCentreId = (int)micro.RecordId, PmsId = h.PmsId, PmsProfileType = "Company", PmsProfileKey = "ACME2" });
             Assert.Equal("ACME2", service.ListMicroCentrePmsProfile(null, (int)micro.RecordId, h.PmsId).Single().PmsProfileKey);
             Assert.Equal((int)micro.RecordId, BudgetMethods.GetMicroCentrePmsProfile(profile.MicroCentrePmsProfileId, null, null).MicroCentreId);
+            DistributionChannelDataItem node = new OrganisationService().ListDCMicroCentre((int)division.RecordId).Single();
+            node.MappingNodeInfo.PmsProfileKey = "ACME3";
+            service.SaveMicroCentrePmsProfiles(new List<DistributionChannelDataItem> { new DistributionChannelDataItem { Id = (int)division.RecordId, NodeType = DataItemType.SubCentre }, node });
+            Assert.Equal("ACME3", service.ListMicroCentrePmsProfile(null, (int)micro.RecordId, h.PmsId).Single().PmsProfileKey);
             BudgetMethods.DeleteMicroCentrePmsProfiles(null, h.PmsId, (int)micro.RecordId);
             Assert.Empty(service.ListMicroCentrePmsProfile(null, (int)micro.RecordId, null));
 

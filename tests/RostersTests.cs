@@ -104,6 +104,7 @@ namespace Planet.Torvovel.TimeClock.Tests
             ShiftServiceEntity night = data.ListShiftServiceEntity(p.Org, false).Single();
             Assert.Equal(new[] { 1320, 360, 62, 8 }, new[] { night.TimeShiftStartInMins, night.TimeShiftEndInMins, night.WeekDays, night.EmployeeTypes });
             Assert.Equal(15, night.LoadingList.Single(l => l.LoadingCategoryId == p.Category).LoadingPercentage);
+            Assert.Equal(LoadingServiceEntity.Mode.Shift, night.LoadingList.Single(l => l.LoadingCategoryId == p.Category).LoadingMode);
             Assert.Null(night.LoadingList.Single(l => l.LoadingCategory == "Bar").LoadingId);
 
             data.SavePublicHoliday(new List<PublicHolidayServiceEntity> { new PublicHolidayServiceEntity {

@@ -49,6 +49,7 @@ namespace Planet.Torvovel.TimeClock.Common
             input.RecordId = Utilities.ToLong(reader["InvoiceDetailID"]);
             input.InvoiceId = Utilities.ToInt(reader["InvoiceID"]);
             input.ServiceId = Utilities.ToInt(reader["ServiceID"]);
+            input.CentreId = Utilities.ToInt(reader["CentreID"]);
             input.Date = Utilities.ToDateTime(reader["Date"]);
             input.Quantity = Utilities.ToInt(reader["Quantity"]);
             input.Rate = Utilities.ToDecimal(reader["Rate"]);

@@ -198,6 +198,16 @@ namespace Planet.Torvovel.TimeClock.Business
 
         public static void SaveMicroCentrePmsProfiles(string currentUser, List<DistributionChannelDataItem> updatedList)
         {
+            foreach (DistributionChannelDataItem item in updatedList)
+            {
+                // Only micro centre nodes carry a mapping. It is saved anew as the micro centre's
+                // only profile.
+                if (item.MappingNodeInfo != null)
+                {
+                    item.MappingNodeInfo.RecordId = null;
+                    SaveDCMicroCentrePmsProfile(item.MappingNodeInfo, currentUser);
+                }
+            }
         }
 
         public static void MoveMicroCentre(int sourceMicroCentreId, int destinationSubCentreId)

@@ -173,12 +173,12 @@ namespace Planet.Torvovel.TimeClock.Business
                     pkM.HoldingsByRevStream = holdingsByRevStream.Where(i => i.BookDate == pkM.Date).ToList();
                     // RmNtPercent is room nights as a percentage of the rooms available that day.
                     // It is 0 when no rooms are available, which avoids a divide by zero.
-                    pkM.HoldingsByRevStream.ForEach(i => { i.RmNtPercent = pkM.RoomsAvailable == 0 ? 0 : (i.RmNt * 100) / pkM.RoomsAvailable; });
+                    pkM.HoldingsByRevStream.ForEach(i => { i.RmNtPercent = pkM.RoomsAvailable == 0 ? 0 : (i.RmNt * 100m) / pkM.RoomsAvailable; });
                 }
                 if (holdingsByRoomType != null)
                 {
                     pkM.HoldingsByRoomType = holdingsByRoomType.Where(i => i.BookDate == pkM.Date).ToList();
-                    pkM.HoldingsByRoomType.ForEach(i => { i.RmNtPercent = pkM.RoomsAvailable == 0 ? 0 : (i.RmNt * 100) / pkM.RoomsAvailable; });
+                    pkM.HoldingsByRoomType.ForEach(i => { i.RmNtPercent = pkM.RoomsAvailable == 0 ? 0 : (i.RmNt * 100m) / pkM.RoomsAvailable; });
                 }
             }
 

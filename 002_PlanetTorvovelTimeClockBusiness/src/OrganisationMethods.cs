@@ -1216,7 +1216,7 @@ namespace Planet.Torvovel.TimeClock.Business
                                                                             ParentId = l.ParentId,
                                                                             LoadingCategoryId = l.LoadingCategoryId,
                                                                             LoadingCategory = l.LoadingCategory,
-                                                                            LoadingMode = LoadingServiceEntity.Mode.PublicHoliday,
+                                                                            LoadingMode = LoadingServiceEntity.Mode.Shift,
                                                                             LoadingPercentage = l.LoadingPercentage,
                                                                             LoadingPercentageForCasual = l.LoadingPercentageForCasual,
                                                                             LoadingPercentageForFulltime = l.LoadingPercentageForFulltime,

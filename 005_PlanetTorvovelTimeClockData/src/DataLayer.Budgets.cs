@@ -2175,6 +2175,7 @@ namespace Planet.Torvovel.TimeClock.Data
                            case when @reportType = 3 then 0 else ct.CentreTypeID end as CentreTypeOrder, case when @reportType = 3 then null else ct.Name end as CentreType,
                            case when @reportType = 3 then 0 else ct.CentreTypeGroupId end as CentreTypeGroupId,
                            case when @reportType = 3 then 0 else c.DisplayIndex end as CentreOrder, case when @reportType = 3 then 0 else c.CentreId end as CentreId,
+                           case when @reportType = 3 then null else c.Name end as Centre,
                            case when @reportType in (2, 3) then 0 else coalesce(sc.DisplayIndex, 0) end as SubCentreOrder,
                            case when @reportType in (2, 3) then 0 else coalesce(v.LineSubCentre, 0) end as SubCentreId,
                            case when @reportType in (2, 3) then null else sc.Name end as SubCentre,
@@ -2184,12 +2185,12 @@ namespace Planet.Torvovel.TimeClock.Data
                     join Department d on d.DepartmentID = rc.DepartmentId left join DepartmentGroup dg on dg.DepartmentGroupID = d.DepartmentGroupID
                     left join CentreType ct on ct.CentreTypeID = c.CentreTypeId left join SubCentre sc on sc.SubCentreId = v.LineSubCentre)
                   select DepartmentOrder, DepartmentType, DepartmentGroupId, DepartmentId, Department, DepartmentCentreOrder, DepartmentCentreId,
-                         DepartmentCentre, CentreTypeOrder, CentreType, CentreTypeGroupId, CentreOrder, CentreId, SubCentreOrder, SubCentreId, SubCentre,
+                         DepartmentCentre, CentreTypeOrder, CentreType, CentreTypeGroupId, CentreOrder, CentreId, Centre, SubCentreOrder, SubCentreId, SubCentre,
                          AccountCode, " + columns + @",
                          coalesce(sum(v.Total) filter (where v.IsFirst), 0) as Column13, coalesce(sum(v.Total) filter (where not v.IsFirst), 0) as Column13_2
                   from lines v
                   group by DepartmentOrder, DepartmentType, DepartmentGroupId, DepartmentId, Department, DepartmentCentreOrder, DepartmentCentreId,
-                           DepartmentCentre, CentreTypeOrder, CentreType, CentreTypeGroupId, CentreOrder, CentreId, SubCentreOrder, SubCentreId, SubCentre, AccountCode
+                           DepartmentCentre, CentreTypeOrder, CentreType, CentreTypeGroupId, CentreOrder, CentreId, Centre, SubCentreOrder, SubCentreId, SubCentre, AccountCode
                   order by DepartmentOrder, DepartmentId, DepartmentCentreOrder, DepartmentCentreId, CentreOrder, CentreId, SubCentreOrder, SubCentreId",
                 Factory.FillOperatingStatementList, P("orgId", orgId), P("siteIds", siteIds ?? ""), P("reportType", reportType), P("periodType", periodType),
                 P("types", transactionTypes ?? ""), P("types2", transactionTypes2 ?? ""), P("startDate", startDate), P("endDate", endDate));
