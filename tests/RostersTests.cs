@@ -60,6 +60,16 @@ namespace Planet.Torvovel.TimeClock.Tests
             return (int)status.RecordId.Value;
         }
 
+        /// <summary>The site's award has an overtime rule of 18:00 to 23:59 on Mondays and Sundays, 150 % for casuals.</summary>
+        static void EveningOvertime(Place p)
+        {
+            int rule = Save(new OvertimeRule { OrganisationId = p.Org, Name = "Evenings", TimeStartInMins = 1080, TimeEndInMins = 1439, WeekDays = 3, MinHoursType = 1 });
+            Save(new OvertimeLoading { OvertimeRuleId = rule, EmployeeTypeId = 4, LoadingPercentage = 150 });
+            int award = Save(new Award { OrganisationId = p.Org, Name = "Award" });
+            Save(new SiteAward { SiteId = p.Site, AwardId = award });
+            Save(new AwardOvertime { AwardId = award, OvertimeRuleId = rule });
+        }
+
         /// <summary>A roster of the week for the weekday (1 Sunday … 7 Saturday) with shifts from and to the given hours.</summary>
         static Roster AddRoster(Place p, int weekdayId, int statusId, double loading, params double[] hours)
         {
@@ -253,6 +263,15 @@ namespace Planet.Torvovel.TimeClock.Tests
             cards.DeleteTimeCardShift(shifts[1]);
             Assert.Equal(TimeCardStatusTypes.NoShift, cards.CheckTimeCardShift(p.Employee, Monday.AddDays(1)).Status);
             Assert.Null(TimeCardMethods.GetArchivedTimeCard(card.RecordId.Value));
+
+            EveningOvertime(p);
+            TimeCardShift evening = shifts[0];
+            evening.DateShiftStarted = Monday.AddHours(17.5);
+            evening.DateShiftEnded = Monday.AddHours(19);
+            evening.HourlyRate = 30;
+            evening.EmployeeTypeId = 4;
+            cards.SaveTimeCardShiftList(p.Employee, Monday, "mgr", p.Site, new List<TimeCardShift> { evening });
+            Assert.Equal(15, cards.ListTimeCardShift(card.RecordId.Value, true).Single().OvertimeLoading, 2);
         }
 
         [Fact]
@@ -287,6 +306,19 @@ namespace Planet.Torvovel.TimeClock.Tests
             List<ArchivedRoster> archive = dl.ListEmployeeArchivedRosterShift(p.Employee, p.Centre, WeekEnding);
             Assert.Equal(7, archive.Count);
             Assert.Equal(new[] { 2, 3 }, archive.Where(a => a.NullableRecordId != null).Select(a => a.WeekDayId));
+
+            EveningOvertime(p);
+            int rostered = NewStatus("Rostered", true);
+            object[][] days = Enumerable.Range(0, 8).Select(d => new object[] { "00:00,00:00,1", "00:00,00:00,1", "00:00,00:00,1" }).ToArray();
+            days[2][0] = "22:00,06:00," + rostered;
+            service.ProcessCompletedRosters(Enumerable.Repeat<long?>(null, 8).ToList(), days, p.Employee, 4, 30, p.Centre, WeekEnding, false, "mgr");
+            Func<object> night = () => Database.Scalar("select OvertimeLoading from RosterShift where RosterShiftStatusId = @p0", rostered);
+            Assert.Equal(29.75, Convert.ToDouble(night()), 2);
+            List<long?> ids = Enumerable.Repeat<long?>(null, 8).ToList();
+            ids[2] = Convert.ToInt64(Database.Scalar("select RosterId from RosterShift where RosterShiftStatusId = @p0", rostered));
+            days[2][0] = "21:00,06:00," + rostered;
+            service.ProcessCompletedRosters(ids, days, p.Employee, 4, 30, p.Centre, WeekEnding, false, "mgr");
+            Assert.Equal(44.75, Convert.ToDouble(night()), 2);
         }
 
         [Fact]

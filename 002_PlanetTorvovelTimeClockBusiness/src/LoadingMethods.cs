@@ -673,9 +673,8 @@ namespace Planet.Torvovel.TimeClock.Business
 
             this.UpdateShiftLoadings(rosters, siteId, null, dateWeekEnding, null, null, useLatestEmployeeRate, true, false, saveToDb, ref employeeIds);
 
-            // The overtime pass runs on a freshly read list of the employee's rosters, so when
-            // saveToDb is false it works from the stored data and not the rosters just passed in.
-            // That pass also saves its shifts.
+            // The overtime pass reads the employee's rosters as stored and saves their shifts, so
+            // it works on the rosters passed in only once they are saved (saveToDb).
             this.UpdateOvertime(siteId, employeeId, dateWeekEnding.AddDays(-7), dateWeekEnding, true, false);
         }
 
@@ -885,7 +884,7 @@ namespace Planet.Torvovel.TimeClock.Business
 
         #region update timeEntryShifts loadings
 
-        private void UpdateShiftLoadings(TimeEntry timeEntry, List<TimeEntryShift> timeEntryShifts, bool useLatestEmployeeRate)
+        internal void UpdateShiftLoadings(TimeEntry timeEntry, List<TimeEntryShift> timeEntryShifts, bool useLatestEmployeeRate)
         {
             if (timeEntry == null || timeEntryShifts == null || timeEntryShifts.Count == 0)
             {
@@ -1599,7 +1598,7 @@ namespace Planet.Torvovel.TimeClock.Business
 
 		#region Update Overtime loadings
 
-        private void UpdateOvertime(int siteId, int employeeId, DateTime startDate, DateTime endDate, bool updateRoster, bool updateTimeCard)
+        internal void UpdateOvertime(int siteId, int employeeId, DateTime startDate, DateTime endDate, bool updateRoster, bool updateTimeCard)
         {
             if (updateRoster)
             {

@@ -102,7 +102,7 @@ namespace Planet.Torvovel.TimeClock.Business
 
                 if (newTimeEntryShifts.Count > 0)
                 {
-                    loading.UpdateLoadings(roster, newTimeEntryShifts, useLatestEmployeeRate);
+                    loading.UpdateShiftLoadings(roster, newTimeEntryShifts, useLatestEmployeeRate);
                 }
                 else
                 {
@@ -116,7 +116,7 @@ namespace Planet.Torvovel.TimeClock.Business
             {
                 if (newTimeEntryShifts.Count > 0)
                 {
-                    loading.UpdateLoadings(roster, newTimeEntryShifts, useLatestEmployeeRate);
+                    loading.UpdateShiftLoadings(roster, newTimeEntryShifts, useLatestEmployeeRate);
                 }
                 else
                 {
@@ -197,6 +197,14 @@ namespace Planet.Torvovel.TimeClock.Business
                 dataLayer.SaveRecord(newRosterShift, newRosterShift.CreatedBy);
                 RosterShift newUpdateRosterShift = newRosterShifts.Find(update => (update.DateShiftStarts == newRosterShift.DateShiftStarts && update.ShiftNumber == newRosterShift.ShiftNumber));
                 newUpdateRosterShift.RecordId = newRosterShift.RecordId;
+            }
+
+            // The overtime pass reads the day's rosters as just saved and saves their shifts with
+            // their overtime.
+            if (newTimeEntryShifts.Count > 0)
+            {
+                DateTime shiftDate = Utilities.GetDate(roster.DateWeekEnding, roster.WeekdayId);
+                loading.UpdateOvertime(loading.GetEmployee(roster.EmployeeId).SiteId.Value, roster.EmployeeId, shiftDate, shiftDate, true, false);
             }
 
             // This is recomputed from storage, so a roster whose every shift was blanked or

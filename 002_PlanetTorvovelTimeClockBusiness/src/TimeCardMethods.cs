@@ -503,7 +503,7 @@ namespace Planet.Torvovel.TimeClock.Business
             // on the same objects that are saved below.
             List<TimeEntryShift> shiftList = timeCardShiftList.ConvertAll<TimeEntryShift>(delegate(TimeCardShift shift) { return shift; });
             LoadingMethods methods = new LoadingMethods();
-            methods.UpdateLoadings(timeCard, shiftList, false);
+            methods.UpdateShiftLoadings(timeCard, shiftList, false);
             timeCard.UpdatedBy = updatedBy;
             // The card is saved with its new loading before each shift is saved again with the
             // editor's name.
@@ -515,6 +515,10 @@ namespace Planet.Torvovel.TimeClock.Business
                 shift.UpdatedBy = updatedBy;
                 General.SaveRecord(shift);
             }
+
+            // The overtime pass reads the day's shifts as just saved and saves them with their
+            // overtime.
+            methods.UpdateOvertime(methods.GetEmployee(employeeId).SiteId.Value, employeeId, timeCard.DateOfShift, timeCard.DateOfShift, false, true);
         }
         #endregion
 
