@@ -3,16 +3,19 @@
 // HttpContext.Current and no Session. SessionServiceHandlerFactory wraps Mono's own .svc handler
 // factory so that each service request acquires session state; AspNetContextBehavior (registered
 // as the service behaviour "aspNetContext") sets HttpContext.Current to the request's context
-// around each operation.
+// and the thread's culture to the one the globalization section names around each operation.
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Configuration;
 using System.ServiceModel.Description;
 using System.ServiceModel.Dispatcher;
+using System.Threading;
 using System.Web;
+using System.Web.Configuration;
 using System.Web.SessionState;
 
 namespace Planet.Torvovel.TimeClock.Web.Host
@@ -59,7 +62,8 @@ namespace Planet.Torvovel.TimeClock.Web.Host
 
     /// <summary>
     /// Sets HttpContext.Current, for the time of each operation, to the ASP.NET context of the
-    /// request that Mono's channel carries.
+    /// request that Mono's channel carries, and the culture to the one the request's own thread
+    /// has under IIS: that of the globalization section.
     /// </summary>
     public class AspNetContextBehavior : BehaviorExtensionElement, IServiceBehavior
     {
@@ -101,14 +105,20 @@ namespace Planet.Torvovel.TimeClock.Web.Host
 
             public object BeforeInvoke(InstanceContext instanceContext, IClientChannel channel, Message message)
             {
-                HttpContext previous = HttpContext.Current;
-                HttpContext.Current = RequestContextOf(OperationContext.Current) ?? previous;
+                object[] previous = { HttpContext.Current, Thread.CurrentThread.CurrentCulture, Thread.CurrentThread.CurrentUICulture };
+                HttpContext.Current = RequestContextOf(OperationContext.Current) ?? HttpContext.Current;
+                GlobalizationSection globalization = (GlobalizationSection)WebConfigurationManager.GetSection("system.web/globalization");
+                Thread.CurrentThread.CurrentCulture = new CultureInfo(globalization.Culture);
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo(globalization.UICulture);
                 return previous;
             }
 
             public void AfterInvoke(object correlationState)
             {
-                HttpContext.Current = (HttpContext)correlationState;
+                object[] previous = (object[])correlationState;
+                HttpContext.Current = (HttpContext)previous[0];
+                Thread.CurrentThread.CurrentCulture = (CultureInfo)previous[1];
+                Thread.CurrentThread.CurrentUICulture = (CultureInfo)previous[2];
             }
 
             /// <summary>The HttpContext behind Mono's request context, if the request came through ASP.NET.</summary>
