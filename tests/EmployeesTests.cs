@@ -121,6 +121,18 @@ namespace Planet.Torvovel.TimeClock.Tests
             Assert.Equal(userName + "b", service.SaveAspUser(user).UserName);
             Assert.Equal(new[] { userName + "b" }, General.ListUserName("/", place.OrganisationId, userName.ToUpper()));
 
+            // A reset mails the user name and new password with the organisation's mail settings.
+            MailMethods.SaveMailSettings(new MailSettings { OrganisationId = place.OrganisationId, MailServer = "127.0.0.1", MailPort = 2525, MailSender = "org@example.test", MailUsername = "", MailPassword = "" }, "setup");
+            Hosting.RequestRoot();
+            System.Web.HttpContext.Current.User = new System.Security.Principal.GenericPrincipal(new System.Security.Principal.GenericIdentity(userName + "b"), new string[0]);
+            user.Email = userName + "@example.test";
+            user.IsResetPassword = true;
+            user.Password = "Tide2028!";
+            service.SaveAspUser(user);
+            Assert.Contains("Password: Tide2028!", MessagingTests.ReceivedMail("User name: " + userName + "b"));
+            Assert.True(System.Web.Security.Membership.ValidateUser(userName + "b", "Tide2028!"));
+            Hosting.SignIn("admin");
+
             Assert.True(service.DeleteAspUser(user, employee.EmployeeId));
             Assert.Equal(Guid.Empty, new EmployeeService().GetEmployee(employee.EmployeeId).UserId);
             Assert.Empty(General.ListUserName("/", place.OrganisationId, userName));

@@ -90,7 +90,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         /// <summary>The mail that the sink received with the token in it, its body decoded.</summary>
-        static string ReceivedMail(string token)
+        internal static string ReceivedMail(string token)
         {
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(folder, "PlanetTorvovelTimeClock.sln")))

@@ -7,7 +7,7 @@
 <body>
     <form id="form1" runat="server">
         <asp:PasswordRecovery ID="RecoverPwd" runat="server" MembershipProvider="SimpleProvider" OnSendingMail="RecoverPwd_SendingMail">
-            <MailDefinition BodyFileName="~/EmailTemplates/PasswordRecovery.txt" Subject="Your password has been reset..." />
+            <MailDefinition BodyFileName="~/EmailTemplates/RecoverPassword.txt" Subject="Your password has been reset..." />
         </asp:PasswordRecovery>
     </form>
 </body>
