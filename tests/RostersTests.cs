@@ -319,6 +319,13 @@ namespace Planet.Torvovel.TimeClock.Tests
             days[2][0] = "21:00,06:00," + rostered;
             service.ProcessCompletedRosters(ids, days, p.Employee, 4, 30, p.Centre, WeekEnding, false, "mgr");
             Assert.Equal(44.75, Convert.ToDouble(night()), 2);
+
+            // The grid's save of the week, moved back to 22:00, stores the rule's overtime, not the listed one.
+            EmployeeRosterShift edited = service.ListEmployeeRosterShift(p.Site, p.Centre, p.Employee, WeekEnding, false, false).Single();
+            RosterShift monday = edited.Rosters.SelectMany(r => r.RosterShifts).Single(s => s.RosterShiftStatusId == rostered);
+            monday.DateShiftStarts = monday.DateShiftStarts.AddHours(1);
+            service.SaveEmployeeRosterShift(edited);
+            Assert.Equal(29.75, Convert.ToDouble(night()), 2);
         }
 
         [Fact]

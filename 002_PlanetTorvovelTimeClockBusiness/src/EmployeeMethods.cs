@@ -1340,8 +1340,9 @@ namespace Planet.Torvovel.TimeClock.Business
 
             var loadingMethods = new LoadingMethods();
 
-            //update the loadings
-            loadingMethods.UpdateRosterLoadings(shift.SiteId, shift.EmployeeId, shift.Rosters, shift.DateWeekEnding, shift.UseLatestEmployeeRateAndType,false);
+            //update the loadings; the overtime pass runs once the week is saved, below
+            List<int> employeeIds = new List<int>();
+            loadingMethods.UpdateShiftLoadings(shift.Rosters, shift.SiteId, null, shift.DateWeekEnding, null, null, shift.UseLatestEmployeeRateAndType, true, false, false, ref employeeIds);
 
             // Iterate through the rosters list, saving each to database
             Data.DataLayer dl = new Data.DataLayer();
@@ -1403,6 +1404,9 @@ namespace Planet.Torvovel.TimeClock.Business
                       }
 
                   });
+            // The overtime pass reads the employee's rosters as just saved and saves their shifts
+            // with their overtime.
+            loadingMethods.UpdateOvertime(shift.SiteId, shift.EmployeeId, shift.DateWeekEnding.AddDays(-7), shift.DateWeekEnding, true, false);
             // Lock the roster week till the end of the pay period on Sunday 4.00pm 
             RosterMethods.ArchiveEmployeeRoster(shift.EmployeeId, shift.CentreId, shift.DateWeekEnding, shift.Rosters);
             return null;

@@ -682,7 +682,7 @@ namespace Planet.Torvovel.TimeClock.Business
         /// The time card part casts the start and end dates, so it needs both dates and throws when
         /// only a week ending is given.
         /// </summary>
-        private void UpdateShiftLoadings(List<Roster> rosters, int siteId, int? departmentId, DateTime? dateWeekEnding, DateTime? startDate, DateTime? endDate, bool useLatestEmployeeRate, bool updateRoster, bool updateTimecard, bool saveToDb, ref List<int> employeeIds)
+        internal void UpdateShiftLoadings(List<Roster> rosters, int siteId, int? departmentId, DateTime? dateWeekEnding, DateTime? startDate, DateTime? endDate, bool useLatestEmployeeRate, bool updateRoster, bool updateTimecard, bool saveToDb, ref List<int> employeeIds)
         {
             #region Roster
             if (updateRoster)
