@@ -122,7 +122,7 @@ namespace Planet.Torvovel.TimeClock.Tests
             Assert.Equal(new[] { userName + "b" }, General.ListUserName("/", place.OrganisationId, userName.ToUpper()));
 
             // A reset mails the user name and new password with the organisation's mail settings.
-            MailMethods.SaveMailSettings(new MailSettings { OrganisationId = place.OrganisationId, MailServer = "127.0.0.1", MailPort = 2525, MailSender = "org@example.test", MailUsername = "", MailPassword = "" }, "setup");
+            MailMethods.SaveMailSettings(MessagingTests.Sink(place.OrganisationId, null, "org@example.test"), "setup");
             Hosting.RequestRoot();
             System.Web.HttpContext.Current.User = new System.Security.Principal.GenericPrincipal(new System.Security.Principal.GenericIdentity(userName + "b"), new string[0]);
             user.Email = userName + "@example.test";

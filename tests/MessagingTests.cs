@@ -78,7 +78,7 @@ namespace Planet.Torvovel.TimeClock.Tests
             return (int)record.RecordId;
         }
 
-        static MailSettings Sink(int organisationId, int? siteId, string sender)
+        internal static MailSettings Sink(int organisationId, int? siteId, string sender)
         {
             return new MailSettings { OrganisationId = organisationId, SiteId = siteId, MailServer = "127.0.0.1", MailPort = 2525, MailSender = sender, MailUsername = "", MailPassword = "" };
         }
