@@ -19,18 +19,24 @@ namespace Planet.Torvovel.TimeClock.Common
             public const string AverageRoomSold4Weeks = "AverageRoomSold4Weeks"; 
         }
 
+        [DataMember]
         public int SiteId { get; set; }
+        [DataMember]
         public DateTime Date { get; set; }
         /// <summary>
         /// These values are nullable so that a missing figure stays null instead of becoming 0.
         /// </summary>
+        [DataMember]
         public decimal? AvgSeasonRate { get; set; }
 
 
+        [DataMember]
         public decimal? AvgSeasonRateAS { get; set; }
 
 
+        [DataMember]
         public decimal? AverageRevPAR4Weeks { get; set; }
+        [DataMember]
         public decimal? AverageRoomSold4Weeks { get; set; } 
     }
 }
