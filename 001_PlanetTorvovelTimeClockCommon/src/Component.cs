@@ -17,15 +17,14 @@ namespace Planet.Torvovel.TimeClock.Common
             public const string Name = "Name";
         }
 
-        private int _componentId;
         [DataMemberAttribute()]
         public int ComponentId
         {
-            get { return _componentId; }
+            get { return Utilities.ToInt(this.RecordId); }
             set
             {
                 // This setter always raises a notification, even when the value is unchanged.
-                _componentId = value;
+                this.RecordId = value;
                 this.RaisePropertyChanged("ComponentId");
             }
         }
@@ -47,8 +46,8 @@ namespace Planet.Torvovel.TimeClock.Common
 
 
         /// <summary>
-        /// The id is sent as an input-output parameter taken from NullableRecordId, not from
-        /// _componentId, so ComponentId and the saved id can differ.
+        /// The id is sent as an input-output parameter taken from NullableRecordId, which
+        /// ComponentId reads and writes through RecordId.
         /// </summary>
         public override SqlParameter[] SqlParameters()
         {
