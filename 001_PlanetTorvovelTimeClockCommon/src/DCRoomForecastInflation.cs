@@ -128,6 +128,7 @@ namespace Planet.Torvovel.TimeClock.Common
                 {
                     _quantity = value;
                     this.RaisePropertyChanged("Quantity");
+                    this.RaisePropertyChanged("QuantityPreview");
                 }
             }
         }
@@ -142,6 +143,7 @@ namespace Planet.Torvovel.TimeClock.Common
                 {
                     _costPerItem = value;
                     this.RaisePropertyChanged("CostPerItem");
+                    this.RaisePropertyChanged("CostPerItemPreview");
                 }                 
             }
         }
@@ -156,6 +158,7 @@ namespace Planet.Torvovel.TimeClock.Common
                 {
                     _userTotal = value;
                     this.RaisePropertyChanged("UserTotal");
+                    this.RaisePropertyChanged("UserTotalPreview");
                 }      
             }            
         }
