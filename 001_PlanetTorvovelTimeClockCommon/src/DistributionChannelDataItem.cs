@@ -109,10 +109,9 @@ namespace Planet.Torvovel.TimeClock.Common
 
                 return _children;
             }
-            // The setter discards its value; on deserialization the serializer fills the list
-            // returned by the getter rather than replacing it, which is why the getter must create
-            // it.
-            set { }
+            // The setter stores its value; a null value is replaced by a new list on the next read
+            // of the getter.
+            set { _children = value; }
         }
 
         #region Static Methods
