@@ -504,7 +504,7 @@ namespace Planet.Torvovel.TimeClock.Common
         input.Checkins = Utilities.ToInt(reader["Checkins"]);
 
       if (reader.ColumnExists("Checkouts"))
-        input.Checkins = Utilities.ToInt(reader["Checkouts"]);
+        input.Checkouts = Utilities.ToInt(reader["Checkouts"]);
 
       // Money figures are decimals, while counts and hours are ints.
       input.GuestContacts = Utilities.ToInt(reader["GuestContacts"]);
