@@ -223,7 +223,7 @@ namespace Planet.Torvovel.TimeClock.Common
             if (input != null && reader != null)
             {
                 // Specify values
-                input.Quantity = Utilities.ToInt(reader["Quantity"]);
+                input.Quantity = Utilities.ToDecimal(reader["Quantity"]);
                 input.Total = Utilities.ToDouble(reader["Total"]);
             }
         }
