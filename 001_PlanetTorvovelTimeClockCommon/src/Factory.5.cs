@@ -626,10 +626,9 @@ namespace Planet.Torvovel.TimeClock.Common
             item.Year = reader["Year"].ToInt();
             item.RoomNights = reader["RoomNights"].ToDouble();
             item.AccomRevenue = reader["AccomRevenue"].ToDouble();
-            // TotalRevenue is filled from the ForecastTotalRevenue column, the same column that
-            // ForecastTotalRevenue reads below, so in this mapper the two properties always hold
-            // the same value.
-            item.TotalRevenue = reader["ForecastTotalRevenue"].ToDouble();
+            // TotalRevenue is filled from the TotalRevenue column, separate from the
+            // ForecastTotalRevenue column read below.
+            item.TotalRevenue = reader["TotalRevenue"].ToDouble();
 
             item.ForecastRoomNights = reader["ForecastRoomNights"].ToDouble();
             item.ForecastAccomRevenue = reader["ForecastAccomRevenue"].ToDouble();

@@ -705,7 +705,7 @@ namespace Planet.Torvovel.TimeClock.Data
                 "with " + AttributedSales + @",
                  actual as (
                      select extract(year from x.Date)::integer as Year, " + PeriodOf("x.Date") + @" as Period,
-                            sum(x.RoomNights) as RoomNights, sum(x.AccomRevenue) as AccomRevenue
+                            sum(x.RoomNights) as RoomNights, sum(x.AccomRevenue) as AccomRevenue, sum(x.TotalRevenue) as TotalRevenue
                      from sale x join Profile p on p.ProfileId = x.ProfileId
                      where p.SalesPersonId = @salesPersonId and x.Date::date between @dateStart::date and @dateEnd::date
                      group by 1, 2),
@@ -716,7 +716,7 @@ namespace Planet.Torvovel.TimeClock.Data
                      where f.OrganisationId = @organisationId and f.SiteId = @siteId and f.EmployeeId = @salesPersonId
                        and f.Date::date between @dateStart::date and @dateEnd::date
                      group by 1, 2)
-                 select Period::text as Period, Year, coalesce(a.RoomNights, 0) as RoomNights, coalesce(a.AccomRevenue, 0) as AccomRevenue,
+                 select Period::text as Period, Year, coalesce(a.RoomNights, 0) as RoomNights, coalesce(a.AccomRevenue, 0) as AccomRevenue, coalesce(a.TotalRevenue, 0) as TotalRevenue,
                         coalesce(f.RoomNights, 0) as ForecastRoomNights, coalesce(f.Revenue, 0) as ForecastAccomRevenue,
                         coalesce(f.Revenue, 0) as ForecastTotalRevenue
                  from actual a full join forecast f using (Year, Period)
