@@ -9,8 +9,8 @@ using System.Data.SqlClient;
 namespace Planet.Torvovel.TimeClock.Common.GoogleMapDirectionresponseObject
 {
     /// <summary>
-    /// Shape of a directions response read from the mapping service. No member gives an explicit
-    /// Name, so each property name must match its response key exactly, including case and
+    /// Shape of a directions response read from the mapping service. A member without an explicit
+    /// Name must match its response key exactly, including case and
     /// underscores.
     /// </summary>
     [DataContract()]
@@ -61,7 +61,7 @@ namespace Planet.Torvovel.TimeClock.Common.GoogleMapDirectionresponseObject
             get;
             set;
         }
-        [DataMember()]
+        [DataMember(Name = "summary")]
         public string sumary
         {
             get;
@@ -181,13 +181,13 @@ namespace Planet.Torvovel.TimeClock.Common.GoogleMapDirectionresponseObject
     [DataContract()]
     public class Bounds
     {
-        [DataMember()]
+        [DataMember(Name = "northeast")]
         public LatLng northwest
         {
             get;
             set;
         }
-        [DataMember()]
+        [DataMember(Name = "southwest")]
         public LatLng southeast
         {
             get;
