@@ -208,34 +208,33 @@ namespace Planet.Torvovel.TimeClock.Common
             // "F" with no precision takes the digit count and separator from the current culture,
             // so the text differs between cultures.
             get { return _loadingPercentage.ToString("F", CultureInfo.CurrentCulture); }
-            // The text is divided by 100 before it is stored, so the field holds a fraction:
-            // "12.5" stores 0.125. This writes the field directly and raises no change
-            // notification.
-            set { _loadingPercentage = Utilities.ToDouble(value) / 100; }
+            // The text is stored as shown, so the field holds the percentage: "12.5" stores
+            // 12.5. This writes the field directly and raises no change notification.
+            set { _loadingPercentage = Utilities.ToDouble(value); }
         }
 
         public string LoadingPercentageForSalariedText
         {
             get { return _loadingPercentageForSalaried.ToString("F", CultureInfo.CurrentCulture); }
-            set { _loadingPercentageForSalaried = Utilities.ToDouble(value) / 100; }
+            set { _loadingPercentageForSalaried = Utilities.ToDouble(value); }
         }
 
         public string LoadingPercentageForCasualText
         {
             get { return _loadingPercentageForCasual.ToString("F", CultureInfo.CurrentCulture); }
-            set { _loadingPercentageForCasual = Utilities.ToDouble(value) / 100; }
+            set { _loadingPercentageForCasual = Utilities.ToDouble(value); }
         }
 
         public string LoadingPercentageForPartTimeText
         {
             get { return _loadingPercentageForPartTime.ToString("F", CultureInfo.CurrentCulture); }
-            set { _loadingPercentageForPartTime = Utilities.ToDouble(value) / 100; }
+            set { _loadingPercentageForPartTime = Utilities.ToDouble(value); }
         }
 
         public string LoadingPercentageForFulltimeText
         {
             get { return _loadingPercentageForFulltime.ToString("F", CultureInfo.CurrentCulture); }
-            set { _loadingPercentageForFulltime = Utilities.ToDouble(value) / 100; }
+            set { _loadingPercentageForFulltime = Utilities.ToDouble(value); }
         }
 
          [DataMember()]
@@ -255,9 +254,9 @@ namespace Planet.Torvovel.TimeClock.Common
         public string LoadingPerHourText
         {
             get { return _loadingPerHour.ToString("F", CultureInfo.CurrentCulture); }
-            // This divides by 100 like the percentage setters do: "150" stores 1.5. No
+            // This stores the text as shown, like the percentage setters do: "1.5" stores 1.5. No
             // notification is raised.
-            set { _loadingPerHour = Utilities.ToDouble(value) / 100; }
+            set { _loadingPerHour = Utilities.ToDouble(value); }
         }
 
         [DataMember()]
@@ -277,7 +276,7 @@ namespace Planet.Torvovel.TimeClock.Common
         public string LoadingPerTimecardText
         {
             get { return _loadingPerTimecard.ToString("F", CultureInfo.CurrentCulture); }
-            set { _loadingPerTimecard = Utilities.ToDouble(value) / 100; }
+            set { _loadingPerTimecard = Utilities.ToDouble(value); }
         }
         #endregion
     }
