@@ -82,9 +82,10 @@ namespace Planet.Torvovel.TimeClock.Common
 		{
             // A writer is created from the factory for every entry. After Dispose has set _factory
             // to null, this line throws, so no logging may follow Dispose.
-            var _writer = _factory.Create();
-
-            _writer.Write(logEntry);
+            using (var _writer = _factory.Create())
+            {
+                _writer.Write(logEntry);
+            }
 		}
 
 		~Logger()

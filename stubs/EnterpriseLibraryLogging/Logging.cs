@@ -49,7 +49,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
         }
     }
 
-    public class LogWriter
+    public class LogWriter : IDisposable
     {
         static readonly object fileLock = new object();
         readonly List<RollingFlatFileTraceListenerData> files;
@@ -80,6 +80,10 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
                     File.AppendAllText(path, text);
                 }
             }
+        }
+
+        public void Dispose()
+        {
         }
     }
 }
