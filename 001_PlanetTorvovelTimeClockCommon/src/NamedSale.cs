@@ -279,16 +279,16 @@ namespace Planet.Torvovel.TimeClock.Common
             // A null Total shows as an empty string. Otherwise four decimals are shown, for
             // example 12.5 shows as "12.5000".
             get { return Total != null ? ConvertToMoney(Utilities.ToDouble(Total)) : string.Empty; }
-            // A non-null string is converted and divided by 100, so "1250" stores 12.5. A null
+            // A non-null string is converted as shown, so "12.5000" stores 12.5. A null
             // string goes through ToNDouble instead.
-            set { Total = value != null ? Utilities.ToDouble(value) / 100 : Utilities.ToNDouble(value); }
+            set { Total = value != null ? Utilities.ToDouble(value) : Utilities.ToNDouble(value); }
         }
 
         public string CostPerItemFormatted
         {
             // Same display rule as TotalFormatted, with an empty string for a missing CostPerItem.
             get { return CostPerItem != null ? ConvertToMoney(Utilities.ToDouble(CostPerItem)) : string.Empty; }
-            set { CostPerItem = value != null ? Utilities.ToDouble(value) / 100 : Utilities.ToNDouble(value); }
+            set { CostPerItem = value != null ? Utilities.ToDouble(value) : Utilities.ToNDouble(value); }
         }
 
         public string QuantityFormatted
