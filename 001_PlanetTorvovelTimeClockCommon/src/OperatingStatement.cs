@@ -36,7 +36,7 @@ namespace Planet.Torvovel.TimeClock.Common
             public const string CentreTypeOrder = "CentreTypeOrder";
             public const string CentreOrder= "CentreOrder";
             public const string CentreId = "CentreId";
-            public const string Centre = "CentreId";
+            public const string Centre = "Centre";
             public const string SubCentreOrder = "SubCentreOrder";
             public const string SubCentreId = "SubCentreId";
             public const string SubCentre = "SubCentre";
