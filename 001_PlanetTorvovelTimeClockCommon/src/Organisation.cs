@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Runtime.Serialization;
+using System.Security.Cryptography;
 
 namespace Planet.Torvovel.TimeClock.Common
 {
@@ -333,7 +334,23 @@ namespace Planet.Torvovel.TimeClock.Common
             this.WeekStartDayId = 1;
             this.SalesTimeTypeId = 1;
             this.TimeTypeId = 1;
-            this.AuthorisationCode = "SECRET";
+            this.AuthorisationCode = NewAuthorisationCode();
+        }
+
+        private static string NewAuthorisationCode()
+        {
+            const string letters = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+            var bytes = new byte[6];
+            using (var rng = new RNGCryptoServiceProvider())
+            {
+                rng.GetBytes(bytes);
+            }
+            var code = new char[bytes.Length];
+            for (int i = 0; i < bytes.Length; i++)
+            {
+                code[i] = letters[bytes[i] % letters.Length];
+            }
+            return new string(code);
         }
         #region Extended Properties
 
