@@ -112,9 +112,9 @@ namespace Planet.Torvovel.TimeClock.Common
         #region Public Properties
 
         /// <summary>
-        /// StartOfShift is text. The getter returns "HH:mm", e.g. 570 gives "09:30", but the setter
-        /// only accepts four digits without a colon, e.g. "0930". Anything else, including the
-        /// getter's own output, stores 0.
+        /// StartOfShift is text. The getter returns "HH:mm", e.g. 570 gives "09:30", and the setter
+        /// accepts that form or four digits without a colon, e.g. "0930". Anything else
+        /// stores 0.
         /// </summary>
         [DataMember]
         public string StartOfShift
@@ -260,9 +260,11 @@ namespace Planet.Torvovel.TimeClock.Common
 
         private static int ConvertFromTimeToMinutes(string time)
         {
-            // Accepts exactly four characters "HHmm"; null, empty or other lengths return 0. Each
+            // Accepts "HHmm" or "HH:mm"; null, empty or other lengths return 0. Each
             // pair goes through Utilities.ToInt, and hours or minutes out of range are kept, e.g.
             // "0175" gives 135.
+            if (time != null && time.Length == 5 && time[2] == ':')
+                time = time.Remove(2, 1);
             if (!string.IsNullOrEmpty(time) && time.Length == 4)
             {
                 var hours = Utilities.ToInt(time.Substring(0, 2));
