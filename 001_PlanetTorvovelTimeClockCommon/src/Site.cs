@@ -715,7 +715,7 @@ namespace Planet.Torvovel.TimeClock.Common
         }
 
         /// <summary>
-        /// The text form of StandardHoursPerWeek. Reading and writing do not use the same scale.
+        /// The text form of StandardHoursPerWeek. Reading and writing use the same scale.
         /// </summary>
         [DataMember]
         public string StandardHoursPerWeekText
@@ -729,15 +729,14 @@ namespace Planet.Torvovel.TimeClock.Common
 
             set
             {
-                // The parsed number is divided by 100 before storing, so the text "3800" sets
-                // 38.00 hours. The result depends on how Utilities.ToDecimal handles empty or
-                // non-numeric text.
-                StandardHoursPerWeek = Utilities.ToDecimal(value) / 100;
+                // The parsed number is stored unscaled, so the text "38.00" sets 38.00 hours.
+                // The result depends on how Utilities.ToDecimal handles empty or non-numeric text.
+                StandardHoursPerWeek = Utilities.ToDecimal(value);
             }
         }
 
         /// <summary>
-        /// The text form of ServerTimeOffset. Unlike StandardHoursPerWeekText, no scaling is
+        /// The text form of ServerTimeOffset. As with StandardHoursPerWeekText, no scaling is
         /// applied, so "9.5" sets 9.5.
         /// </summary>
         [DataMember]
