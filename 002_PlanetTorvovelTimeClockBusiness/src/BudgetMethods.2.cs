@@ -397,8 +397,10 @@ namespace Planet.Torvovel.TimeClock.Business
                 }
                 else
                 {
-                    // When DisplayIndex is equal, the result depends only on whether the second
-                    // row is read-only: p1 is placed first if p2 is read-only, otherwise after it.
+                    // When DisplayIndex is equal, rows that are not read-only come before
+                    // read-only rows; rows alike in this are equal.
+                    if (p1.ReadOnly == p2.ReadOnly)
+                        return 0;
                     if (p2.ReadOnly) //Budget Item
                         return -1;
                     else
