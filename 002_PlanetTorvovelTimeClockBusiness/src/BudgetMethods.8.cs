@@ -319,7 +319,7 @@ namespace Planet.Torvovel.TimeClock.Business
         public static MicroCentrePmsProfile GetMicroCentrePmsProfile(int? microCentrePmsProfileId, int? microCentreId, int? pmsId)
         {
             DataLayer dataLayer = new DataLayer();
-            return dataLayer.GetMicroCentrePmsProfile(microCentrePmsProfileId, null, null);
+            return dataLayer.GetMicroCentrePmsProfile(microCentrePmsProfileId, microCentreId, pmsId);
         }
 
         public static void DeleteMicroCentrePmsProfiles(int? microCentrePmsProfileId, int? pmsId, int? microCentreId)
