@@ -279,9 +279,9 @@ namespace Planet.Torvovel.TimeClock.Business
 
 			// A null appNow falls back to the local machine clock.
 			var now = appNow.HasValue ? appNow.Value : DateTime.Now;
-			// Once the next date is present the last activity date must also be present, or
-			// reading its value throws.
-			var lastActivity = lastActivityDate.Value;  // the date of the last contact with the customer
+			// A missing last activity date is taken as DateTime.MinValue, so it counts as more
+			// than 14 days back.
+			var lastActivity = lastActivityDate.GetValueOrDefault();  // the date of the last contact with the customer
 			var nextActivity = nextActivityDate.Value; // the date of the next planned contact
 
 			// TimeSpan.Days truncates toward zero, so a contact 14 days and 20 hours ago gives -14
