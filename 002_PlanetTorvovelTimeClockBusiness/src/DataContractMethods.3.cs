@@ -57,8 +57,8 @@ namespace Planet.Torvovel.TimeClock.Business
                 int periodNumber;
                 // This maps the entry month onto a period number counted back from the month of
                 // dateEnd. For example, dateEnd in June and an entry month of March gives 11 - 3 =
-                // 8. An entry month after dateEnd's month takes the +12 branch.
-                if (dateEnd.Month > endOfMonth.Month)
+                // 8. The same month gives 11. An entry month after dateEnd's month takes the +12 branch.
+                if (dateEnd.Month >= endOfMonth.Month)
                 {
                     periodNumber = 11 - (dateEnd.Month - endOfMonth.Month);
                 }
