@@ -262,7 +262,7 @@ namespace Planet.Torvovel.TimeClock.Business
 				avgPickupRRAS = avgRoomRateConstrainedAll;
 				avgPickupRRASFinal = avgRoomRateConstrainedAll;
 			}
-			else if (mergedList.Count == 0)
+			else if (avgPickupRRASFinal.HasValue)
 			{
 				avgPickupAll = avgPickupAS;
 				avgRoomRateConstrainedAll = avgPickupRRASFinal;
