@@ -204,10 +204,13 @@ namespace Planet.Torvovel.TimeClock.Business
 
             // When a related date's figures exist they replace last year's totals field by field,
             // but SiteId and Date stay from the matching-day item. If the matching day has no
-            // entries, pickupHHD is null here and these assignments throw a
-            // NullReferenceException.
+            // entries, a new item takes its SiteId from the related date and Date from dateEntry.
             if (holidayPickup != null)
             {
+                if (pickupHHD == null)
+                {
+                    pickupHHD = new PickupHHD { SiteId = holidayPickup.SiteId, Date = dateEntry };
+                }
                 pickupHHD.HistoricalDate = holidayPickup.HistoricalDate;
                 pickupHHD.HistoricalEvent = holidayPickup.HistoricalEvent;
                 pickupHHD.Availability = holidayPickup.Availability;
