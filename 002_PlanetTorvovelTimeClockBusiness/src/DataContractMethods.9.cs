@@ -92,6 +92,10 @@ namespace Planet.Torvovel.TimeClock.Business
             if (pickupHHDYear != null)
             {
                 // set this pickup matrix to the last year on date
+                if (pickupHHD == null)
+                {
+                    pickupHHD = new PickupHHD() { SiteId = pickupHHDYear.SiteId, Date = dateEntry };
+                }
                 pickupHHD.HistoricalDate = pickupHHDYear.HistoricalDate;
                 pickupHHD.HistoricalEvent = pickupHHDYear.HistoricalEvent;
                 pickupHHD.Availability = pickupHHDYear.Availability;
@@ -272,7 +276,7 @@ namespace Planet.Torvovel.TimeClock.Business
             // A zero day-marker rate always yields a recommended rate of zero.
             if (dayMarkerRate != 0)
             {
-                if (dateEntry <= todayAdjust.AddDays(mediumDemandDays))
+                if (dateEntry <= todayAdjust.AddDays(mediumDemandDays) || l01Rate == 0.0m)
                 {
                     if (l01Rate == 0.0m)
                     {
@@ -320,8 +324,8 @@ namespace Planet.Torvovel.TimeClock.Business
                 }
                 else
                 {
-                    // Beyond the mediumDemandDays window the subtracting form is always used,
-                    // whatever the marker's side of L01.
+                    // Beyond the mediumDemandDays window, with a non-zero L01 rate, the subtracting
+                    // form is always used, whatever the marker's side of L01.
                     if ((dateEntry <= DateTime.Now) || (dayMarkerRate < smoothPickupRoomRate))
                     {
                         recommendedPickupRate = (adjustDayMarker - Convert.ToDecimal(Math.Sqrt(Convert.ToDouble(Math.Abs(l01Rate - dayMarkerRate)))) / l01Rate) * dayMarkerRate;
