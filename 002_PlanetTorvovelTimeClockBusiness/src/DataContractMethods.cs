@@ -140,7 +140,7 @@ namespace Planet.Torvovel.TimeClock.Business
                 else
                 {
                     // Build the pickup data from the supplied parameters
-                    result = BuildPickupData(organisationID, siteID, DateTime.Today, dateStart, dateEnd, 
+                    result = BuildPickupData(organisationID, siteID, dateFrom, dateStart, dateEnd, 
                         washPercent, adjustPickup, historicalYear, lowYieldGroup, adjustDayMarker, noOffset);
                 }
                 // Apply the requested time period type
