@@ -26,8 +26,8 @@ namespace Planet.Torvovel.TimeClock.Business
 
         public EmployeeFeedbackMailer(int siteId, int employeeId, DateTime ratingDate, int rating, string complaint) : base(siteId)
         {
-            // Every failure, including a missing template, manager or employee, is swallowed,
-            // leaving the mailer without a loaded template.
+            // Every failure, including a missing template, manager or employee, is passed on to
+            // the caller.
             try
             {
                 MailTemplate mailTemplate = MailMethods.GetMailTemplate(siteId, (int)MailTemplateType.EmployeeFeedback);
@@ -70,7 +70,7 @@ namespace Planet.Torvovel.TimeClock.Business
                     }
 
                     // .Value throws when the site has no general manager id, which the catch below
-                    // absorbs.
+                    // passes on to the caller.
                     int generalManagerId = EmployeeMethods.GetSiteGeneralManagerID(siteId).Value;
                     _generalManager = EmployeeMethods.GetEmployeeDetails(generalManagerId);
                     _employee = EmployeeMethods.GetEmployee(employeeId);
@@ -106,6 +106,7 @@ namespace Planet.Torvovel.TimeClock.Business
             }
             catch
             {
+                throw;
             }
         }
 
