@@ -1425,14 +1425,14 @@ namespace Planet.Torvovel.TimeClock.Business
             {
                 DateTime firstRosterWeekEnding;
                 // An entry with no rosters, or with a first roster that is not on a week-ending
-                // date, stops the loop. The entries after it are not saved here, but they are
-                // still passed to the batch job below.
+                // date, is skipped. It is not saved here, but it is still passed to the batch
+                // job below.
                 if (shift.Rosters == null || !shift.Rosters.Any())
-                    break;
+                    continue;
                 firstRosterWeekEnding = shift.Rosters[0].DateWeekEnding;
                 // Rosters/Shifts must be fall within a specific week: Sunday -> Saturday
                 if (firstRosterWeekEnding != Utilities.GetWeekEndingDate(firstRosterWeekEnding))
-                    break;
+                    continue;
 
 
                 // Iterate through the rosters list, saving each to database
