@@ -44,6 +44,9 @@ namespace Planet.Torvovel.TimeClock.Business
         /// <key=SiteId/value=OvertimeRules/>
         private Dictionary<int, List<OvertimeRule>> _activeOvertimeRuleLookup = null;
 
+        /// <key=SiteId|EmployeeTypeId/value=OvertimeLoadings in the same order as the cached rules/>
+        private Dictionary<string, List<Common.OvertimeLoading>> _activeEmployeeTypeOvertimeLoadingLookup = null;
+
         private Dictionary<string, List<Common.OvertimeRule>> _activeEmployeeTypeOvertimeRuleLookup = null; 
 
 
@@ -61,6 +64,7 @@ namespace Planet.Torvovel.TimeClock.Business
             _employeeRateLookup = new Dictionary<KeyValuePair<int, int>, Common.EmployeeRate>();
             _departmentLookup = new Dictionary<int, int>();
             _activeOvertimeRuleLookup = new Dictionary<int, List<OvertimeRule>>();
+            _activeEmployeeTypeOvertimeLoadingLookup = new Dictionary<string, List<Common.OvertimeLoading>>();
 	        _activeEmployeeTypeOvertimeRuleLookup = new Dictionary<string, List<Common.OvertimeRule>>();
         }
 
@@ -1718,7 +1722,7 @@ namespace Planet.Torvovel.TimeClock.Business
             double[] cnhs = new double[3];			// cnh : Cumulated Normal Hours
             double[] cnh_OTs = new double[3];		// cnh_OT : Cumulated Normal Hours by OvertimeRule Rate
             DateTime startDate = shifts[0].DateShiftStarted;
-            DayOfWeek currentDay = startDate.DayOfWeek;
+            DateTime previousShiftStart = startDate.AddDays(-1);
 
             List<SiteAward> listAward = ListSiteAward(siteId);
             // The first site award gives which week parity starts a fortnight; with no award, odd
@@ -1736,7 +1740,7 @@ namespace Planet.Torvovel.TimeClock.Business
             foreach (TimeEntryShift shift in shifts)
             {
                 // Reset working hours for new week/day
-                this.ResetPaymentCycleWorkingHours(ref currentDay, shift.DateShiftStarted, fortnightStartWeek, ref cnhs, ref cnh_OTs);
+                this.ResetPaymentCycleWorkingHours(ref previousShiftStart, shift.DateShiftStarted, fortnightStartWeek, ref cnhs, ref cnh_OTs);
 
                 // reset shift overtime loading
                 shift.OvertimeLoading = 0;
@@ -1794,35 +1798,36 @@ namespace Planet.Torvovel.TimeClock.Business
         }
 
         /// <summary>
-        /// Resets the totals as the weekday changes. Day totals reset on any change, week totals on
-        /// Monday, and fortnight totals on a Monday whose week number has the fortnight's parity.
-        /// Example: with fortnightStartWeek 1, Monday of week 13 resets the fortnight but week 14
-        /// does not.
+        /// Resets the totals by date: day totals when the date changes, week totals when the
+        /// Monday week changes, and fortnight totals when the fortnight changes.
         /// </summary>
-        private void ResetPaymentCycleWorkingHours(ref DayOfWeek currentDay, DateTime shiftStart, int fortnightStartWeek, ref double[] cnhs, ref double[] cnhOTs)
+        private void ResetPaymentCycleWorkingHours(ref DateTime previousShiftStart, DateTime shiftStart, int fortnightStartWeek, ref double[] cnhs, ref double[] cnhOTs)
         {
-            // Only the weekday is compared, so two shifts on the same weekday a week apart with
-            // nothing between them do not reset the totals.
-            if (shiftStart.DayOfWeek != currentDay)
+            if (shiftStart.Date != previousShiftStart.Date)
             {
                 cnhs[0] = 0;
                 cnhOTs[0] = 0;
-                currentDay = shiftStart.DayOfWeek;
+            }
 
-                if (currentDay == DayOfWeek.Monday)
+            DateTime previousWeek = Utilities.GetWeekStartingDate(previousShiftStart).Date;
+            DateTime currentWeek = Utilities.GetWeekStartingDate(shiftStart).Date;
+
+            if (currentWeek != previousWeek)
+            {
+                cnhs[1] = 0;
+                cnhOTs[1] = 0;
+
+                DateTime previousFortnight = Utilities.GetWeekNumber(previousWeek) % 2 == fortnightStartWeek % 2 ? previousWeek : previousWeek.AddDays(-7);
+                DateTime currentFortnight = Utilities.GetWeekNumber(currentWeek) % 2 == fortnightStartWeek % 2 ? currentWeek : currentWeek.AddDays(-7);
+
+                if (currentFortnight != previousFortnight)
                 {
-                    cnhs[1] = 0;
-                    cnhOTs[1] = 0;
-
-                    // Week parity matches the award's fortnight start parity, so this Monday
-                    // begins a new fortnight.
-                    if (Utilities.GetWeekNumber(shiftStart) % 2 == fortnightStartWeek % 2)
-                    {
-                        cnhs[2] = 0;
-                        cnhOTs[2] = 0;
-                    }
+                    cnhs[2] = 0;
+                    cnhOTs[2] = 0;
                 }
             }
+
+            previousShiftStart = shiftStart;
         }
 
         /// <summary>
@@ -1901,12 +1906,12 @@ namespace Planet.Torvovel.TimeClock.Business
 
                 shifts = shifts.OrderBy(s => s.DateShiftStarted).ToList();
                 DateTime date = shifts[0].DateShiftStarted;
-                DayOfWeek currentDay = date.DayOfWeek;
+                DateTime previousShiftStart = date;
 
                 foreach (TimeEntryShift shift in shifts)
                 {
                     // Reset working hours for new week/day
-                    this.ResetPaymentCycleWorkingHours(ref currentDay, shift.DateShiftStarted, fortnightStartWeek, ref cnhs, ref cnhOTs);
+                    this.ResetPaymentCycleWorkingHours(ref previousShiftStart, shift.DateShiftStarted, fortnightStartWeek, ref cnhs, ref cnhOTs);
 
                     double nhSi = 0;
 
@@ -1933,6 +1938,10 @@ namespace Planet.Torvovel.TimeClock.Business
                     cnhOTs[1] = cnhOTs[1] + otSi;
                     cnhOTs[2] = cnhOTs[2] + otSi;
                 }
+
+                // The totals are brought up to startDate, so a week or fortnight that ended
+                // before it is not counted again.
+                this.ResetPaymentCycleWorkingHours(ref previousShiftStart, startDate, fortnightStartWeek, ref cnhs, ref cnhOTs);
             }
         }
 
@@ -2076,8 +2085,7 @@ namespace Planet.Torvovel.TimeClock.Business
         /// <summary>
         /// The rule list is filtered to rules with a positive loading for this employee type and
         /// cached per site and type. The shared rule objects have their LoadingPercentage set for
-        /// that type, so after another type is loaded a rule cached for this type can carry the
-        /// other type's percentage.
+        /// that type each time the list is returned.
         /// </summary>
         [System.ComponentModel.DataObjectMethod(System.ComponentModel.DataObjectMethodType.Select, false)]
         private List<OvertimeRule> ListActiveOvertimeRules(int siteId, int employeeTypeId)
@@ -2099,9 +2107,17 @@ namespace Planet.Torvovel.TimeClock.Business
             if (_activeEmployeeTypeOvertimeRuleLookup.ContainsKey(siteEmployeeTypeKey))
             {
                 resultRules = _activeEmployeeTypeOvertimeRuleLookup[siteEmployeeTypeKey];
+                List<Common.OvertimeLoading> resultLoadings = _activeEmployeeTypeOvertimeLoadingLookup[siteEmployeeTypeKey];
+
+                for (int index = 0; index < resultRules.Count; index++)
+                {
+                    resultRules[index].LoadingPercentage = resultLoadings[index].LoadingPercentage;
+                }
             }
             else
             {
+                List<Common.OvertimeLoading> resultLoadings = new List<Common.OvertimeLoading>();
+
                 foreach (Common.OvertimeRule rule in overtimeRules)
                 {
                     List<Common.OvertimeLoading> loadings = _dataLayer.ListOvertimeLoading((int)rule.RecordId.Value);
@@ -2111,11 +2127,13 @@ namespace Planet.Torvovel.TimeClock.Business
                         {
                             rule.LoadingPercentage = loading.LoadingPercentage;
                             resultRules.Add(rule);
+                            resultLoadings.Add(loading);
                         }
                     }
                 }
 
                 _activeEmployeeTypeOvertimeRuleLookup.Add(siteEmployeeTypeKey, resultRules);
+                _activeEmployeeTypeOvertimeLoadingLookup.Add(siteEmployeeTypeKey, resultLoadings);
             }
 
             return resultRules;
