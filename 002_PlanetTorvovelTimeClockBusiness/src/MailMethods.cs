@@ -193,9 +193,8 @@ namespace Planet.Torvovel.TimeClock.Business
             string outcome = string.Empty;
             foreach (var nSite in siteNotifications)
             {
-                // The outcome is reset for every site, so only the last site's result is returned.
-                // Earlier failures are overwritten when a later site succeeds.
-                outcome = string.Empty;
+                // Failures from every site are collected in the outcome, so a later success does
+                // not hide an earlier failure.
                 int siteId = nSite.Key;
 
                 // A failure for one site is caught here, so the remaining sites are still
@@ -213,15 +212,15 @@ namespace Planet.Torvovel.TimeClock.Business
                 }
                 catch (System.Net.Mail.SmtpFailedRecipientException ex)
                 {
-                    outcome = string.Format("Can not send email: siteId {0}. SmtpFailedRecipientException: {1}", siteId, ex.Message);
+                    outcome += (outcome.Length > 0 ? " " : string.Empty) + string.Format("Can not send email: siteId {0}. SmtpFailedRecipientException: {1}", siteId, ex.Message);
                 }
                 catch (System.Net.Mail.SmtpException ex)
                 {
-                    outcome = string.Format("Can not send email: siteId {0}. SmtpException: {1}", siteId, ex.Message);
+                    outcome += (outcome.Length > 0 ? " " : string.Empty) + string.Format("Can not send email: siteId {0}. SmtpException: {1}", siteId, ex.Message);
                 }
                 catch (System.Exception ex)
                 {
-                    outcome = string.Format("Can not send email: siteId {0}. Exception: {1}", siteId, ex.Message);
+                    outcome += (outcome.Length > 0 ? " " : string.Empty) + string.Format("Can not send email: siteId {0}. Exception: {1}", siteId, ex.Message);
                 }
             }
 
