@@ -98,7 +98,8 @@ namespace Planet.Torvovel.TimeClock.Business
         {
             // CRLF is folded to CR first so each line break becomes exactly one <br/>. For
             // "a\r\nb" this gives "a<br/>b", not two breaks.
-            _templateData = _templateData.Replace("\r\n", "\r").Replace("\r", "<br/>");
+            if (IsBodyHtml)
+                _templateData = _templateData.Replace("\r\n", "\r").Replace("\r", "<br/>");
             Body = _templateData; //from MailMessage class
         }
 
@@ -120,12 +121,11 @@ namespace Planet.Torvovel.TimeClock.Business
         {
             System.Net.Mail.SmtpClient smtpClient = new System.Net.Mail.SmtpClient(_mailSettings.Host, _mailSettings.Port);
                 
-                // Credentials and the SSL flag are applied only when both username and password
-                // are non-empty. Otherwise the client connects with its defaults and EnableSSL is
-                // ignored.
+                // The SSL flag is always applied. Credentials are applied only when both username
+                // and password are non-empty. Otherwise the client connects with default credentials.
+                smtpClient.EnableSsl = _mailSettings.EnableSSL;
                 if ((_mailSettings.Username != string.Empty) && (_mailSettings.Password != string.Empty))
                 {
-                    smtpClient.EnableSsl = _mailSettings.EnableSSL;
                     smtpClient.UseDefaultCredentials = false;
                     smtpClient.Credentials = new System.Net.NetworkCredential(_mailSettings.Username, _mailSettings.Password);
                 }
