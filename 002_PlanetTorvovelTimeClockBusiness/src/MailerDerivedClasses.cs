@@ -73,8 +73,8 @@ namespace Planet.Torvovel.TimeClock.Business
         public NotificationMailer(int siteId, string subject, string content, bool isBodyHtml, EmailAddressCollection addressesCollection)
             : base(siteId)
         {
-            // Any failure while building the message is swallowed, so Send may still run with an
-            // incomplete message and fail there instead.
+            // Any failure while building the message is passed on to the caller, so an
+            // incomplete message is never returned.
             try
             {
                 _addresses = new EmailAddressCollection();
@@ -87,7 +87,8 @@ namespace Planet.Torvovel.TimeClock.Business
             }
             catch
             {
-                //suppress this error
+                //pass this error on to the caller
+                throw;
             }
         }
 
