@@ -24,8 +24,8 @@ namespace Planet.Torvovel.TimeClock.Business
 
         public OvertimeMailer(int siteId, DateTime fromDate, DateTime toDate, Dictionary<string, List<string>> employeesPerCentreList) : base(siteId)
         {
-            // Any failure here, including a missing template, is caught and dropped, so the object
-            // can be constructed without a loaded template.
+            // Any failure here, including a missing template, is passed on to the caller, so the
+            // object is never constructed without a loaded template.
             try
             {
                 MailTemplate mailTemplate = MailMethods.GetMailTemplate(siteId, (int)MailTemplateType.OvertimeNotification);
@@ -69,7 +69,7 @@ namespace Planet.Torvovel.TimeClock.Business
                     }
 
                     // These fields must be set before LoadTemplate, because PrepareParameters
-                    // reads them; a null employeesPerCentreList throws there and is swallowed by
+                    // reads them; a null employeesPerCentreList throws there and is passed on by
                     // the catch.
                     _fromDate = fromDate;
                     _toDate = toDate;
@@ -81,6 +81,7 @@ namespace Planet.Torvovel.TimeClock.Business
             }
             catch
             {
+                throw;
             }
         }
 
