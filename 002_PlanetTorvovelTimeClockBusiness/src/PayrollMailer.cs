@@ -78,6 +78,7 @@ namespace Planet.Torvovel.TimeClock.Business
             }
             catch
             {
+                throw;
             }
         }
  
