@@ -230,7 +230,7 @@ namespace Planet.Torvovel.TimeClock.Business
             // Unlocking a day that an uncredited invoice already covers credits that invoice,
             // marks it unprinted and clears its export date, so it can be produced again; locking
             // never touches invoices.
-            if (isLock == false && IsInvoiced(siteId, centreId, customerId, lockDate, out invoice))
+            if (isLock == false && IsInvoiced(siteId, centreId, customerId, lockDate, out invoice) && invoice != null)
             {
                 invoice.IsCredited = true;
                 invoice.IsPrinted = false;
