@@ -512,7 +512,7 @@ namespace Planet.Torvovel.TimeClock.Business
 
             if (record.Quantity != null || record.CostPerItem != null || record.Total != null)
             {
-                if (daysToProcess > 1)
+                if (daysToProcess >= 1)
                 {
                     //first save each day by itself
                     for (int i = 0; i < daysToProcess; i++)
