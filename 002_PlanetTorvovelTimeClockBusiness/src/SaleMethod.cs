@@ -78,7 +78,7 @@ namespace Planet.Torvovel.TimeClock.Business
                     {
                         General.DeleteRecord(sgs);
                     }
-                    else
+                    else if (!sgs.IsDeleted)
                     {
                         // Unchanged rows are left alone, so only edited or new rows reach the
                         // database.
