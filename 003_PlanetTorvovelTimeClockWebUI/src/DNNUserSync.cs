@@ -12,7 +12,8 @@ namespace Planet.Torvovel.TimeClock.Web.UI
     {
         public static void CreateDNNUser(Employee e, string userName, long? administratorId)
         {
-            SqlConnection con = new SqlConnection(TimeClockSettings.GetValue<string>(TimeClockSettings.Setting.DNNConnectionString));
+            using (SqlConnection con = new SqlConnection(TimeClockSettings.GetValue<string>(TimeClockSettings.Setting.DNNConnectionString)))
+            {
             con.Open();
 
             SqlCommand command = new SqlCommand("AddUser", con);
@@ -63,6 +64,7 @@ namespace Planet.Torvovel.TimeClock.Web.UI
 
 
             con.Close();
+            }
         }
     }
 }
