@@ -69,7 +69,7 @@ namespace Planet.Torvovel.TimeClock.Web.UI.Services
         public void DeleteBooking(string propertyCode, int bookingNumer, DateTime eventDate)
         {
             if (!IsUserValid(this.CustomSoapHeader))
-                return;
+                throw new SoapException("Invalid or expired token", SoapException.ClientFaultCode);
 
             DataContractMethods.DeleteBooking(propertyCode, bookingNumer, eventDate);
         }
@@ -84,7 +84,7 @@ namespace Planet.Torvovel.TimeClock.Web.UI.Services
             decimal? fbRevenue, decimal? otherRevenue, int? groupNumber, int? groupRmNt, string currentUser)
         {
             if (!IsUserValid(this.CustomSoapHeader))
-                return;
+                throw new SoapException("Invalid or expired token", SoapException.ClientFaultCode);
 
             DataContractMethods.SaveBookings(propCode, bookingNumber, eventDate, bookDate, cancellationDate, arrDate,
                 depDate, departureTime, lastName, firstname, reservationist, yieldLevelCode, distributionChannelId,
@@ -98,7 +98,7 @@ namespace Planet.Torvovel.TimeClock.Web.UI.Services
         public void SaveBookings(List<Booking> savedBookings, string currentUser)
         {
             if (!IsUserValid(this.CustomSoapHeader))
-                return;
+                throw new SoapException("Invalid or expired token", SoapException.ClientFaultCode);
 
             if (savedBookings != null && savedBookings.Count > 0)
             {
