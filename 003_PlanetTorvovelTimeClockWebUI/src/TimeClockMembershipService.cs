@@ -280,8 +280,8 @@ namespace Planet.Torvovel.TimeClock.Web.UI
                                         if (!String.IsNullOrEmpty(saveUser.Password))
                                         {
                                             string password = saveUser.Password;
-                                            user.ChangePassword(newPassword, password);
-                                            newPassword = password;
+                                            if (user.ChangePassword(newPassword, password))
+                                                newPassword = password;
                                         }
 
                                         saveUser.Password = newPassword;
@@ -339,6 +339,9 @@ namespace Planet.Torvovel.TimeClock.Web.UI
                         saveUser.IsSavedQAError = SavedQAError;
                         saveUser.UserPhoto = EmployeeMethods.GetUserPhoto(null, saveUser.UserId, null);
                     }
+
+                    if (returnCode != null && returnCode != 0)
+                        saveUser.ErrorMessage = "Fail to update user name";
                 }
             }
 
@@ -379,9 +382,9 @@ namespace Planet.Torvovel.TimeClock.Web.UI
                 {
                     SmtpClient client = new SmtpClient(mailSettings.MailServer, mailSettings.MailPort);
                     client.DeliveryMethod = SmtpDeliveryMethod.Network;
+                    client.EnableSsl = mailSettings.MailSSLRequired;
                     if (mailSettings.MailUsername != String.Empty && mailSettings.MailPassword != String.Empty)
                     {
-                        client.EnableSsl = mailSettings.MailSSLRequired;
                         client.UseDefaultCredentials = false;
                         client.Credentials = new System.Net.NetworkCredential(mailSettings.MailUsername,
                                                                               mailSettings.MailPassword);
