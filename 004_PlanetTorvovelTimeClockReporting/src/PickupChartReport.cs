@@ -95,7 +95,7 @@ namespace Planet.Torvovel.TimeClock.Reporting
         private void BuildDCInfoGridManually()
         {
             Telerik.Reporting.Table tableDCManually = new Telerik.Reporting.Table();
-            this.tableDCInfo.Name = "tableDCManually";
+            tableDCManually.Name = "tableDCManually";
             this.detail.Items.Add(tableDCManually);
             // This sets the position; the size is set on the next line. Columns of 3 + 1.5 + 1 + 1
             // = 6.5 inches starting at x = 8.55 end at 15.05 inches, which fits inside the 20 inch
