@@ -274,6 +274,8 @@ namespace Planet.Torvovel.TimeClock.Tests
             SalesPersonStatistics statistics = Assert.Single(sales.SelectSalesPersonStatistics(place.SiteId, Monday, Sunday, 2));
             Assert.Equal(seller, statistics.SalesPersonId);
             Assert.Equal(600, statistics.TotalRevenue);
+            SalesBySalesPerson february = Assert.Single(sales.SelectSalesPersonActualsVsOther(place.OrgId, place.SiteId, Monday, Sunday, 2, 3, seller));
+            Assert.Equal(new[] { 450d, 600d, 0d }, new[] { february.AccomRevenue, february.TotalRevenue, february.ForecastTotalRevenue });
         }
 
         [Fact]

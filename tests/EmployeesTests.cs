@@ -147,6 +147,10 @@ namespace Planet.Torvovel.TimeClock.Tests
             Assert.Equal(1, General.UpdateMembershipUserName("/", Unique("nobody"), Unique("x")));
             Assert.Equal(0, General.UpdateMembershipUserName("/", ann.UserName, ann.UserName.ToUpper()));
             Assert.Equal(ann.UserName.ToUpper(), SecurityMethods.ListAspUser(null, ann.UserId, null, true).Single().UserName);
+
+            Hosting.SignIn("admin");
+            ann.UserName = bob.UserName;
+            Assert.Equal("Fail to update user name", new TimeClockMembershipService().SaveAspUser(ann).ErrorMessage);
         }
 
         [Fact]

@@ -275,6 +275,24 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
+        public void AWeeklyOvertimeRuleCountsOnlyTheHoursOfTheShiftsOwnWeek()
+        {
+            Place p = NewPlace();
+            int rule = Save(new OvertimeRule { OrganisationId = p.Org, Name = "Over 8 a week", MinHours = 8, MinHoursType = 2, WeekDays = (int)OvertimeRule.WeekDayValues.EntireWeek });
+            Save(new OvertimeLoading { OvertimeRuleId = rule, EmployeeTypeId = 4, LoadingPercentage = 150 });
+            int award = Save(new Award { OrganisationId = p.Org, Name = "Award" });
+            Save(new SiteAward { SiteId = p.Site, AwardId = award });
+            Save(new AwardOvertime { AwardId = award, OvertimeRuleId = rule });
+
+            // Friday of the week before, in the same fortnight, then ten hours on Wednesday with no Monday shift between.
+            AddTimeCard(p, Monday.AddDays(-3), 0, 9, 17);
+            TimeCard wednesday = AddTimeCard(p, Monday.AddDays(2), 0, 9, 19);
+            TimeCardService cards = new TimeCardService();
+            cards.SaveTimeCardShiftList(p.Employee, Monday.AddDays(2), "mgr", p.Site, cards.ListTimeCardShift(wednesday.RecordId.Value, true));
+            Assert.Equal(30, cards.ListTimeCardShift(wednesday.RecordId.Value, true).Single().OvertimeLoading, 2);
+        }
+
+        [Fact]
         public void J22_AnEmployeesRosterWeekIsSavedListedAndArchived()
         {
             Hosting.SignIn("manager");
@@ -326,6 +344,14 @@ namespace Planet.Torvovel.TimeClock.Tests
             monday.DateShiftStarts = monday.DateShiftStarts.AddHours(1);
             service.SaveEmployeeRosterShift(edited);
             Assert.Equal(29.75, Convert.ToDouble(night()), 2);
+
+            // The list save passes over an entry with nothing rostered and still saves the next one's week.
+            DateTime next = WeekEnding.AddDays(7);
+            EmployeeRosterShift nextWeek = new EmployeeRosterShift { SiteId = p.Site, CentreId = p.Centre, EmployeeId = p.Employee, DateWeekEnding = next, Rosters = new List<Roster> {
+                new Roster { EmployeeId = p.Employee, CentreId = p.Centre, WeekdayId = 2, DateWeekEnding = next, HourlyRate = 30, EmployeeTypeId = 4,
+                    RosterShifts = new List<RosterShift> { new RosterShift { ShiftNumber = 1, RosterShiftStatusId = leave, DateShiftStarts = Monday.AddDays(7).AddHours(9), DateShiftEnds = Monday.AddDays(7).AddHours(17) } } } } };
+            service.SaveEmployeeRosterShiftList(new List<EmployeeRosterShift> { new EmployeeRosterShift { SiteId = p.Site, DateWeekEnding = next, Rosters = new List<Roster>() }, nextWeek });
+            Assert.Single(service.ListRoster(p.Employee, p.Centre, next));
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Web;
+using System.Web.Services.Protocols;
 using Planet.Torvovel.TimeClock.Business;
 using Planet.Torvovel.TimeClock.Common;
 using Planet.Torvovel.TimeClock.Data;
@@ -52,6 +53,11 @@ namespace Planet.Torvovel.TimeClock.Tests
             Assert.Equal("BAR", held.RateGroup);
             Assert.Equal("BAR1", held.RateCode);
             Assert.Equal(10m, held.RmNtPercent);
+
+            // A token the service never gave out is refused, rather than the booking being dropped silently.
+            Assert.Throws<SoapException>(() => new ImportService { CustomSoapHeader = new SecuredWebServiceHeader { AuthenticatedToken = Guid.NewGuid().ToString() } }
+                .DeleteBooking(prop, 501, night));
+            Assert.Single(new TimeClockDataService().ListHoldingsByYieldLevel(siteId, night, night, true));
         }
     }
 }
