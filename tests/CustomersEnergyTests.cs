@@ -12,8 +12,8 @@ using Enums = Planet.Torvovel.TimeClock.Common.Enums;
 namespace Planet.Torvovel.TimeClock.Tests
 {
     /// <summary>
-    /// Customers and productivity (J26, J27), housekeeping (J25), the sales CRM (J52, J53),
-    /// appointments (J54), functions (J56), energy (J57) and guest feedback (J58), through the
+    /// Customers and productivity, housekeeping, the sales CRM,
+    /// appointments, functions, energy and guest feedback, through the
     /// services as the program joins them, then the rules of the data layer members they use.
     /// Rows that only the property, banquet and CRM systems feed are written straight to the
     /// database.
@@ -97,7 +97,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         /// <summary>
-        /// J26's input: a customer of the site with a service at the centre (12.50, 30 minutes),
+        /// The input: a customer of the site with a service at the centre (12.50, 30 minutes),
         /// and two employees' productivity on Monday (10 and 5).
         /// </summary>
         static int EnterProductivity(Place place, out int serviceId)
@@ -115,7 +115,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J26_TheWeekOfACustomersServiceTotalsItsProductivityAndIsLockedByDay()
+        public void TheWeekOfACustomersServiceTotalsItsProductivityAndIsLockedByDay()
         {
             Place place = new Place(1);
             int customerId = EnterProductivity(place, out int serviceId);
@@ -133,7 +133,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J27_AnInvoiceBillsTheLockedDayAndUnlockingCreditsIt()
+        public void AnInvoiceBillsTheLockedDayAndUnlockingCreditsIt()
         {
             Place place = new Place(1);
             int customerId = EnterProductivity(place, out int serviceId);
@@ -158,7 +158,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J25_AttendantsGetTheRoomsTheirCentreCleansAndTheirMinutesAddUp()
+        public void AttendantsGetTheRoomsTheirCentreCleansAndTheirMinutesAddUp()
         {
             Place place = new Place(1);
             DateTime today = DateTime.Today;
@@ -212,7 +212,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J52_CustomerActivityIsDueTheClassificationsDaysAfterTheLastCall()
+        public void CustomerActivityIsDueTheClassificationsDaysAfterTheLastCall()
         {
             Place place = new Place(1);
             string classification = Unique("A");
@@ -242,7 +242,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J53_ASalesPersonsForecastIsSpreadByDayAndTotalledByMonth()
+        public void ASalesPersonsForecastIsSpreadByDayAndTotalledByMonth()
         {
             Place place = new Place(1);
             int seller = place.Employee("Sue");
@@ -279,7 +279,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J54_AppointmentsGoToTheMailboxCalendarAndAMissingUserIsReported()
+        public void AppointmentsGoToTheMailboxCalendarAndAMissingUserIsReported()
         {
             string user = "sales" + Guid.NewGuid().ToString("N");
             DateTime start = new DateTime(2014, 2, 12, 10, 0, 0);
@@ -297,7 +297,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J56_FunctionRoomsQuotesAndBanquetsAreListedForTheirSiteAndPeriod()
+        public void FunctionRoomsQuotesAndBanquetsAreListedForTheirSiteAndPeriod()
         {
             Place place = new Place(1);
             TimeClockDataService data = new TimeClockDataService();
@@ -337,7 +337,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J57_EnergyOfTheEnergyDepartmentsSubCentresIsTotalledByPeriod()
+        public void EnergyOfTheEnergyDepartmentsSubCentresIsTotalledByPeriod()
         {
             Place place = new Place((int)BudgetType.Type.EMS);
             DateTime january = new DateTime(2014, 1, 1);
@@ -361,7 +361,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J58_GuestFeedbackAveragesThePointsOfEachSubCentreForAPermittedUser()
+        public void GuestFeedbackAveragesThePointsOfEachSubCentreForAPermittedUser()
         {
             Place place = new Place((int)KPIDataType.Values.GuestFeedback);
             DateTime day = new DateTime(2014, 1, 10);

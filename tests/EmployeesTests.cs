@@ -11,8 +11,8 @@ using Xunit;
 namespace Planet.Torvovel.TimeClock.Tests
 {
     /// <summary>
-    /// User accounts (J03), roles and job roles (J04), employee records (J14), training and
-    /// reviews (J16), notes and position descriptions (J18), and the rules of the members under
+    /// User accounts, roles and job roles, employee records, training and
+    /// reviews, notes and position descriptions, and the rules of the members under
     /// them, through the services and the Business methods they call.
     /// </summary>
     public class EmployeesTests

@@ -16,8 +16,8 @@ using WebMailService = Planet.Torvovel.TimeClock.Web.UI.Services.MailService;
 namespace Planet.Torvovel.TimeClock.Tests
 {
     /// <summary>
-    /// Mail settings and templates (J13), the payroll and feedback mails (J15, J17), the SMS rules
-    /// and their queue (J23), the room attendants' texts (J24), and the rules, messages and
+    /// Mail settings and templates, the payroll and feedback mails, the SMS rules
+    /// and their queue, the room attendants' texts, and the rules, messages and
     /// archives behind them. Mails go to the local SMTP sink on 127.0.0.1:2525, which keeps them
     /// in .data/mail/new of the checkout; texts go to the SMS gateway stand-in's outbox.
     /// </summary>
@@ -124,7 +124,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J13_MailSettingsAndTemplatesAreKeptBySiteAndOrganisation()
+        public void MailSettingsAndTemplatesAreKeptBySiteAndOrganisation()
         {
             Hotel hotel = new Hotel();
             WebMailService service = new WebMailService();
@@ -158,7 +158,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J15_J17_PayrollAndFeedbackMailsWithoutMailSettingsSayWhy()
+        public void J17_PayrollAndFeedbackMailsWithoutMailSettingsSayWhy()
         {
             Hotel hotel = new Hotel();
             int employeeId = hotel.Employee("Jane");
@@ -172,7 +172,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J23_SMSRulesAreConfiguredAndTheRosterQueueBecomesTexts()
+        public void SMSRulesAreConfiguredAndTheRosterQueueBecomesTexts()
         {
             Hotel hotel = new Hotel();
             hotel.SmsOn();
@@ -202,7 +202,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J24_RoomAttendantsAreTextedOnceForTheirShiftsOfTheDay()
+        public void RoomAttendantsAreTextedOnceForTheirShiftsOfTheDay()
         {
             Hotel hotel = new Hotel();
             hotel.SmsOn();

@@ -11,7 +11,7 @@ using Xunit;
 namespace Planet.Torvovel.TimeClock.Tests
 {
     /// <summary>
-    /// Organisations, sites and their structure (J07 to J11), through the services as the web
+    /// Organisations, sites and their structure, through the services as the web
     /// application hosts them.
     /// </summary>
     public class OrganisationTests

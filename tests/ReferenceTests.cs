@@ -12,8 +12,8 @@ using Xunit;
 namespace Planet.Torvovel.TimeClock.Tests
 {
     /// <summary>
-    /// Dashboard layouts (J06), lookups and reference lists (J12), the batch job
-    /// monitor (J20) and the channel publishers (J51), and the decisions, parameter sets, cached
+    /// Dashboard layouts, lookups and reference lists, the batch job
+    /// monitor and the channel publishers, and the decisions, parameter sets, cached
     /// results, site metadata and imports behind them.
     /// </summary>
     public class ReferenceTests
@@ -371,7 +371,7 @@ namespace Planet.Torvovel.TimeClock.Tests
     }
 
     /// <summary>
-    /// Licences (J02). Every licence counts in the licence check of the signed-in context, so
+    /// Licences. Every licence counts in the licence check of the signed-in context, so
     /// these run apart from the other tests and leave no licence behind.
     /// </summary>
     [Collection("Licences")]

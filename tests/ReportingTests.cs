@@ -15,8 +15,8 @@ using Xunit;
 namespace Planet.Torvovel.TimeClock.Tests
 {
     /// <summary>
-    /// The pickup chart report from a chart image the client saved (J60), and the report viewer
-    /// page (J59).
+    /// The pickup chart report from a chart image the client saved, and the report viewer
+    /// page.
     /// </summary>
     public class ReportingTests
     {

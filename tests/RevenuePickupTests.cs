@@ -13,7 +13,7 @@ namespace Planet.Torvovel.TimeClock.Tests
 {
     /// <summary>
     /// Bookings, holdings and pickup, day markers, revenue streams, materialisation and
-    /// displacement (J39-J42, J46-J48) through the services and Business methods, over a site of
+    /// displacement through the services and Business methods, over a site of
     /// each test's own.
     /// </summary>
     public class RevenuePickupTests

@@ -11,8 +11,8 @@ using Xunit;
 namespace Planet.Torvovel.TimeClock.Tests
 {
     /// <summary>
-    /// Demand levels, seasons and events (J43), yield and rate set-up (J44), yield allocations
-    /// (J45), competitor statistics (J49) and accommodation availability (J50), through the
+    /// Demand levels, seasons and events, yield and rate set-up, yield allocations,
+    /// competitor statistics and accommodation availability, through the
     /// services as the web application hosts them.
     /// </summary>
     public class RevenueYieldTests
@@ -58,7 +58,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J43_ADemandLevelSetByHandKeepsItsHistoryAndRevertsToTheSystemsChoice()
+        public void ADemandLevelSetByHandKeepsItsHistoryAndRevertsToTheSystemsChoice()
         {
             int siteId = NewSite();
             int low = NewDemandLevel("Low"), high = NewDemandLevel("High");
@@ -195,7 +195,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J44_AYieldLevelTreeAndRoomRatesAreStoredAndReturned()
+        public void AYieldLevelTreeAndRoomRatesAreStoredAndReturned()
         {
             int organisationId;
             int siteId = NewSite(out organisationId);
@@ -259,7 +259,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J45_ASeasonBringsItsTemplatesAndEachRowOpensWhileItsLevelHasRoom()
+        public void ASeasonBringsItsTemplatesAndEachRowOpensWhileItsLevelHasRoom()
         {
             int siteId = NewSite();
             int level = NewDemandLevel("High");
@@ -365,7 +365,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J49_CompetitorStatisticsAreStoredOnceAMonthAndRowsWithoutAMonthAreSkipped()
+        public void CompetitorStatisticsAreStoredOnceAMonthAndRowsWithoutAMonthAreSkipped()
         {
             int siteId = NewSite();
             CompetitiveSet set = new CompetitiveSet { Name = "City " + tag, CreatedBy = "rm" };
@@ -439,7 +439,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J50_AvailabilityForAPeriodGivesWayAfterItAndInvalidEntriesAreNotSaved()
+        public void AvailabilityForAPeriodGivesWayAfterItAndInvalidEntriesAreNotSaved()
         {
             int siteId = NewSite();
             AccommodationCode standard = new AccommodationCode { Code = "STD" + tag, CreatedBy = "setup" }, suite = new AccommodationCode { Code = "STE" + tag, CreatedBy = "setup" };

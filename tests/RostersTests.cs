@@ -12,8 +12,8 @@ using Xunit;
 namespace Planet.Torvovel.TimeClock.Tests
 {
     /// <summary>
-    /// Pay rules (J19), loading recalculation (J20), time cards (J21), rosters (J22) and the
-    /// roster and payroll reports (J29, J30). The week ends on Sunday 16 February 2014.
+    /// Pay rules, loading recalculation, time cards, rosters and the
+    /// roster and payroll reports. The week ends on Sunday 16 February 2014.
     /// </summary>
     public class RostersTests
     {
@@ -99,7 +99,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J19_ShiftsHolidaysAndOvertimeRulesAreSavedWithTheirMinutesMasksAndLoadings()
+        public void ShiftsHolidaysAndOvertimeRulesAreSavedWithTheirMinutesMasksAndLoadings()
         {
             Hosting.SignIn("payroll");
             TimeClockDataService data = new TimeClockDataService();
@@ -135,7 +135,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J19_AnAwardLinksShiftsRulesAndPayLevelsAndSitesTakeAwardsAndHolidays()
+        public void AnAwardLinksShiftsRulesAndPayLevelsAndSitesTakeAwardsAndHolidays()
         {
             Hosting.SignIn("payroll");
             Place p = NewPlace();
@@ -215,7 +215,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J20_TheLoadingBatchClearsTheLoadingsOfLeaveShiftsInItsDepartmentsAndDates()
+        public void TheLoadingBatchClearsTheLoadingsOfLeaveShiftsInItsDepartmentsAndDates()
         {
             Place p = NewPlace();
             int leave = NewStatus("Annual leave", false);
@@ -240,7 +240,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J21_TheTimeCardCheckFindsTodaysOrYesterdaysOpenShift()
+        public void TheTimeCardCheckFindsTodaysOrYesterdaysOpenShift()
         {
             Place p = NewPlace();
             TimeCardService cards = new TimeCardService();
@@ -293,7 +293,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J22_AnEmployeesRosterWeekIsSavedListedAndArchived()
+        public void AnEmployeesRosterWeekIsSavedListedAndArchived()
         {
             Hosting.SignIn("manager");
             Place p = NewPlace();
@@ -370,7 +370,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J29_VarianceReportsSetRosteredAgainstWorkedHours()
+        public void VarianceReportsSetRosteredAgainstWorkedHours()
         {
             Place p = NewPlace();
             Guid user = Database.Viewer(p.Site, out int component);
@@ -425,7 +425,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J30_PayrollReportsAddUpHoursAtTheirRatesLoadingsAndBonuses()
+        public void PayrollReportsAddUpHoursAtTheirRatesLoadingsAndBonuses()
         {
             Place p = NewPlace();
             Guid user = Database.Viewer(p.Site, out int component);

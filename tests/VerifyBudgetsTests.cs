@@ -11,8 +11,8 @@ namespace Planet.Torvovel.TimeClock.Tests
 {
     /// <summary>
     /// The paths of the budget jobs that run through more than one area of the data layer: sales
-    /// entry into forecasts (J32, J33), merging centres (J10 with the budgets' KPIs and forecasts)
-    /// and the energy and channel structures (J57, J11).
+    /// entry into forecasts, merging centres (with the budgets' KPIs and forecasts)
+    /// and the energy and channel structures.
     /// </summary>
     public class VerifyBudgetsTests
     {

@@ -14,9 +14,9 @@ namespace Planet.Torvovel.TimeClock.Tests
     public class VerifyMailReportsTests
     {
         /// <summary>
-        /// A site without mail settings of its own sends its feedback mail (J17) with the
-        /// settings of its organisation (J13), to the template's recipients and the site's
-        /// general manager, found by job title (J14/J18), with the template filled in; the site's
+        /// A site without mail settings of its own sends its feedback mail with the
+        /// settings of its organisation, to the template's recipients and the site's
+        /// general manager, found by job title, with the template filled in; the site's
         /// template is saved with the site's mail service, which holds no settings of its own.
         /// </summary>
         [Fact]

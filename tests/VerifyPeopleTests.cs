@@ -9,7 +9,7 @@ using Xunit;
 namespace Planet.Torvovel.TimeClock.Tests
 {
     /// <summary>
-    /// The people jobs run end to end across the areas: an employee record (J14) rests on the
+    /// The people jobs run end to end across the areas: an employee record rests on the
     /// organisation's structure, the employees' rows and the pay rates.
     /// </summary>
     public class VerifyPeopleTests
@@ -22,7 +22,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         [Fact]
-        public void J14_ANewEmployeeIsPaidInTheSiteDepartmentsAndItsPageShowsThemWithTheirPayrollCentres()
+        public void ANewEmployeeIsPaidInTheSiteDepartmentsAndItsPageShowsThemWithTheirPayrollCentres()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
             int organisationId = Save(new Organisation { Name = "Reef " + tag });

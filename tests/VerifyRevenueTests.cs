@@ -17,9 +17,9 @@ namespace Planet.Torvovel.TimeClock.Tests
     public class VerifyRevenueTests
     {
         /// <summary>
-        /// A booking sent through the PMS feed (J39) is held in the pickup (J40) under the rate
-        /// group and rate code it was sent with and the yield level of its rate group (J44), as a
-        /// share of the rooms the site's accommodation availability gives it (J50).
+        /// A booking sent through the PMS feed is held in the pickup under the rate
+        /// group and rate code it was sent with and the yield level of its rate group, as a
+        /// share of the rooms the site's accommodation availability gives it.
         /// </summary>
         [Fact]
         public void AFedBookingIsHeldUnderItsRateCodesAndYieldLevelAgainstTheRoomsAvailable()

@@ -25,12 +25,12 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         /// <summary>
-        /// J26, J27: the site's GST that SiteService saves (reference data) is added to, or held
+        /// The site's GST that SiteService saves (reference data) is added to, or held
         /// in, the billing of the customer's invoiced week, which keeps the quantities invoiced
         /// when a locked day is edited afterwards.
         /// </summary>
         [Fact]
-        public void J27_TheInvoicedBillingTakesTheSitesSavedGstAndKeepsTheInvoicedQuantities()
+        public void TheInvoicedBillingTakesTheSitesSavedGstAndKeepsTheInvoicedQuantities()
         {
             string name = "VS" + Guid.NewGuid().ToString("N").Substring(0, 8);
             int org = Save(new Organisation { Name = name });

@@ -21,11 +21,11 @@ namespace Planet.Torvovel.TimeClock.Tests
         }
 
         /// <summary>
-        /// Housekeeping (J25) reads the rosters (J22): an attendant on leave today is not rostered,
+        /// Housekeeping reads the rosters: an attendant on leave today is not rostered,
         /// and the payroll room cleaning centres are those of a payroll centre type (group 3).
         /// </summary>
         [Fact]
-        public void J25_AttendantsOnLeaveAreNotRosteredAndPayrollRoomCentresAreListed()
+        public void AttendantsOnLeaveAreNotRosteredAndPayrollRoomCentresAreListed()
         {
             Hosting.SignIn("hk");
             string name = "V" + Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -9,7 +9,7 @@ using Xunit;
 namespace Planet.Torvovel.TimeClock.Tests
 {
     /// <summary>
-    /// Signing in and the session context (J01), and the application log (J05), through the
+    /// Signing in and the session context, and the application log, through the
     /// membership service as the web application hosts it.
     /// </summary>
     public class WebTests
