@@ -199,7 +199,7 @@ namespace Planet.Torvovel.TimeClock.Business
         {
             List<Pickup> pickupList = new List<Pickup>();
             Data.DataLayer dataLayer = new Data.DataLayer();
-            string organisation = "22";
+            string publicRateGroup = "22";
             // The wash percentage arrives as a whole number, for example 5 for 5%, and is used as
             // a fraction.
             washPercent /= 100;
@@ -249,7 +249,7 @@ namespace Planet.Torvovel.TimeClock.Business
 
             List<SiteSeason> siteSeasonList = dataLayer.ListSiteSeason(siteID, null);
             List<SiteDemandCurve> siteDemandCurveList = dataLayer.ListSiteDemandCurve(siteID, null);
-            List<PickupPMS> pmsList = dataLayer.ListPMSHoldings(siteID, dateStart, dateEnd, lowYieldGroup, organisation);
+            List<PickupPMS> pmsList = dataLayer.ListPMSHoldings(siteID, dateStart, dateEnd, lowYieldGroup, publicRateGroup);
             pmsList = ConvertBookDateToDateOfPickupPMS(pmsList);
             List<AverageSeasonRate> averageSeasonRateList = dataLayer.ListAverageSeasonRate(siteID, dateStart, dateEnd);
             List<PickupForecastBudget> pickupForecastBudgetList = dataLayer.ListPickupForecastBudget(siteID, dateStart, dateEnd);
@@ -267,7 +267,7 @@ namespace Planet.Torvovel.TimeClock.Business
             var minDate = (minDateHist != null && minDateHist.Value < dateFromPrevYear) ? minDateHist.Value : dateFromPrevYear;
             var maxDate = (DateTime.Today > toDatePrevYear) ? DateTime.Today : toDatePrevYear;
 
-            List<PickupPMS> pmsSubstitutedList = dataLayer.ListPMSHoldingsSubstituted(siteID, minDate, maxDate, lowYieldGroup, organisation);
+            List<PickupPMS> pmsSubstitutedList = dataLayer.ListPMSHoldingsSubstituted(siteID, minDate, maxDate, lowYieldGroup, publicRateGroup);
             pmsSubstitutedList = ConvertBookDateToDateOfPickupPMS(pmsSubstitutedList);
 
             var cancelledbookingList = dataLayer.ListCancelledBookingsPeriod(siteID, minDate, maxDate);
@@ -294,7 +294,7 @@ namespace Planet.Torvovel.TimeClock.Business
                 // gaps.
                 if (siteDemandLevel != null)
                 {
-                    Pickup pickup = BuildOnePickupData(siteID, resortRateFlag, dateEntry, lastYearDate, dateFrom, dateEntryPrevYear, dateNow, current, washPercent, adjustPickup, lowYieldGroup, adjustDayMarker, organisation, metaDataList, siteCompetitorAverage, yieldList, yieldListPreviousYear, historicalPickupList, siteDemandLevel, demandLevelId, siteDemandCurveList, pmsList, pmsSubstitutedList, cancelledbookingList, pickupForecastBudget, averageSeasonRate, historicalPickupDate, pmsDayMarker, siteSeasonList);
+                    Pickup pickup = BuildOnePickupData(siteID, resortRateFlag, dateEntry, lastYearDate, dateFrom, dateEntryPrevYear, dateNow, current, washPercent, adjustPickup, lowYieldGroup, adjustDayMarker, publicRateGroup, metaDataList, siteCompetitorAverage, yieldList, yieldListPreviousYear, historicalPickupList, siteDemandLevel, demandLevelId, siteDemandCurveList, pmsList, pmsSubstitutedList, cancelledbookingList, pickupForecastBudget, averageSeasonRate, historicalPickupDate, pmsDayMarker, siteSeasonList);
                     pickup.NoOffset = noOffset;
                     pickupList.Add(pickup);
                 }

@@ -380,13 +380,12 @@ namespace Planet.Torvovel.TimeClock.Data
         }
 
         /// <summary>
-        /// The current holdings of each stay date by book date. The public rate group arrives
-        /// here as organisation (BuildPickupData passes it in that place).
+        /// The current holdings of each stay date by book date.
         /// </summary>
-        public List<PickupPMS> ListPMSHoldings(int siteID, DateTime dateStart, DateTime dateEnd, string lowYieldGroup, string organisation)
+        public List<PickupPMS> ListPMSHoldings(int siteID, DateTime dateStart, DateTime dateEnd, string lowYieldGroup, string publicRateGroup)
         {
             return ReadList<PickupPMS>(PmsHoldings(false), Factory.PopulatePickupPMSList, P("siteId", siteID), P("dateStart", dateStart),
-                P("dateEnd", dateEnd), P("lowYieldGroup", lowYieldGroup), P("publicRateGroup", organisation));
+                P("dateEnd", dateEnd), P("lowYieldGroup", lowYieldGroup), P("publicRateGroup", publicRateGroup));
         }
 
         /// <summary>
@@ -1141,9 +1140,9 @@ namespace Planet.Torvovel.TimeClock.Data
         }
 
         /// <summary>The first profile of the id, micro-centre (id) and PMS (arg3) given, or null.</summary>
-        public MicroCentrePmsProfile GetMicroCentrePmsProfile(int? microCentrePmsProfileId, int? id, int? arg3)
+        public MicroCentrePmsProfile GetMicroCentrePmsProfile(int? microCentrePmsProfileId, int? microCentreId, int? pmsId)
         {
-            return ListMicroCentrePmsProfile(microCentrePmsProfileId, id, arg3).FirstOrDefault();
+            return ListMicroCentrePmsProfile(microCentrePmsProfileId, microCentreId, pmsId).FirstOrDefault();
         }
 
         public void DeleteMicroCentrePmsProfile(int? microCentrePmsProfileId, int? pmsId, int? microCentreId)
