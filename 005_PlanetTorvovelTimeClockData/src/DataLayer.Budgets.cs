@@ -697,10 +697,10 @@ namespace Planet.Torvovel.TimeClock.Data
 
         /// <summary>
         /// The KPIs made redundant, with their site, data type and type names: those of one
-        /// action (a merge) by its key, narrowed by site (arg1), centre (arg2), sub-centre (arg3)
-        /// and data type (arg4) when given.
+        /// action (a merge) by its key, narrowed by site, centre, sub-centre and data type when
+        /// given.
         /// </summary>
-        public List<KPIRedundant> ListKPIRedundant(int? arg1, int? arg2, int? arg3, int? arg4, Guid roll)
+        public List<KPIRedundant> ListKPIRedundant(int? siteId, int? centreId, int? subCentreId, int? kpiDataTypeId, Guid roll)
         {
             return ReadList<KPIRedundant>(
                 @"select r.*, s.Name as SiteName, dt.Name as KPIDataTypeName, t.Name as KPITypeName
@@ -709,7 +709,7 @@ namespace Planet.Torvovel.TimeClock.Data
                   where r.ActionKey = @roll and (@siteId is null or r.SiteID = @siteId) and (@centreId is null or r.CentreID = @centreId)
                     and (@subCentreId is null or r.SubCentreID = @subCentreId) and (@kpiDataTypeId is null or r.KPIDataTypeID = @kpiDataTypeId)
                   order by r.SiteID, r.CentreID, r.SubCentreID, r.KPIRedundantID",
-                Factory.PopulateKPIRedundantList, P("roll", roll), P("siteId", arg1), P("centreId", arg2), P("subCentreId", arg3), P("kpiDataTypeId", arg4));
+                Factory.PopulateKPIRedundantList, P("roll", roll), P("siteId", siteId), P("centreId", centreId), P("subCentreId", subCentreId), P("kpiDataTypeId", kpiDataTypeId));
         }
 
         /// <summary>True when a centre or sub-centre KPI carries that KPI name.</summary>
@@ -736,10 +736,10 @@ namespace Planet.Torvovel.TimeClock.Data
         #endregion
         #region Forecasts and estimates
 
-        public Forecast GetForecast(long arg1, int siteId)
+        public Forecast GetForecast(long forecastId, int siteId)
         {
             return Read("select * from Forecast where ForecastID = @forecastId and SiteID = @siteId", Factory.Forecast,
-                P("forecastId", arg1), P("siteId", siteId));
+                P("forecastId", forecastId), P("siteId", siteId));
         }
 
         /// <summary>The forecast of the centre (and sub-centre, or none) for exactly that period.</summary>
@@ -1610,10 +1610,10 @@ namespace Planet.Torvovel.TimeClock.Data
 
         /// <summary>
         /// Writes a department manager's forecast of a centre for one day of a week (the working
-        /// figures, or the original ones when arg9 is set): rate, rooms (arg6), total, guests in
+        /// figures, or the original ones when isOriginal is set): rate, rooms, total, guests in
         /// house, capture rate and walk-ins, in place of what that day held.
         /// </summary>
-        public void SaveDMForecast(int siteId, int centreId, DateTime mondayDate, int iterDay, decimal rate, int arg6, decimal userTotal, int arg8, bool arg9,
+        public void SaveDMForecast(int siteId, int centreId, DateTime mondayDate, int iterDay, decimal rate, int rooms, decimal userTotal, int arg8, bool isOriginal,
             int guestRsvd, decimal captRate, int walkIns, string currentUser)
         {
             Execute(
@@ -1625,8 +1625,8 @@ namespace Planet.Torvovel.TimeClock.Data
                   set Rate = excluded.Rate, NbrRoom = excluded.NbrRoom, UserTotal = excluded.UserTotal, GuestsInHouse = excluded.GuestsInHouse,
                       CaptureRate = excluded.CaptureRate, ExternalWalkIns = excluded.ExternalWalkIns, DateUpdated = localtimestamp,
                       UpdatedBy = excluded.CreatedBy",
-                P("siteId", siteId), P("centreId", centreId), P("weekEnding", mondayDate), P("weekdayId", iterDay), P("rate", rate), P("rooms", arg6),
-                P("userTotal", userTotal), P("isOriginal", arg9), P("guests", guestRsvd), P("captureRate", captRate), P("walkIns", walkIns),
+                P("siteId", siteId), P("centreId", centreId), P("weekEnding", mondayDate), P("weekdayId", iterDay), P("rate", rate), P("rooms", rooms),
+                P("userTotal", userTotal), P("isOriginal", isOriginal), P("guests", guestRsvd), P("captureRate", captRate), P("walkIns", walkIns),
                 P("currentUser", currentUser));
         }
 
@@ -1827,7 +1827,7 @@ namespace Planet.Torvovel.TimeClock.Data
         /// dates: the misc sub-centre of the primary departments takes what the channels'
         /// forecasts (balance and legacy channels aside) hold beyond the rest of the P&amp;L.
         /// </summary>
-        public void UpdateRSFMiscBalance(int siteId, DateTime dateStart, DateTime arg3, string currentUser)
+        public void UpdateRSFMiscBalance(int siteId, DateTime dateStart, DateTime dateEnd, string currentUser)
         {
             Execute(
                 @"with misc as (select s.SubCentreId from SubCentre s where s.CentreId in (select CentreId from " + PrimaryCentres + @" q)
@@ -1851,7 +1851,7 @@ namespace Planet.Torvovel.TimeClock.Data
                   select @siteId, misc.SubCentreId, x.Day, x.Day, x.Quantity, coalesce(x.Total / nullif(x.Quantity, 0), 0), x.Total, x.Total, 8,
                          localtimestamp, @currentUser
                   from figures x cross join misc",
-                P("siteId", siteId), P("dateStart", dateStart), P("dateEnd", arg3), P("currentUser", currentUser));
+                P("siteId", siteId), P("dateStart", dateStart), P("dateEnd", dateEnd), P("currentUser", currentUser));
         }
 
         /// <summary>The site's inflation settings from a year on.</summary>

@@ -110,17 +110,17 @@ namespace Planet.Torvovel.TimeClock.Data
         }
 
         /// <summary>
-        /// The organisation's sites for a pick list: one site when siteId is given. arg2 is
-        /// showLegacy; listSites and arg5 (sites with their competition names) change nothing here.
+        /// The organisation's sites for a pick list: one site when siteId is given. listSites and
+        /// arg5 (sites with their competition names) change nothing here.
         /// </summary>
-        public List<SiteServiceEntity> ListSite(int? organisationId, bool arg2, int? siteId, bool listSites, bool arg5)
+        public List<SiteServiceEntity> ListSite(int? organisationId, bool showLegacy, int? siteId, bool listSites, bool arg5)
         {
             return ReadList<SiteServiceEntity>(
                 @"select s.SiteID, s.Name from Site s
                   where (@organisationId is null or s.OrganisationID = @organisationId) and (@siteId is null or s.SiteID = @siteId)
                     and (@showLegacy or not coalesce(s.IsLegacy, false))
                   order by s.DisplayIndex, s.Name",
-                Factory.PopulateSiteServiceEntityList, P("organisationId", organisationId), P("siteId", siteId), P("showLegacy", arg2));
+                Factory.PopulateSiteServiceEntityList, P("organisationId", organisationId), P("siteId", siteId), P("showLegacy", showLegacy));
         }
 
         /// <summary>The sites of the site group (every site when none is given).</summary>
@@ -681,15 +681,15 @@ namespace Planet.Torvovel.TimeClock.Data
             UpdateDisplayIndex("SubCentre", "SubCentreId", "CentreId", sourceSubCentreID, displayIndex);
         }
 
-        /// <summary>The micro-centres, of the sub-centre id when given.</summary>
-        public List<MicroCentre> ListMicroCentre(int? microCentreId, int? id, bool? showLegacy)
+        /// <summary>The micro-centres, of the sub-centre that subCentreId names when given.</summary>
+        public List<MicroCentre> ListMicroCentre(int? microCentreId, int? subCentreId, bool? showLegacy)
         {
             return ReadList<MicroCentre>(
                 @"select * from MicroCentre
                   where (@microCentreId is null or MicroCentreId = @microCentreId) and (@subCentreId is null or SubCentreId = @subCentreId)
                     and (@showLegacy is null or @showLegacy or not coalesce(IsLegacy, false))
                   order by DisplayIndex, Name",
-                Factory.PopulateMicroCentreList, P("microCentreId", microCentreId), P("subCentreId", id), P("showLegacy", showLegacy));
+                Factory.PopulateMicroCentreList, P("microCentreId", microCentreId), P("subCentreId", subCentreId), P("showLegacy", showLegacy));
         }
 
         public MicroCentre GetMicroCentre(int microCentreId)

@@ -664,7 +664,7 @@ namespace Planet.Torvovel.TimeClock.Data
         /// decision type for the date (a new batch when there is none): the decision on the same
         /// yield level, rate group, rate code and room type there is updated, or added.
         /// </summary>
-        public void SaveDecision(int siteId, string sitePropCode, DateTime date, int? daymarker, string yieldLevelCode, int? yLAllocation, string rateGroupCode, int? rGAllocation, string rateCode, int? rCAllocation, string roomTypeCode, int? rTAllocation, decimal? rate, int? arg14, bool? isOpened, string updatedBy)
+        public void SaveDecision(int siteId, string sitePropCode, DateTime date, int? daymarker, string yieldLevelCode, int? yLAllocation, string rateGroupCode, int? rGAllocation, string rateCode, int? rCAllocation, string roomTypeCode, int? rTAllocation, decimal? rate, int? occupancyPercent, bool? isOpened, string updatedBy)
         {
             Execute(
                 @"with found as (
@@ -697,7 +697,7 @@ namespace Planet.Torvovel.TimeClock.Data
                 P("siteId", siteId), P("propertyCode", sitePropCode), P("date", date), P("decisionTypeId", daymarker),
                 P("yieldLevelCode", yieldLevelCode), P("ylAllocation", yLAllocation), P("rateGroupCode", rateGroupCode),
                 P("rgAllocation", rGAllocation), P("rateCode", rateCode), P("rcAllocation", rCAllocation), P("roomTypeCode", roomTypeCode),
-                P("rtAllocation", rTAllocation), P("rate", rate), P("occupancyPercent", arg14), P("isOpened", isOpened), P("updatedBy", updatedBy));
+                P("rtAllocation", rTAllocation), P("rate", rate), P("occupancyPercent", occupancyPercent), P("isOpened", isOpened), P("updatedBy", updatedBy));
         }
 
         /// <summary>Marks the batch published now.</summary>
@@ -719,26 +719,26 @@ namespace Planet.Torvovel.TimeClock.Data
                 Factory.PopulateDecisionBatchList, P("decisionTypeId", decisionTypeId));
         }
 
-        /// <summary>The decisions of the batches not published yet (of the type, and of the batch arg2, where given).</summary>
-        public List<Decision> ListDecisionForPublisher(int? decisionTypeId, int? arg2)
+        /// <summary>The decisions of the batches not published yet (of the type, and of the batch decisionBatchId, where given).</summary>
+        public List<Decision> ListDecisionForPublisher(int? decisionTypeId, int? decisionBatchId)
         {
             return ReadList<Decision>(
                 @"select d.* from Decision d join DecisionBatch b on b.DecisionBatchId = d.DecisionBatchId
                   where not coalesce(b.IsPublished, false) and (@decisionTypeId is null or b.DecisionTypeId = @decisionTypeId)
                     and (@decisionBatchId is null or b.DecisionBatchId = @decisionBatchId)
                   order by d.DecisionBatchId, d.DecisionId",
-                Factory.PopulateDecisionList, P("decisionTypeId", decisionTypeId), P("decisionBatchId", arg2));
+                Factory.PopulateDecisionList, P("decisionTypeId", decisionTypeId), P("decisionBatchId", decisionBatchId));
         }
 
-        /// <summary>The dates of the batches not published yet (of the type, and of the batch arg2, where given).</summary>
-        public List<DecisionDate> ListDecisionDateForPublisher(int? decisionTypeId, int? arg2)
+        /// <summary>The dates of the batches not published yet (of the type, and of the batch decisionBatchId, where given).</summary>
+        public List<DecisionDate> ListDecisionDateForPublisher(int? decisionTypeId, int? decisionBatchId)
         {
             return ReadList<DecisionDate>(
                 @"select d.* from DecisionDate d join DecisionBatch b on b.DecisionBatchId = d.DecisionBatchId
                   where not coalesce(b.IsPublished, false) and (@decisionTypeId is null or b.DecisionTypeId = @decisionTypeId)
                     and (@decisionBatchId is null or b.DecisionBatchId = @decisionBatchId)
                   order by d.DecisionBatchId, d.Date",
-                Factory.PopulateDecisionDateList, P("decisionTypeId", decisionTypeId), P("decisionBatchId", arg2));
+                Factory.PopulateDecisionDateList, P("decisionTypeId", decisionTypeId), P("decisionBatchId", decisionBatchId));
         }
 
         /// <summary>The rule decisions not published yet, of the decision type where given.</summary>
@@ -751,14 +751,14 @@ namespace Planet.Torvovel.TimeClock.Data
         }
 
         /// <summary>Deletes the rule decisions of the site and type on those codes.</summary>
-        public void DeleteRuleDecision(int? siteId, int arg2, string yieldLevelCode, string rateGroupCode, string rateCode, string roomTypeCode)
+        public void DeleteRuleDecision(int? siteId, int decisionTypeId, string yieldLevelCode, string rateGroupCode, string rateCode, string roomTypeCode)
         {
             Execute(
                 @"delete from RuleDecision
                   where SiteId is not distinct from @siteId and DecisionTypeId = @decisionTypeId and YieldLevelCode is not distinct from @yieldLevelCode
                     and RateGroupCode is not distinct from @rateGroupCode and RateCode is not distinct from @rateCode
                     and RoomTypeCode is not distinct from @roomTypeCode",
-                P("siteId", siteId), P("decisionTypeId", arg2), P("yieldLevelCode", yieldLevelCode), P("rateGroupCode", rateGroupCode),
+                P("siteId", siteId), P("decisionTypeId", decisionTypeId), P("yieldLevelCode", yieldLevelCode), P("rateGroupCode", rateGroupCode),
                 P("rateCode", rateCode), P("roomTypeCode", roomTypeCode));
         }
 

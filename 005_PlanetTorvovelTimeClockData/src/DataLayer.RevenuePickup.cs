@@ -529,21 +529,21 @@ namespace Planet.Torvovel.TimeClock.Data
                   order by d.day, " + groupColumns;
         }
 
-        /// <summary>The holdings of the stay date at each book date by revenue stream (of the stream arg2 alone when given).</summary>
-        public List<Booking> ListHoldingsByRevenueStream(int siteId, int? arg2, DateTime dateEnd, DateTime dateStart, DateTime dateEntry)
+        /// <summary>The holdings of the stay date at each book date by revenue stream (of the stream rosterCentreId alone when given).</summary>
+        public List<Booking> ListHoldingsByRevenueStream(int siteId, int? rosterCentreId, DateTime dateEnd, DateTime dateStart, DateTime dateEntry)
         {
             return ReadList<Booking>(
                 HoldingsAtEachBookDate("b.RosterCentreId, rc.Name", "b.RosterCentreId, rc.Name", "left join RosterCentre rc on rc.RosterCentreId = b.RosterCentreId"),
-                Factory.PopulateHoldingsByRevenueStreamList, P("siteId", siteId), P("rosterCentreId", arg2), P("dateEnd", dateEnd),
+                Factory.PopulateHoldingsByRevenueStreamList, P("siteId", siteId), P("rosterCentreId", rosterCentreId), P("dateEnd", dateEnd),
                 P("dateStart", dateStart), P("dateEntry", dateEntry));
         }
 
-        /// <summary>The holdings of the stay date at each book date by room type (of the revenue stream arg2 alone when given).</summary>
-        public List<Booking> ListHoldingsByRoomType(int siteId, int? arg2, DateTime dateEnd, DateTime dateStart, DateTime dateEntry)
+        /// <summary>The holdings of the stay date at each book date by room type (of the revenue stream rosterCentreId alone when given).</summary>
+        public List<Booking> ListHoldingsByRoomType(int siteId, int? rosterCentreId, DateTime dateEnd, DateTime dateStart, DateTime dateEntry)
         {
             return ReadList<Booking>(
                 HoldingsAtEachBookDate("b.RoomType", "b.RoomType", ""),
-                Factory.PopulateHoldingsByRoomTypeList, P("siteId", siteId), P("rosterCentreId", arg2), P("dateEnd", dateEnd),
+                Factory.PopulateHoldingsByRoomTypeList, P("siteId", siteId), P("rosterCentreId", rosterCentreId), P("dateEnd", dateEnd),
                 P("dateStart", dateStart), P("dateEntry", dateEntry));
         }
 

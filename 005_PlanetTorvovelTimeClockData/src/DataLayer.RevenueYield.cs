@@ -217,7 +217,7 @@ namespace Planet.Torvovel.TimeClock.Data
         }
 
         /// <summary>Stores the site's statistics for a competitive set and month, replacing earlier ones.</summary>
-        public void SaveSiteCompetitorStatistics(int arg1, int arg2, int arg3, int arg4, decimal? occupancy, decimal? occupancyCompetitiveSet, string occupancyRank, decimal? adr, decimal? adrCompetitiveSet, string adrRank, string revParRank, string revParGrowthRank, string currentUser)
+        public void SaveSiteCompetitorStatistics(int siteId, int competitiveSetId, int year, int month, decimal? occupancy, decimal? occupancyCompetitiveSet, string occupancyRank, decimal? adr, decimal? adrCompetitiveSet, string adrRank, string revParRank, string revParGrowthRank, string currentUser)
         {
             Execute(
                 @"insert into SiteCompetitorStatistics (SiteId, CompetitiveSetId, Year, Month, Occupancy, OccupancyCompetitiveSet, OccupancyRank, Adr,
@@ -228,7 +228,7 @@ namespace Planet.Torvovel.TimeClock.Data
                       Occupancy = excluded.Occupancy, OccupancyCompetitiveSet = excluded.OccupancyCompetitiveSet, OccupancyRank = excluded.OccupancyRank,
                       Adr = excluded.Adr, AdrCompetitiveSet = excluded.AdrCompetitiveSet, AdrRank = excluded.AdrRank, RevParRank = excluded.RevParRank,
                       RevParGrowthRank = excluded.RevParGrowthRank, DateUpdated = localtimestamp, UpdatedBy = excluded.CreatedBy",
-                P("siteId", arg1), P("competitiveSetId", arg2), P("year", arg3), P("month", arg4), P("occupancy", occupancy),
+                P("siteId", siteId), P("competitiveSetId", competitiveSetId), P("year", year), P("month", month), P("occupancy", occupancy),
                 P("occupancyCompetitiveSet", occupancyCompetitiveSet), P("occupancyRank", occupancyRank), P("adr", adr),
                 P("adrCompetitiveSet", adrCompetitiveSet), P("adrRank", adrRank), P("revParRank", revParRank),
                 P("revParGrowthRank", revParGrowthRank), P("currentUser", currentUser));
@@ -588,15 +588,15 @@ namespace Planet.Torvovel.TimeClock.Data
                 Factory.FillSiteYieldLevelList, P("siteId", siteId), P("loadLegacy", loadLegacy));
         }
 
-        /// <summary>The rate groups of the site's yield levels (arg2: of one yield level).</summary>
-        public List<RateGroup> ListRateGroup(int? siteId, int? arg2, bool loadLegacy)
+        /// <summary>The rate groups of the site's yield levels (siteYieldLevelId: of one yield level).</summary>
+        public List<RateGroup> ListRateGroup(int? siteId, int? siteYieldLevelId, bool loadLegacy)
         {
             return ReadList<RateGroup>(
                 @"select g.*, l.Code as YieldLevelCode from RateGroup g join SiteYieldLevel l on l.SiteYieldLevelId = g.SiteYieldLevelId
                   where (@siteId is null or l.SiteId = @siteId) and (@siteYieldLevelId is null or g.SiteYieldLevelId = @siteYieldLevelId)
                     and (@loadLegacy or not coalesce(g.IsLegacy, false))
                   order by l.Priority, l.Code, g.Code",
-                Factory.FillRateGroupList, P("siteId", siteId), P("siteYieldLevelId", arg2), P("loadLegacy", loadLegacy));
+                Factory.FillRateGroupList, P("siteId", siteId), P("siteYieldLevelId", siteYieldLevelId), P("loadLegacy", loadLegacy));
         }
 
         /// <summary>The rate codes with their group and yield level codes.</summary>
@@ -606,25 +606,25 @@ namespace Planet.Torvovel.TimeClock.Data
               join RateGroup g on g.RateGroupId = c.RateGroupId
               join SiteYieldLevel l on l.SiteYieldLevelId = g.SiteYieldLevelId ";
 
-        /// <summary>The rate codes of the site (arg2: of one rate group; arg3: one rate code).</summary>
-        public List<RateCode> ListRateCode(int? siteId, int? arg2, int? arg3, bool loadLegacy)
+        /// <summary>The rate codes of the site (rateGroupId: of one rate group; rateCodeId: one rate code).</summary>
+        public List<RateCode> ListRateCode(int? siteId, int? rateGroupId, int? rateCodeId, bool loadLegacy)
         {
             return ReadList<RateCode>(
                 RateCodeQuery + @"where (@siteId is null or l.SiteId = @siteId) and (@rateGroupId is null or c.RateGroupId = @rateGroupId)
                                     and (@rateCodeId is null or c.RateCodeId = @rateCodeId) and (@loadLegacy or not coalesce(c.IsLegacy, false))
                                   order by l.Priority, l.Code, g.Code, c.Code",
-                Factory.FillRateCodeList, P("siteId", siteId), P("rateGroupId", arg2), P("rateCodeId", arg3), P("loadLegacy", loadLegacy));
+                Factory.FillRateCodeList, P("siteId", siteId), P("rateGroupId", rateGroupId), P("rateCodeId", rateCodeId), P("loadLegacy", loadLegacy));
         }
 
         /// <summary>
         /// The site's rate codes of that code, or of the rate group of that code (the booking feed
         /// asks with a booking's rate group first).
         /// </summary>
-        public List<RateCode> ListRateCodeByCode(int arg1, string rateCode)
+        public List<RateCode> ListRateCodeByCode(int siteId, string rateCode)
         {
             return ReadList<RateCode>(RateCodeQuery + @"where l.SiteId = @siteId and (c.Code = @rateCode or g.Code = @rateCode)
                                                         order by c.Code = @rateCode desc, coalesce(c.IsLegacy, false), c.RateCodeId",
-                Factory.FillRateCodeList, P("siteId", arg1), P("rateCode", rateCode));
+                Factory.FillRateCodeList, P("siteId", siteId), P("rateCode", rateCode));
         }
 
         /// <summary>
@@ -639,9 +639,9 @@ namespace Planet.Torvovel.TimeClock.Data
 
         /// <summary>
         /// The room types of the rate codes of the organisation's sites (siteId: of one site;
-        /// arg3: of one rate code); the room type's name is its code.
+        /// rateCodeId: of one rate code); the room type's name is its code.
         /// </summary>
-        public List<RateCodeRoomType> ListRateCodeRoomType(int orgId, int? siteId, int? arg3, bool loadLegacy)
+        public List<RateCodeRoomType> ListRateCodeRoomType(int orgId, int? siteId, int? rateCodeId, bool loadLegacy)
         {
             return ReadList<RateCodeRoomType>(
                 "select rt.*, c.Code as RateCode, t.Name as RoomTypeCode, t.OrganisationId, t.SiteId from RateCodeRoomType rt " + RateCodeRoomTypeJoins +
@@ -649,7 +649,7 @@ namespace Planet.Torvovel.TimeClock.Data
                   where s.OrganisationID = @orgId and (@siteId is null or l.SiteId = @siteId) and (@rateCodeId is null or rt.RateCodeId = @rateCodeId)
                     and (@loadLegacy or not coalesce(rt.IsLegacy, false))
                   order by c.Code, t.Name",
-                Factory.FillRateCodeRoomTypeList, P("orgId", orgId), P("siteId", siteId), P("rateCodeId", arg3), P("loadLegacy", loadLegacy));
+                Factory.FillRateCodeRoomTypeList, P("orgId", orgId), P("siteId", siteId), P("rateCodeId", rateCodeId), P("loadLegacy", loadLegacy));
         }
 
         public List<RateAvailType> ListRateAvailType()

@@ -50,13 +50,13 @@ namespace Planet.Torvovel.TimeClock.Data
                 Factory.FillAwardShiftList, P("awardId", awardId));
         }
 
-        /// <summary>The overtime rules of the award arg1.</summary>
-        public List<AwardOvertime> ListAwardOvertimeRule(int arg1)
+        /// <summary>The overtime rules of the award awardId.</summary>
+        public List<AwardOvertime> ListAwardOvertimeRule(int awardId)
         {
             return ReadList<AwardOvertime>(
                 @"select a.*, r.Name as OvertimeRuleName from AwardOvertime a left join OvertimeRule r on r.OvertimeRuleID = a.OvertimeRuleID
                   where a.AwardID = @awardId order by r.DisplayIndex, r.Name, a.AwardOvertimeID",
-                Factory.FillAwardOvertimeList, P("awardId", arg1));
+                Factory.FillAwardOvertimeList, P("awardId", awardId));
         }
 
         /// <summary>The pay levels of the award, or of every award when awardId is null.</summary>
@@ -116,15 +116,15 @@ namespace Planet.Torvovel.TimeClock.Data
                 Factory.FillShiftList, P("organisationId", organisationId), P("showLegacy", showLegacy));
         }
 
-        /// <summary>The shift definitions of the awards of the site; arg2 shows legacy shifts and awards.</summary>
-        public List<Shift> ListShiftForSite(int siteId, bool arg2)
+        /// <summary>The shift definitions of the awards of the site; showLegacy shows legacy shifts and awards.</summary>
+        public List<Shift> ListShiftForSite(int siteId, bool showLegacy)
         {
             return ReadList<Shift>(
                 ShiftQuery + @"where exists (select 1 from AwardShift a join SiteAward sa on sa.AwardID = a.AwardID join Award aw on aw.AwardID = a.AwardID
                                              where a.ShiftID = s.ShiftID and sa.SiteID = @siteId and (@showLegacy or not coalesce(aw.IsLegacy, false)))
                                  and (@showLegacy or not coalesce(s.IsLegacy, false))
                                order by s.DisplayIndex, s.Name",
-                Factory.FillShiftList, P("siteId", siteId), P("showLegacy", arg2));
+                Factory.FillShiftList, P("siteId", siteId), P("showLegacy", showLegacy));
         }
 
         /// <summary>Deletes the shift definition with its loadings and its links to awards.</summary>
@@ -226,11 +226,11 @@ namespace Planet.Torvovel.TimeClock.Data
                 Factory.PopulateOvertimeRuleList, P("organisationId", organisationId), P("siteId", siteId), P("showLegacy", showLegacy));
         }
 
-        /// <summary>The loadings of the overtime rule arg1, one for each employee type.</summary>
-        public List<OvertimeLoading> ListOvertimeLoading(int arg1)
+        /// <summary>The loadings of the overtime rule overtimeRuleId, one for each employee type.</summary>
+        public List<OvertimeLoading> ListOvertimeLoading(int overtimeRuleId)
         {
             return ReadList<OvertimeLoading>("select * from OvertimeLoading where OvertimeRuleID = @overtimeRuleId order by EmployeeTypeID, OvertimeLoadingID",
-                Factory.PopulateOvertimeLoadingList, P("overtimeRuleId", arg1));
+                Factory.PopulateOvertimeLoadingList, P("overtimeRuleId", overtimeRuleId));
         }
 
         /// <summary>Deletes the overtime rule with its loadings and its links to awards.</summary>
@@ -289,10 +289,10 @@ namespace Planet.Torvovel.TimeClock.Data
 
         /// <summary>
         /// The rosters that match every filter given: the site of the employee, the department
-        /// and roster centre (arg3) of the centre, the week ending, and the roster's date from
+        /// and roster centre (rosterCentreId) of the centre, the week ending, and the roster's date from
         /// startDate to endDate (dates only).
         /// </summary>
-        public List<Roster> ListRoster(int? siteId, int? departmentId, int? arg3, int? centreId, int? employeeId, DateTime? dateWeekEnding, DateTime? startDate, DateTime? endDate)
+        public List<Roster> ListRoster(int? siteId, int? departmentId, int? rosterCentreId, int? centreId, int? employeeId, DateTime? dateWeekEnding, DateTime? startDate, DateTime? endDate)
         {
             return ReadList<Roster>(
                 @"select r.* from Roster r
@@ -308,7 +308,7 @@ namespace Planet.Torvovel.TimeClock.Data
                     and (@startDate is null or " + RosterDate + @" >= @startDate::date)
                     and (@endDate is null or " + RosterDate + @" <= @endDate::date)
                   order by r.EmployeeID, " + RosterDate + ", r.CentreID, r.RosterID",
-                Factory.FillRosterList, P("siteId", siteId), P("departmentId", departmentId), P("rosterCentreId", arg3), P("centreId", centreId),
+                Factory.FillRosterList, P("siteId", siteId), P("departmentId", departmentId), P("rosterCentreId", rosterCentreId), P("centreId", centreId),
                 P("employeeId", employeeId), P("dateWeekEnding", dateWeekEnding), P("startDate", startDate), P("endDate", endDate));
         }
 
