@@ -9,8 +9,8 @@ using System.Data.SqlClient;
 namespace Planet.Torvovel.TimeClock.Common.GoogleMapDirectionresponseObject
 {
     /// <summary>
-    /// Shape of a directions response read from the mapping service. A member without an explicit
-    /// Name must match its response key exactly, including case and
+    /// Shape of a directions response read from the mapping service. No member gives an explicit
+    /// Name, so each property name must match its response key exactly, including case and
     /// underscores.
     /// </summary>
     [DataContract()]
@@ -61,8 +61,8 @@ namespace Planet.Torvovel.TimeClock.Common.GoogleMapDirectionresponseObject
             get;
             set;
         }
-        [DataMember(Name = "summary")]
-        public string sumary
+        [DataMember()]
+        public string summary
         {
             get;
             set;
@@ -181,14 +181,14 @@ namespace Planet.Torvovel.TimeClock.Common.GoogleMapDirectionresponseObject
     [DataContract()]
     public class Bounds
     {
-        [DataMember(Name = "northeast")]
-        public LatLng northwest
+        [DataMember()]
+        public LatLng northeast
         {
             get;
             set;
         }
-        [DataMember(Name = "southwest")]
-        public LatLng southeast
+        [DataMember()]
+        public LatLng southwest
         {
             get;
             set;
