@@ -63,7 +63,13 @@ namespace Planet.Torvovel.TimeClock.Tests
         /// <summary>The site's award has an overtime rule of 18:00 to 23:59 on Mondays and Sundays, 150 % for casuals.</summary>
         static void EveningOvertime(Place p)
         {
-            int rule = Save(new OvertimeRule { OrganisationId = p.Org, Name = "Evenings", TimeStartInMins = 1080, TimeEndInMins = 1439, WeekDays = 3, MinHoursType = 1 });
+            SiteAwardRule(p, new OvertimeRule { OrganisationId = p.Org, Name = "Evenings", TimeStartInMins = 1080, TimeEndInMins = 1439, WeekDays = 3, MinHoursType = 1 });
+        }
+
+        /// <summary>The rule, at 150 % for casuals, is the overtime rule of an award of the site.</summary>
+        static void SiteAwardRule(Place p, OvertimeRule overtimeRule)
+        {
+            int rule = Save(overtimeRule);
             Save(new OvertimeLoading { OvertimeRuleId = rule, EmployeeTypeId = 4, LoadingPercentage = 150 });
             int award = Save(new Award { OrganisationId = p.Org, Name = "Award" });
             Save(new SiteAward { SiteId = p.Site, AwardId = award });
@@ -278,11 +284,7 @@ namespace Planet.Torvovel.TimeClock.Tests
         public void AWeeklyOvertimeRuleCountsOnlyTheHoursOfTheShiftsOwnWeek()
         {
             Place p = NewPlace();
-            int rule = Save(new OvertimeRule { OrganisationId = p.Org, Name = "Over 8 a week", MinHours = 8, MinHoursType = 2, WeekDays = (int)OvertimeRule.WeekDayValues.EntireWeek });
-            Save(new OvertimeLoading { OvertimeRuleId = rule, EmployeeTypeId = 4, LoadingPercentage = 150 });
-            int award = Save(new Award { OrganisationId = p.Org, Name = "Award" });
-            Save(new SiteAward { SiteId = p.Site, AwardId = award });
-            Save(new AwardOvertime { AwardId = award, OvertimeRuleId = rule });
+            SiteAwardRule(p, new OvertimeRule { OrganisationId = p.Org, Name = "Over 8 a week", MinHours = 8, MinHoursType = 2, WeekDays = (int)OvertimeRule.WeekDayValues.EntireWeek });
 
             // Friday of the week before, in the same fortnight, then ten hours on Wednesday with no Monday shift between.
             AddTimeCard(p, Monday.AddDays(-3), 0, 9, 17);
