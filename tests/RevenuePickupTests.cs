@@ -184,6 +184,17 @@ namespace Planet.Torvovel.TimeClock.Tests
             Pickup cached = dl.ListPickupDefault(h.OrganisationId, h.SiteId, day.AddDays(-3), day.AddDays(3), false).Single();
             Assert.Equal(9m, cached.TotalPickup);
             Assert.Equal(day, cached.DateEndPeriod);
+
+            // A defined financial period that ends on 3 August holds July's rows, whose daily average is taken over July's 31 days.
+            set.Date02 = day.AddMonths(-6);
+            set.Date03 = day.AddMonths(6);
+            General.SaveRecord(set);
+            Database.Scalar("insert into PickupCachedResults (ParameterSetValuesId, SiteId, DateEndPeriod, Holdings) select @p0, @p1, d, 4 from generate_series('2029-07-01'::timestamp, '2029-07-31', '1 day') d where d <> @p2",
+                (int)set.RecordId, h.SiteId, day);
+            General.SaveRecord(new FinancialPeriod { OrganisationId = h.OrganisationId, FinancialYear = 2029, PeriodNumber = 11, DateOfPeriodStart = new DateTime(2029, 7, 4), DateOfPeriodEnd = new DateTime(2029, 8, 3), CreatedBy = "setup" });
+            Pickup july = DataContractMethods.ListPickupDefault(h.OrganisationId, h.SiteId, 3, true, new DateTime(2029, 7, 1), new DateTime(2029, 7, 31), false).Single();
+            Assert.Equal(new DateTime(2029, 8, 3), july.DateEndPeriod);
+            Assert.Equal(4m, july.Holdings);
         }
 
         [Fact]

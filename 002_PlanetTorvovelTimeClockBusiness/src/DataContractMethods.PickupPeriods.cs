@@ -92,52 +92,54 @@ namespace Planet.Torvovel.TimeClock.Business
                 // and on dateEnd, as well as on the row date and useDefinedPeriods.
                 var groupedPickupByMonthEndingDate = pickupList.GroupBy(i => GetDateMonthEnding(financialPeriod, dateEnd, i.DateEndPeriod, useDefinedPeriods));
 
-                // Volume fields here are divided by the day-of-month of the group key instead of
-                // by 7. A key of 30 Apr divides by 30, and a key of 31 Jan divides by 31. Rates
-                // are the same sum ratios as in the weekly branch, with the same fallbacks to 0.
+                // Volume fields here are divided by the days of the calendar month whose rows the
+                // group holds instead of by 7, whatever day the group's period ends on: April
+                // divides by 30, and January by 31. Rates are the same sum ratios as in the weekly
+                // branch, with the same fallbacks to 0.
+                int DaysInMonth(IGrouping<DateTime, Pickup> yl) => DateTime.DaysInMonth(yl.First().DateEndPeriod.Year, yl.First().DateEndPeriod.Month);
                 returnList = groupedPickupByMonthEndingDate
                     .Select(yl => new Pickup
                     {
                         SiteId = yl.Max(t => t.SiteId),
                         Period = (yl.Key.Subtract(dateStart)).Days + 1,
                         DateEndPeriod = yl.Key,
-                        RoomsAvailable = yl.Sum(t => t.RoomsAvailable) / yl.Key.Day,
-                        RoomsSoldForecast = yl.Sum(t => t.RoomsSoldForecast) / yl.Key.Day,
-                        RoomsSoldBudget = yl.Sum(t => t.RoomsSoldBudget) / yl.Key.Day,
-                        RoomsSoldLast = yl.Sum(t => t.RoomsSoldLast) / yl.Key.Day,
-                        GroupWashLast = yl.Sum(t => t.GroupWashLast) / yl.Key.Day,
-                        EstimatedWash = yl.Sum(t => t.EstimatedWash) / yl.Key.Day,
-                        TotalPickup = yl.Sum(t => t.TotalPickup) / yl.Key.Day,
-                        TotalPickupAS = yl.Sum(t => t.TotalPickupAS) / yl.Key.Day,
-                        Holdings = yl.Sum(t => t.Holdings) / yl.Key.Day,
-                        AccomRevenue = yl.Sum(t => t.AccomRevenue)/ yl.Key.Day,
-                        AccomRevenueHoldingsLast = yl.Sum(t => t.AccomRevenueHoldingsLast) / yl.Key.Day,
-                        AccomRevenueLast = yl.Sum(t => t.AccomRevenueLast) / yl.Key.Day,
+                        RoomsAvailable = yl.Sum(t => t.RoomsAvailable) / DaysInMonth(yl),
+                        RoomsSoldForecast = yl.Sum(t => t.RoomsSoldForecast) / DaysInMonth(yl),
+                        RoomsSoldBudget = yl.Sum(t => t.RoomsSoldBudget) / DaysInMonth(yl),
+                        RoomsSoldLast = yl.Sum(t => t.RoomsSoldLast) / DaysInMonth(yl),
+                        GroupWashLast = yl.Sum(t => t.GroupWashLast) / DaysInMonth(yl),
+                        EstimatedWash = yl.Sum(t => t.EstimatedWash) / DaysInMonth(yl),
+                        TotalPickup = yl.Sum(t => t.TotalPickup) / DaysInMonth(yl),
+                        TotalPickupAS = yl.Sum(t => t.TotalPickupAS) / DaysInMonth(yl),
+                        Holdings = yl.Sum(t => t.Holdings) / DaysInMonth(yl),
+                        AccomRevenue = yl.Sum(t => t.AccomRevenue)/ DaysInMonth(yl),
+                        AccomRevenueHoldingsLast = yl.Sum(t => t.AccomRevenueHoldingsLast) / DaysInMonth(yl),
+                        AccomRevenueLast = yl.Sum(t => t.AccomRevenueLast) / DaysInMonth(yl),
                         Rate = (yl.Sum(t => t.Holdings) <= 0) ? 0 : yl.Sum(t => t.AccomRevenue) / yl.Sum(t => t.Holdings),
                         RateLast = (yl.Sum(t => t.RoomsSoldLast) <= 0) ? 0 : yl.Sum(t => t.AccomRevenueLast) / yl.Sum(t => t.RoomsSoldLast),
                         HoldingsRateLast = (yl.Sum(t => t.HoldingsLast) <= 0) ? 0 : yl.Sum(t => t.AccomRevenueHoldingsLast) / yl.Sum(t => t.HoldingsLast),
-                        RoomsAvailableLast = yl.Sum(t => t.RoomsAvailableLast) / yl.Key.Day,
+                        RoomsAvailableLast = yl.Sum(t => t.RoomsAvailableLast) / DaysInMonth(yl),
                         RateForecast = (yl.Sum(t => t.RoomsSoldForecast) <= 0) ? 0 : yl.Sum(t => t.AccomRevenueForecast) / yl.Sum(t => t.RoomsSoldForecast),
                         RateBudget = (yl.Sum(t => t.RoomsSoldBudget) <= 0) ? 0 : yl.Sum(t => t.AccomRevenueBudget) / yl.Sum(t => t.RoomsSoldBudget),
-                        AccomRevenueForecast = yl.Sum(t => t.AccomRevenueForecast) / yl.Key.Day,
-                        AccomRevenueBudget = yl.Sum(t => t.AccomRevenueBudget) / yl.Key.Day,
-                        HoldingsLast = yl.Sum(t => t.HoldingsLast) / yl.Key.Day,
-                        Lo1Rate = yl.Sum(t => t.Lo1Rate) / yl.Key.Day,
-                        LowYieldHoldings = yl.Sum(t => t.LowYieldHoldings) / yl.Key.Day,
-                        LowYieldHoldingsInDemand = yl.Sum(t => t.LowYieldHoldingsInDemand) / yl.Key.Day,
+                        AccomRevenueForecast = yl.Sum(t => t.AccomRevenueForecast) / DaysInMonth(yl),
+                        AccomRevenueBudget = yl.Sum(t => t.AccomRevenueBudget) / DaysInMonth(yl),
+                        HoldingsLast = yl.Sum(t => t.HoldingsLast) / DaysInMonth(yl),
+                        Lo1Rate = yl.Sum(t => t.Lo1Rate) / DaysInMonth(yl),
+                        LowYieldHoldings = yl.Sum(t => t.LowYieldHoldings) / DaysInMonth(yl),
+                        LowYieldHoldingsInDemand = yl.Sum(t => t.LowYieldHoldingsInDemand) / DaysInMonth(yl),
                         DateTodayAdjust = yl.Max(t => t.DateTodayAdjust),
-                        DayMarkerRate = yl.Sum(t=>t.DayMarkerRate) / yl.Key.Day,
-                        PublicRatesBookings = yl.Sum(t => t.PublicRatesBookings) / yl.Key.Day,
-                        RecentDemandPublic = yl.Sum(t => t.RecentDemandPublic) / yl.Key.Day,
-                        VeryRecentDemandPublic = yl.Sum(t => t.VeryRecentDemandPublic) / yl.Key.Day,
-                        RecentDemandTotal = yl.Sum(t => t.RecentDemandTotal) / yl.Key.Day,
-                        GroupHoldings = yl.Sum(t => t.GroupHoldings) / yl.Key.Day,
-                        GroupAccomRevenue = yl.Sum(t => t.GroupAccomRevenue) / yl.Key.Day,
-                        GroupHoldingsLast = yl.Sum(t => t.GroupHoldingsLast) / yl.Key.Day,
+                        DayMarkerRate = yl.Sum(t=>t.DayMarkerRate) / DaysInMonth(yl),
+                        PublicRatesBookings = yl.Sum(t => t.PublicRatesBookings) / DaysInMonth(yl),
+                        RecentDemandPublic = yl.Sum(t => t.RecentDemandPublic) / DaysInMonth(yl),
+                        VeryRecentDemandPublic = yl.Sum(t => t.VeryRecentDemandPublic) / DaysInMonth(yl),
+                        RecentDemandTotal = yl.Sum(t => t.RecentDemandTotal) / DaysInMonth(yl),
+                        GroupHoldings = yl.Sum(t => t.GroupHoldings) / DaysInMonth(yl),
+                        GroupAccomRevenue = yl.Sum(t => t.GroupAccomRevenue) / DaysInMonth(yl),
+                        GroupHoldingsLast = yl.Sum(t => t.GroupHoldingsLast) / DaysInMonth(yl),
                         EstimatedPickupRate = (yl.Sum(t => t.TotalPickup) == 0) ? 0 : yl.Sum(t => t.TotalPickup * t.EstimatedPickupRate) / yl.Sum(t => t.TotalPickup),
                         EstimatedPickupRateAS = (yl.Sum(t => t.TotalPickupAS) == 0) ? 0 : yl.Sum(t => t.TotalPickupAS * t.EstimatedPickupRateAS) / yl.Sum(t => t.TotalPickupAS),
-                        AllotmentHoldings = yl.Sum(t=> t.AllotmentHoldings)/yl.Key.Day,
-                        AllotmentRevenue = yl.Sum(t => t.AllotmentRevenue) / yl.Key.Day,
+                        AllotmentHoldings = yl.Sum(t=> t.AllotmentHoldings)/DaysInMonth(yl),
+                        AllotmentRevenue = yl.Sum(t => t.AllotmentRevenue) / DaysInMonth(yl),
                         KpiTypeId = yl.Max(t=>t.KpiTypeId)
                     })
                     .ToList();
