@@ -77,18 +77,17 @@ namespace Planet.Torvovel.TimeClock.Business
                 // Four-way weighted blend: weights come from site metadata and a null weight drops
                 // its term. The weights are not normalised, so the result is a plain weighted sum.
                 // Example: weights 0.4, 0.3, 0.2, 0.1 with values 100, 90, 80, 70 give 40+27+16+7
-                // = 90. Each FirstOrDefault result is dereferenced here, so all four metadata
-                // types must exist in siteMetaDataList.
-                decimal AvgProjectedRevPar = ((siteMetaDataWeightProjectedRevPAR.Value != null)
+                // = 90. A metadata type missing from siteMetaDataList drops its term too.
+                decimal AvgProjectedRevPar = ((siteMetaDataWeightProjectedRevPAR?.Value != null)
                                                ? (decimal)siteMetaDataWeightProjectedRevPAR.Value * projectedRevPAR
                                                : 0)
-                                            + ((siteMetaDataWeightProjectedOccupancy.Value != null)
+                                            + ((siteMetaDataWeightProjectedOccupancy?.Value != null)
                                                ? (decimal)siteMetaDataWeightProjectedOccupancy.Value * RevParToday
                                                : 0)
-                                            + ((siteMetaDataWeightActualRevPARLastYear.Value != null)
+                                            + ((siteMetaDataWeightActualRevPARLastYear?.Value != null)
                                                ? (decimal)siteMetaDataWeightActualRevPARLastYear.Value * RevParLast
                                                : 0)
-                                            + ((siteMetaDataWeightActualRevPAR4Weeks.Value != null)
+                                            + ((siteMetaDataWeightActualRevPAR4Weeks?.Value != null)
                                                ? (decimal)siteMetaDataWeightActualRevPAR4Weeks.Value * projectedParAll
                                                : 0);
 
@@ -103,16 +102,16 @@ namespace Planet.Torvovel.TimeClock.Business
 
                 // Uses the same four weights as the RevPAR blend so holdings and RevPAR stay
                 // consistent, with the capped holdings in the first term.
-                decimal AvgProjectedHoldings = ((siteMetaDataWeightProjectedRevPAR.Value != null)
+                decimal AvgProjectedHoldings = ((siteMetaDataWeightProjectedRevPAR?.Value != null)
                                                 ? (decimal)siteMetaDataWeightProjectedRevPAR.Value * cappedHoldings
                                                 : 0)
-                                            + ((siteMetaDataWeightProjectedOccupancy.Value != null)
+                                            + ((siteMetaDataWeightProjectedOccupancy?.Value != null)
                                                ? (decimal)siteMetaDataWeightProjectedOccupancy.Value * projectedRooms
                                                : 0)
-                                            + ((siteMetaDataWeightActualRevPARLastYear.Value != null)
+                                            + ((siteMetaDataWeightActualRevPARLastYear?.Value != null)
                                                ? (decimal)siteMetaDataWeightActualRevPARLastYear.Value * pickup.HoldingsLast
                                                : 0)
-                                            + ((siteMetaDataWeightActualRevPAR4Weeks.Value != null)
+                                            + ((siteMetaDataWeightActualRevPAR4Weeks?.Value != null)
                                                ? (decimal)siteMetaDataWeightActualRevPAR4Weeks.Value * projectedRoomsAll
                                                : 0);
 
@@ -127,16 +126,16 @@ namespace Planet.Torvovel.TimeClock.Business
 
                 // Same weights again, applied to the rate side. The fourth term is the rate
                 // derived above from the 4-week averages.
-                decimal AvgEstimateRate = ((siteMetaDataWeightProjectedRevPAR.Value != null)
+                decimal AvgEstimateRate = ((siteMetaDataWeightProjectedRevPAR?.Value != null)
                                                 ? (decimal)siteMetaDataWeightProjectedRevPAR.Value * pickup.EstimatedPickupRateAS
                                                 : 0)
-                                           + ((siteMetaDataWeightProjectedOccupancy.Value != null)
+                                           + ((siteMetaDataWeightProjectedOccupancy?.Value != null)
                                                ? (decimal)siteMetaDataWeightProjectedOccupancy.Value * pickup.EstimatedPickupRate
                                                : 0)
-                                           + ((siteMetaDataWeightActualRevPARLastYear.Value != null)
+                                           + ((siteMetaDataWeightActualRevPARLastYear?.Value != null)
                                                ? (decimal)siteMetaDataWeightActualRevPARLastYear.Value * pickup.PickupRateLast
                                                : 0)
-                                           + ((siteMetaDataWeightActualRevPAR4Weeks.Value != null)
+                                           + ((siteMetaDataWeightActualRevPAR4Weeks?.Value != null)
                                                ? (decimal)siteMetaDataWeightActualRevPAR4Weeks.Value * last4wkRm
                                                : 0);
 
