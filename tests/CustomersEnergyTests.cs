@@ -329,6 +329,9 @@ namespace Planet.Torvovel.TimeClock.Tests
             Assert.Equal(1700, confirmed.TotalRevenue);
             Assert.Equal(2, confirmed.Bookings);
             Assert.Equal(2, data.ListBanquetReservationDetail(place.SiteId, place.SubCentre1, Monday, Sunday, null, null).Count);
+
+            data.SaveFunctionRoom(new List<FunctionRoom> { new FunctionRoom { FunctionRoomId = ballroom, SiteId = place.SiteId, Name = "Grand ballroom", SquareMetre = 420, IsChanged = true, UpdatedBy = "fn" } });
+            Assert.Equal(new[] { "Boardroom", "Grand ballroom" }, data.ListFunctionRoomDetail(place.SiteId).Select(r => r.Name));
         }
 
         static void EnterSales(Place place, int? subCentreId, DateTime start, DateTime end, decimal? quantity, double? total)

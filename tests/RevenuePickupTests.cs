@@ -366,7 +366,10 @@ namespace Planet.Torvovel.TimeClock.Tests
             Assert.Contains(service.SelectDistributionChannelsByRateCode(), c => c.DisplayName == "WEB");
             Assert.Contains(service.SelectDistributionChannelCompanyOrAgent(), i => i.Id == (int)agent.RecordId && i.Description == agent.Name);
 
-            General.SaveRecord(new PMSDistributionChannel { SubCentreId = (int)division.RecordId, PmsId = h.PmsId, PmsProfileType = "Source", PmsProfileKey = "WEB", CreatedBy = "setup" });
+            PMSDistributionChannel mapping = new PMSDistributionChannel { SubCentreId = (int)division.RecordId, PmsId = h.PmsId, PmsProfileType = "Source", PmsProfileKey = "WED", CreatedBy = "setup" };
+            int? mappingId = BudgetMethods.SavePMSDistributionChannel(mapping, "setup");
+            Assert.Equal(mappingId, mapping.PMSDistributionChannelId);
+            BudgetMethods.SavePMSDistributionChannel(new PMSDistributionChannel { PMSDistributionChannelId = mapping.PMSDistributionChannelId, SubCentreId = (int)division.RecordId, PmsId = h.PmsId, PmsProfileType = "Source", PmsProfileKey = "WEB" }, "setup");
             Assert.Equal("WEB", BudgetMethods.ListPMSDistributionChannel(null, h.SiteId, null, null, null).Single().PmsProfileKey);
             Assert.Null(BudgetMethods.GetPMSDistributionChannelByMapObject(h.SiteId, (int)agent.RecordId, null));
 

@@ -11,18 +11,17 @@ namespace Planet.Torvovel.TimeClock.Common
     [DataContract]
     public class FunctionRoom : Record
     {
-        private int _functionRoomId;
         [DataMember]
         public int FunctionRoomId
         {
-            get { return _functionRoomId; }
+            get { return Utilities.ToInt(RecordId); }
             set
             {
                 // The event fires only when the value really changes, so setting the same id again
                 // raises nothing.
                 if (!FunctionRoomId.Equals(value))
                 {
-                    _functionRoomId = value;
+                    RecordId = value;
                     RaisePropertyChanged("FunctionRoomId");
                 }
             }

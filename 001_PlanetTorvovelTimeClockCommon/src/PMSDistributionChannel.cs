@@ -12,10 +12,6 @@ namespace Planet.Torvovel.TimeClock.Common
     [DataContract]
     public class PMSDistributionChannel : Record
     {
-        /// <summary>
-        /// PMSDistributionChannelId is a separate field, but the save parameter takes
-        /// NullableRecordId. The output id lands in RecordId, not in this property.
-        /// </summary>
         public override SqlParameter[] SqlParameters()
         {
             return new[]
@@ -30,16 +26,15 @@ namespace Planet.Torvovel.TimeClock.Common
                        };
         }
 
-        private int _pMSDistributionChannelId;
         [DataMember]
         public int PMSDistributionChannelId
         {
-            get { return _pMSDistributionChannelId; }
+            get { return Utilities.ToInt(RecordId); }
             set
             {
                 if (PMSDistributionChannelId.Equals(value) == false)
                 {
-                    _pMSDistributionChannelId = value;
+                    RecordId = value;
                     RaisePropertyChanged("PMSDistributionChannelId");
                 }
             }
