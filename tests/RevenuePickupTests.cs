@@ -161,7 +161,9 @@ namespace Planet.Torvovel.TimeClock.Tests
             General.SaveRecord(new Forecast { SiteId = h.SiteId, RosterCentreId = h.ChannelId, DateOfForecastStart = day, DateOfForecastEnd = day, Quantity = 7, Total = 1400, CreatedBy = "setup" });
             Budget budget = new Budget { SiteId = h.SiteId, Name = "2029", CreatedBy = "setup" };
             General.SaveRecord(budget);
-            General.SaveRecord(new BudgetForecast { BudgetId = (int)budget.RecordId, SiteId = h.SiteId, RosterCentreId = h.ChannelId, DateOfForecastStart = day, DateOfForecastEnd = day, Quantity = 6, Total = 1080, CreatedBy = "setup" });
+            BudgetForecast budgetForecast = new BudgetForecast { BudgetId = (int)budget.RecordId, SiteId = h.SiteId, RosterCentreId = h.ChannelId, MicroCentreId = 8, DateOfForecastStart = day, DateOfForecastEnd = day, Quantity = 6, Total = 1080, CreatedBy = "setup" };
+            General.SaveRecord(budgetForecast);
+            Assert.Equal(8, Database.Scalar("select MicroCentreId from BudgetForecast where BudgetForecastID = @p0", (int)budgetForecast.RecordId));
             YieldEvent festival = new YieldEvent { SiteId = h.SiteId, Name = "Jazz festival", CreatedBy = "setup" };
             General.SaveRecord(festival);
             General.SaveRecord(new SiteEvent { SiteId = h.SiteId, DateStart = day.AddDays(-1), DateEnd = day.AddDays(1), Description = "Jazz", ExternalKeyId = (int)festival.RecordId, CreatedBy = "setup" });

@@ -255,8 +255,6 @@ namespace Planet.Torvovel.TimeClock.Common
         /// </summary>
         public override SqlParameter[] SqlParameters()
         {
-            // MicroCentreId is a property and has a column name, yet it is not among these
-            // parameters, so it is not sent on save.
             return new[]{
                             Utilities.MakeInputOutputParameter<long?>(ColumnNames.BudgetForecastId, NullableRecordId),
                             Utilities.MakeInputParameter(ColumnNames.BudgetId,_budgetId),
@@ -270,7 +268,8 @@ namespace Planet.Torvovel.TimeClock.Common
                             Utilities.MakeInputParameter(ColumnNames.CostPerItem,_costPerItem),
                             Utilities.MakeInputParameter(ColumnNames.UserTotal,_userTotal),
                             Utilities.MakeInputParameter(ColumnNames.Total,_total),
-                            Utilities.MakeInputParameter(ColumnNames.TotalTypeId,_totalTypeId)
+                            Utilities.MakeInputParameter(ColumnNames.TotalTypeId,_totalTypeId),
+                            Utilities.MakeInputParameter(ColumnNames.MicroCentreId,_microCentreId)
             };
         }
         #endregion

@@ -216,6 +216,7 @@ create table BudgetForecast (
     UserTotal double precision,
     Total double precision,
     TotalTypeID integer,
+    MicroCentreId integer,
     DateCreated timestamp,
     CreatedBy text,
     DateUpdated timestamp,
