@@ -185,7 +185,7 @@ namespace Planet.Torvovel.TimeClock.Common
                 var employeeTypeId = Utilities.ToInt(reader["EmployeeTypeID"]);
                 var dateWeekEnding = Utilities.ToDateTime(reader["DateWeekEnding"]);
                 var rosterLoading = Utilities.ToDouble(reader["RosterLoading"]);
-                var datecreated = Utilities.ToDateTime(reader["DateWeekEnding"]);
+                var datecreated = Utilities.ToDateTime(reader["DateCreated"]);
 
                 var archivedRosterShiftId = Utilities.ToInt(reader["ArchivedRosterShiftID"]);
                 var rosterShiftId = Utilities.ToInt(reader["RosterShiftID"]);

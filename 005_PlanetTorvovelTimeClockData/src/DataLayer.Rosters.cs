@@ -459,7 +459,7 @@ namespace Planet.Torvovel.TimeClock.Data
         {
             return Read(
                 @"select ar.ArchivedRosterID, ar.RosterID, @centreId as CentreID, w.WeekDayID, @employeeId as EmployeeID, ar.HourlyRate,
-                         ar.EmployeeTypeID, @dateWeekEnding::date::timestamp as DateWeekEnding, ar.Loading as RosterLoading,
+                         ar.EmployeeTypeID, @dateWeekEnding::date::timestamp as DateWeekEnding, ar.Loading as RosterLoading, ar.DateCreated,
                          ars.ArchivedRosterShiftID, ars.RosterShiftID, n.ShiftNumber, ars.RosterShiftStatusID, ars.DateShiftStarts,
                          ars.DateShiftEnds, ars.Loading as RosterShiftLoading
                   from generate_series(1, 7) w(WeekDayID)
