@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Automation;
 using Planet.Torvovel.TimeClock.Business;
 using Planet.Torvovel.TimeClock.Common;
 using Planet.Torvovel.TimeClock.Web.UI;
@@ -350,7 +351,10 @@ namespace Planet.Torvovel.TimeClock.Tests
 
             SiteStructureItem rosterCentre = Assert.Single(data.SelectEmsSiteStructureItems(place.SiteId));
             Assert.Equal(new[] { "East wing", "West wing" }, Assert.Single(rosterCentre.Children).Children.Select(s => s.DisplayName));
-            Assert.Equal(2, Assert.Single(data.SelectEmsCentres(place.SiteId)).Children.Count);
+            SiteStructureItem centre = Assert.Single(data.SelectEmsCentres(place.SiteId));
+            Assert.Equal(2, centre.Children.Count);
+            centre.Children[0].CheckState = ToggleState.Off;
+            Assert.Equal(ToggleState.Indeterminate, centre.CheckState);
 
             List<DateValueItem> month = data.ListEmsSalesTotalAtSubCentre(place.SiteId, place.SubCentre1 + "," + place.SubCentre2, january, january.AddDays(30), (int)PeriodType.Monthly).ToList();
             Assert.Equal(new[] { 3100.0, 500.0 }, month.Select(m => m.Value2));

@@ -177,12 +177,8 @@ namespace Planet.Torvovel.TimeClock.Common
             if (Parent != null)
             {
                 ToggleState determineCheckState = Parent.DetermineCheckState();
-                // An Indeterminate result is never pushed up, so a parent keeps its previous state
-                // when its children are mixed.
-                if (determineCheckState != ToggleState.Indeterminate)
-                {
-                    Parent.CheckState = determineCheckState;
-                }
+                // A parent whose children are mixed becomes Indeterminate.
+                Parent.CheckState = determineCheckState;
             }
         }
         private void UpdateChildrenCheckState()
