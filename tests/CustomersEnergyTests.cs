@@ -126,6 +126,8 @@ namespace Planet.Torvovel.TimeClock.Tests
             Assert.Equal(serviceId, week.ServiceId);
             Assert.Equal(15, week.Monday.Quantity);
             Assert.Equal(0, week.Tuesday.Quantity);
+            customers.SaveProductivityList(new List<Productivity> { new Productivity { SiteId = place.SiteId, CentreId = place.CentreId, EmployeeId = place.Employee("Ann"), ServiceId = serviceId, Date = Monday.AddDays(1), Rate = 12.5m, Quantity = 0 } });
+            Assert.Equal(0m, ProductivityMethods.GetDailyProductivitySummary(place.SiteId, place.CentreId, Monday.AddDays(1)).AverageRate);
 
             customers.SaveProductivityLock(place.SiteId, place.CentreId, customerId, null, Monday, true);
             ProductivityLock dayLock = Assert.Single(customers.ListProductivityLock(null, place.SiteId, place.CentreId, customerId, Sunday));

@@ -103,8 +103,8 @@ namespace Planet.Torvovel.TimeClock.Common
 
         #region Constructors
         /// <summary>
-        /// Quantity must be non-zero, because decimal division by zero throws DivideByZeroException
-        /// here. For example, a total of 150 over a quantity of 4 gives an AverageRate of 37.5.
+        /// For example, a total of 150 over a quantity of 4 gives an AverageRate of 37.5; a quantity
+        /// of zero gives an AverageRate of zero.
         /// </summary>
         public DailyProductivitySummary(DateTime date, int quantity, decimal total)
         {
@@ -113,7 +113,7 @@ namespace Planet.Torvovel.TimeClock.Common
             Total = total;
             // The rate is computed once at construction, so later changes to Total or Quantity do
             // not update it.
-            AverageRate = total / quantity;
+            AverageRate = quantity != 0 ? total / quantity : 0;
 
         }
 
